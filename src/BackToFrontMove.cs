@@ -144,7 +144,7 @@ public class BackToFrontMove : MonoBehaviour {
 					startVec = transform.position;
 				}
 	
-				if(bullet.bulletType == CustemType.RoleType.ShipWeapon)
+				if(bullet.bulletType == CustemType.RoleType.Player)
 				{
 					transform.position += transform.up.normalized * moveSpeed * Time.deltaTime;
 				}
@@ -163,7 +163,7 @@ public class BackToFrontMove : MonoBehaviour {
 				// The turn limit per frame grows with speed, so faster missiles also turn harder.
 				transform.up = Vector3.RotateTowards(transform.up, nowPos,moveSpeed*Time.deltaTime ,moveSpeed*Time.deltaTime);
 
-				if(bullet.bulletType == CustemType.RoleType.ShipWeapon)
+				if(bullet.bulletType == CustemType.RoleType.Player)
 				{
 					// Once it is within 2.5 degrees of the target, it switches to the direct
 					// phase.
@@ -217,7 +217,7 @@ public class BackToFrontMove : MonoBehaviour {
 		//找到第一个与目标最近的人
 		float tempDistance = 0;
 		int listIndex = 0;
-		if(bullet.bulletType==CustemType.RoleType.ShipWeapon){
+		if(bullet.bulletType==CustemType.RoleType.Player){
 
 			if(WholeControl.Instance.eshipLists.Count == 0){
 			DestroyMySelf();

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Globalization;
-using CustemType;
+using static CustemType;
 
 /// <summary>
 /// Shared screen behaviour: animates the diamond balance on both the main and game screens and

@@ -1,5 +1,5 @@
 using UnityEngine;
-using CustemType;
+using static CustemType;
 
 /// <summary>
 /// Screen transitions: fades a background over the screen, fills a loading bar, swaps screens once

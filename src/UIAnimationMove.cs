@@ -81,7 +81,7 @@ public class UIAnimationMove : MonoBehaviour
     {
         switch (umtype)
         {
-            case CustemType.UIMoveType.direct:
+            case CustemType.UIMoveType.directMove:
                 if (DirectMove())
                 {
                     umtype = CustemType.UIMoveType.other;

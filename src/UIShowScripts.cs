@@ -2,7 +2,6 @@ using UnityEngine;
 
 using LitJson;
 
-using P31.GameAnalytic.TDG;
 
 
 public class UIShowScripts : MonoBehaviour

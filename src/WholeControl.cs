@@ -5,7 +5,6 @@ using UnityEngine;
 
 using LitJson;
 
-using P31.GameAnalytic.TDG;
 
 public class WholeControl : MonoBehaviour {	
 	public PlayerPrefsData ppdata;

@@ -4,7 +4,6 @@ using UnityEngine;
 
 using LitJson;
 
-using P31.GameAnalytic.TDG;
 
 public class WinUIScripts : MonoBehaviour {
 	public WinClass wc = new WinClass();
@@ -193,7 +192,7 @@ public class WinClass{
 		}else{
 			propreward.gameObject.SetActive(true);
 			propsprite.gameObject.SetActive(true);
-            ProptyInfo tempInfo = WholeControl.Instance.proptyData.allProptyInfo[_RandomProptyIndex.ToString()][WholeControl.Instance.ppdata.CurrentPropertys[0]];
+            ProptyInfo tempInfo = WholeControl.Instance.proptyData.allProptyInfo[_RandomProptyIndex.ToString()][WholeControl.Instance.ppdata.CurrentPropertys[_RandomProptyIndex]];
 
             // A null entry only logs an error; the item is still granted.
             if(tempInfo == null){
