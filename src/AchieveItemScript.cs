@@ -56,7 +56,7 @@ public class AchieveItemScript : MonoBehaviour {
 		{
 			WholeControl.Instance.ppdata.achieve[achieveNum]=2;
 			WholeControl.Instance.ppdata.AchieveSave();
-			float rewards=WholeControl.Instance.achieveData.allAchieveInfo[achieveNum].reward;
+			float rewards=(float)WholeControl.Instance.achieveData.allAchieveInfo[achieveNum].reward;
 			TDGAVirtualCurrency.OnReward(rewards,"Achieve "+achieveNum);
 			WholeControl.Instance.bub.AddDiamond(rewards);
 			button.isEnabled=false;

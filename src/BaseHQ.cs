@@ -32,7 +32,7 @@ public class BaseHQ : MonoBehaviour {
 		}
 		else if(currType == CustemType.RoleType.PlayerHQ){
 			
-			m_Blood =WholeControl.Instance.gamebaseData.allRockVolumeInfo[WholeControl.Instance.ppdata.CurrentRockVolumeLevel].baseBlood;
+			m_Blood =(float)WholeControl.Instance.gamebaseData.allRockVolumeInfo[WholeControl.Instance.ppdata.CurrentRockVolumeLevel].baseBlood;
 			WholeControl.Instance.pshipLists.Add(gameObject);
 		}
 		

@@ -28,7 +28,7 @@ public class BlackHoleMove : MonoBehaviour
         this.pti = pti;
         GetComponent<tk2dSprite>().SetSprite(pti.pictureName);
         GetComponent<tk2dSprite>().Build();
-        moveSpeed = pti.moveSpeed;
+        moveSpeed = (float)pti.moveSpeed;
         targetVec = targetvec;
         deltaTime = 0;
         state = 0;
@@ -135,7 +135,7 @@ public class BlackHoleMove : MonoBehaviour
         gob.transform.localPosition = new Vector3(0, 0, 1);
         ParticleSystem ps = gob.particleSystem;
         m_Ps = ps;
-        ps.startLifetime = pti.continueTime;
+        ps.startLifetime = (float)pti.continueTime;
 
         // Visual size uses 7 per 110 area while the pull radius uses 4 per 110.
         ps.startSize = (float)pti.area / 110 * 7;

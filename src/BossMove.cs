@@ -45,22 +45,22 @@ public class BossMove : MonoBehaviour
 		for(int i=0;i<transform.childCount;i++)
 			transform.GetChild(i).tag = "Enemy";
 		bi = tempei;
-		blood = bi.blood;
+		blood = (float)bi.blood;
 		shipSprite.SetSprite(bi.name);
 		shipSprite.Build();
 		moveSpeed = 0.1f;
-		maxMoveSpeed = bi.moveSpeed;
+		maxMoveSpeed = (float)bi.moveSpeed;
 		
 		bloodSprite.transform.localPosition = new Vector3(0,1.44f,-1.1f);
 		// Health bar width is 1.5 at full health and scales linearly, e.g. 300 of 600 blood gives
 		// 0.75.
-		bloodSprite.scale = new Vector3(1.5f*blood/bi.blood,bloodSprite.scale.y,bloodSprite.scale.z);
+		bloodSprite.scale = new Vector3(1.5f*blood/(float)bi.blood,bloodSprite.scale.y,bloodSprite.scale.z);
 		bloodSprite.Build();
 		
 		transform.up = transform.eulerAngles;
 		MiniMap.instance.shiplists.Add(gameObject);
 		shipSprite.transform.localEulerAngles = new Vector3(0,0,180);
-		bossArealength = WholeControl.Instance.GetGameLength(bi.area);
+		bossArealength = WholeControl.Instance.GetGameLength((float)bi.area);
 		isMove = true;
 		isAlive = true;
 		currEnemy = null;
@@ -207,7 +207,7 @@ public class BossMove : MonoBehaviour
 	public void TriggleEnemy(GameObject enemy){
 		currEnemy = enemy;
 		gameObject.GetComponent<ShipState>().currEnemyType = CustemType.CurrEnemyType.has;
-		StartShoot(bi.shootSpeed);
+		StartShoot((float)bi.shootSpeed);
 	}
 	
 	public void TriggleEnemyExit()
@@ -263,7 +263,7 @@ public class BossMove : MonoBehaviour
 		if(gameObject.tag=="Enemy")
 		{
 			WeaponModeInfo wminfo = WholeControl.Instance.weaponmodeData.allWeaponModeInfo[bi.weapon];
-			WholeControl.Instance.bc.InitBullet(gameObject,wminfo,currEnemy,CustemType.RoleType.Enemy,bi.power,bi.count,bi.area);
+			WholeControl.Instance.bc.InitBullet(gameObject,wminfo,currEnemy,CustemType.RoleType.Enemy,(float)bi.power,bi.count,(float)bi.area);
 		}
 		deltaTime = ShipControl.TotalTime;
 	}
@@ -307,7 +307,7 @@ public class BossMove : MonoBehaviour
 		{
 			// Defense is subtracted flat and damage is floored at zero, so hits at or below
 			// defense do nothing.
-			damage = Invalue - bi.defense;
+			damage = Invalue - (float)bi.defense;
 			xCrrect = new Vector2(dirVector.x* 0.25f,dirVector.y*0.25f)*1;
 		}
 		if(damage <= 0)
@@ -315,7 +315,7 @@ public class BossMove : MonoBehaviour
 		blood -= damage;
 		blood = (blood>=0 ? blood : 0); 
 		if(tag=="Enemy")
-			bloodSprite.scale = new Vector3(1.5f*blood/bi.blood,bloodSprite.scale.y,bloodSprite.scale.z);
+			bloodSprite.scale = new Vector3(1.5f*blood/(float)bi.blood,bloodSprite.scale.y,bloodSprite.scale.z);
 		bloodSprite.Build();
 		
 		// Blood is clamped to zero just above, so exact equality is reliable here.

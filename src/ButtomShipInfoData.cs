@@ -52,7 +52,7 @@ public class ButtomShipInfoData
 		{
 			return;
 		}
-		tkSpriteShip.color = rock >= pi.rockValue ? Color.white : Color.gray;
+		tkSpriteShip.color = rock >= pi.rockValue ? Color.white : new Color(0.5f, 0.5f, 0.5f);
 	}
 
 	public void Clear()

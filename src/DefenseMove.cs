@@ -28,7 +28,7 @@ public class DefenseMove : MonoBehaviour
         this.pti = pti;
         GetComponent<tk2dSprite>().SetSprite(pti.pictureName);
         GetComponent<tk2dSprite>().Build();
-        moveSpeed = pti.moveSpeed;
+        moveSpeed = (float)pti.moveSpeed;
         targetVec = targetvec;
         // Sprite scale is 0.5 per 70 area; for example area 140 gives scale 1.
         m_Ps.GetComponent<tk2dSprite>().scale = new Vector3((float)pti.area / 70 * 0.5f, (float)pti.area / 70 * 0.5f, 1);
@@ -80,7 +80,7 @@ public class DefenseMove : MonoBehaviour
                     currTime = deltaTime;
                 }
                 CheckPlayer();
-                if (AniPlay("Scale to loop", 1f, pti.continueTime))
+                if (AniPlay("Scale to loop", 1f, (float)pti.continueTime))
                 {
                     state++;
                 }
@@ -120,7 +120,7 @@ public class DefenseMove : MonoBehaviour
     private void CheckPlayer()
     {
         Vector3 positionV3 = new Vector3(transform.position.x, transform.position.y, -1);
-        float currLength = WholeControl.Instance.GetGameLength(pti.area);
+        float currLength = WholeControl.Instance.GetGameLength((float)pti.area);
         for (int i = 0; i < WholeControl.Instance.pshipLists.Count; i++)
         {
             if (Vector3.Distance(positionV3, WholeControl.Instance.pshipLists[i].transform.position) <= currLength)

@@ -45,13 +45,13 @@ public class EnemyTower : MonoBehaviour
             transform.GetChild(i).tag = "Enemy";
         }
         ti = tempti;
-        blood = ti.blood;
+        blood = (float)ti.blood;
         paoSprite.SetSprite(ti.name + "-1");
         shipSprite.Build();
         shipSprite.SetSprite(ti.name + "-2");
         shipSprite.Build();
         // Health bar width is the blood/max ratio, so a full tower starts at scale x 1.
-        bloodSprite.scale = new Vector3(blood / ti.blood, bloodSprite.scale.y, bloodSprite.scale.z);
+        bloodSprite.scale = new Vector3(blood / (float)ti.blood, bloodSprite.scale.y, bloodSprite.scale.z);
         bloodSprite.color = new Color32(255, 90, 0, 255);
         bloodSprite.Build();
         paoParent.transform.up = paoParent.transform.eulerAngles;
@@ -61,7 +61,7 @@ public class EnemyTower : MonoBehaviour
         ShipControl.HandleUpdate += FixedUpdated;
         shipSprite.transform.eulerAngles = new Vector3(0, 0, 180);
         // Attack range is converted from the table value into world units once, at spawn.
-        towerArealength = WholeControl.Instance.GetGameLength(ti.attackArea);
+        towerArealength = WholeControl.Instance.GetGameLength((float)ti.attackArea);
         isAlive = true;
         currEnemy = null;
         gameObject.GetComponent<ShipState>().currEnemyType = CustemType.CurrEnemyType.no;
@@ -212,7 +212,7 @@ public class EnemyTower : MonoBehaviour
     {
         currEnemy = enemy;
         gameObject.GetComponent<ShipState>().currEnemyType = CustemType.CurrEnemyType.has;
-        StartShoot(ti.shootSpeed);
+        StartShoot((float)ti.shootSpeed);
     }
     /// <summary>
     /// 关闭射击
@@ -264,7 +264,7 @@ public class EnemyTower : MonoBehaviour
         if (gameObject.tag == "Enemy")
         {
             WeaponModeInfo wmInfo = WholeControl.Instance.weaponmodeData.allWeaponModeInfo[ti.weapon];
-            WholeControl.Instance.bc.InitBullet(gameObject, wmInfo, currEnemy, CustemType.RoleType.Enemy, ti.power, ti.wCount, ti.attackArea);
+            WholeControl.Instance.bc.InitBullet(gameObject, wmInfo, currEnemy, CustemType.RoleType.Enemy, (float)ti.power, ti.wCount, (float)ti.attackArea);
         }
         deltaTime = ShipControl.TotalTime;
     }
@@ -310,7 +310,7 @@ public class EnemyTower : MonoBehaviour
         }
         // Damage is reduced by defense and floored at 0; for example 30 power against 10 defense
         // removes 10.
-        float value = Invalue - ti.defense;
+        float value = Invalue - (float)ti.defense;
         if (value <= 0)
         {
             value = 0;
@@ -318,7 +318,7 @@ public class EnemyTower : MonoBehaviour
         blood -= value;
         // Blood is clamped at 0, so the == 0 check below reliably marks the tower dead.
         blood = blood >= 0 ? blood : 0;
-        bloodSprite.scale = new Vector3(blood / ti.blood, bloodSprite.scale.y, bloodSprite.scale.z);
+        bloodSprite.scale = new Vector3(blood / (float)ti.blood, bloodSprite.scale.y, bloodSprite.scale.z);
         bloodSprite.Build();
         if (blood == 0)
         {

@@ -46,7 +46,7 @@ public class LasserMove : MonoBehaviour
         m_RightSprite.GetComponent<tk2dSprite>().SetSprite(pti.pictureName);
         m_RightSprite.GetComponent<tk2dSprite>().Build();
         targetVec = targetvec;
-        moveSpeed = pti.moveSpeed;
+        moveSpeed = (float)pti.moveSpeed;
         deltaTime = 0;
         state = 0;
         // Damage is applied every 0.04 seconds while the laser lasts.

@@ -28,7 +28,7 @@ public class ReBuyPropertyScript : MonoBehaviour {
         // The clicked button's GameObject name must be the item index, or int.Parse throws.
         int id = int.Parse(prop.name);
         int currInd = WholeControl.Instance.ppdata.CurrentPropertys[id];
-        float price = WholeControl.Instance.proptyData.allProptyInfo[id.ToString()][currInd].price;
+        float price = (float)WholeControl.Instance.proptyData.allProptyInfo[id.ToString()][currInd].price;
         if (WholeControl.Instance.ppdata.CurrentDiamond >= price)
         {
             // Stock is capped at 999, matching the "/999" shown in the labels.

@@ -19,7 +19,7 @@ public class RockMove : MonoBehaviour {
 		GetComponent<tk2dSprite>().SetSprite(pti.pictureName);
 		GetComponent<tk2dSprite>().Build();
 			
-		moveSpeed = pti.moveSpeed;
+		moveSpeed = (float)pti.moveSpeed;
 		targetVec = targetvec;
 		
 		tsc = ((GameObject)Instantiate(Resources.Load("Prefabs/UI/targetSign"),Vector3.zero,Quaternion.identity)).GetComponent<targetSignControl>() as targetSignControl;
@@ -61,7 +61,7 @@ public class RockMove : MonoBehaviour {
 	List<GameObject> GetEnemys()
 	{
 		
-		float lenght = WholeControl.Instance.GetGameLength(pti.area);
+		float lenght = WholeControl.Instance.GetGameLength((float)pti.area);
 		List<GameObject> targetList = new List<GameObject>();
 		for(int i = 0;i<WholeControl.Instance.eshipLists.Count;i++)
 		{
@@ -101,19 +101,19 @@ public class RockMove : MonoBehaviour {
 			{
 				if(temptarget.GetComponent<ShipMove>())
 				{
-					temptarget.GetComponent<ShipMove>().DecreaseBlood(pti.power);
+					temptarget.GetComponent<ShipMove>().DecreaseBlood((float)pti.power);
 				}
 				else if(temptarget.GetComponent<BaseHQ>())
 				{
-					temptarget.GetComponent<BaseHQ>().DecreaseBlood(pti.power);
+					temptarget.GetComponent<BaseHQ>().DecreaseBlood((float)pti.power);
 				}
 				else if(temptarget.GetComponent<EnemyTower>())
 				{
-					temptarget.GetComponent<EnemyTower>().DecreaseBlood(pti.power);
+					temptarget.GetComponent<EnemyTower>().DecreaseBlood((float)pti.power);
 				}
 				else if(temptarget.GetComponent<BossMove>())
 				{
-					temptarget.GetComponent<BossMove>().DecreaseBlood(pti.power);
+					temptarget.GetComponent<BossMove>().DecreaseBlood((float)pti.power);
 				}
 				
 			}

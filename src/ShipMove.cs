@@ -51,11 +51,11 @@ public class ShipMove : MonoBehaviour
 			transform.GetChild(i).tag="Player";
 		}
 		pi=temppi;
-		blood=pi.blood;
+		blood=(float)pi.blood;
 		shipSprite.SetSprite(pi.pictureName);
 		shipSprite.Build();
 		moveSpeed=0.1f;
-		maxMoveSpeed=pi.moveSpeed;
+		maxMoveSpeed=(float)pi.moveSpeed;
 		bloodSprite.transform.localPosition=new Vector3(0,-1.44f,-1.1f);
 		// At spawn blood equals pi.blood, so the bar starts at full width (scale x = 1).
 		bloodSprite.scale=new Vector3(blood/(float)pi.blood,bloodSprite.scale.y,bloodSprite.scale.z);
@@ -66,7 +66,7 @@ public class ShipMove : MonoBehaviour
 		// player list again.
 		MiniMap.instance.shiplists.Add(this.gameObject);
 		shipSprite.transform.localEulerAngles=new Vector3(0,0,0);
-		shipArealength=WholeControl.Instance.GetGameLength(pi.attackArea);
+		shipArealength=WholeControl.Instance.GetGameLength((float)pi.attackArea);
 		isMove=true;
 		isAlive=true;
 		currEnemy=null;
@@ -98,11 +98,11 @@ public class ShipMove : MonoBehaviour
 			transform.GetChild(i).tag="Enemy";
 		}
 		ei=tempei;
-		blood=ei.blood;
+		blood=(float)ei.blood;
 		shipSprite.SetSprite(ei.pictureName);
 		shipSprite.Build();
 		moveSpeed=0.1f;
-		maxMoveSpeed=ei.moveSpeed;
+		maxMoveSpeed=(float)ei.moveSpeed;
 		bloodSprite.transform.localPosition=new Vector3(0,1.44f,-1.1f);
 		bloodSprite.scale=new Vector3(blood/(float)ei.blood,bloodSprite.scale.y,bloodSprite.scale.z);
 		bloodSprite.color=new Color32(255, 90, 0, 255);
@@ -112,7 +112,7 @@ public class ShipMove : MonoBehaviour
 		// Enemy art is turned 180 degrees, so an enemy faces along -up, and Move aims it with
 		// position-minus-target.
 		shipSprite.transform.localEulerAngles=new Vector3(0,0,180);
-		shipArealength=WholeControl.Instance.GetGameLength(ei.attackArea);
+		shipArealength=WholeControl.Instance.GetGameLength((float)ei.attackArea);
 		isMove=true;
 		isAlive=true;
 		currEnemy=null;
@@ -292,10 +292,10 @@ public class ShipMove : MonoBehaviour
 		gameObject.GetComponent<ShipState>().currEnemyType=CustemType.CurrEnemyType.has;
 		if(tag=="Player")
 		{
-			StartShoot(pi.shootSpeed);
+			StartShoot((float)pi.shootSpeed);
 		}else if(tag=="Enemy")
 		{
-			StartShoot(ei.shootSpeed);
+			StartShoot((float)ei.shootSpeed);
 		}
 		
 	}
@@ -345,12 +345,12 @@ public class ShipMove : MonoBehaviour
 		if(gameObject.tag=="Enemy")
 		{
 			WeaponModeInfo wone=WholeControl.Instance.weaponmodeData.allWeaponModeInfo[ei.weapon];
-			WholeControl.Instance.bc.InitBullet(gameObject,wone,currEnemy,CustemType.RoleType.Enemy,ei.power,ei.wCount,ei.attackArea);
+			WholeControl.Instance.bc.InitBullet(gameObject,wone,currEnemy,CustemType.RoleType.Enemy,(float)ei.power,ei.wCount,(float)ei.attackArea);
 			
 		}else if(gameObject.tag=="Player")
 		{
 			WeaponModeInfo wone=WholeControl.Instance.weaponmodeData.allWeaponModeInfo[pi.weapon];
-			WholeControl.Instance.bc.InitBullet(gameObject,wone,currEnemy,CustemType.RoleType.Player,pi.power,pi.wCount,pi.attackArea);
+			WholeControl.Instance.bc.InitBullet(gameObject,wone,currEnemy,CustemType.RoleType.Player,(float)pi.power,pi.wCount,(float)pi.attackArea);
 			
 			
 		}
@@ -458,11 +458,11 @@ public class ShipMove : MonoBehaviour
 			float fineValue=0;
 			if(tag=="Player")
 			{
-				fineValue=Invalue-pi.defence;
+				fineValue=Invalue-(float)pi.defence;
 				xCrrect=new Vector2(temp.x*0.25f,temp.y*0.25f)*-1;
 			}else if(tag=="Enemy")
 			{
-				fineValue=Invalue-ei.defense;
+				fineValue=Invalue-(float)ei.defense;
 				xCrrect=new Vector2(temp.x*0.25f,temp.y*0.25f)*1;
 			}
 			if(fineValue<=0)

@@ -30,8 +30,8 @@ public class ToSideMove : MonoBehaviour {
 		target = bulletTemp.target;
 		// Throws if the Bullet has no target; Init assumes one is set.
 		targetPos = target.transform.position;
-		moveSpeed = bulletTemp.wi.weaponSpeed*0.2f;
-		maxSpeed = bulletTemp.wi.weaponSpeed;
+		moveSpeed = (float)bulletTemp.wi.weaponSpeed*0.2f;
+		maxSpeed = (float)bulletTemp.wi.weaponSpeed;
 		bulletTemp = GetComponent<Bullet>();
 
 		if(leftOrRigth)
@@ -63,23 +63,23 @@ public class ToSideMove : MonoBehaviour {
 		{
 			ShipMove s = bullet.parent.GetComponent<ShipMove>();
 			if(s.pi != null){
-				return s.pi.attackArea;
+				return (float)s.pi.attackArea;
 			}else if(s.ei != null){
-				return s.ei.attackArea;
+				return (float)s.ei.attackArea;
 			}
 		}
 		else if(bullet.parent.GetComponent<EnemyTower>())
 		{
 			EnemyTower e = bullet.parent.GetComponent<EnemyTower>();
 			if(e.ti != null){
-				return e.ti.attackArea;
+				return (float)e.ti.attackArea;
 			}
 		}
 		else if(bullet.parent.GetComponent<BossMove>())
 		{
 			BossMove e = bullet.parent.GetComponent<BossMove>();
 			if(e.bi != null){
-				return e.bi.area;
+				return (float)e.bi.area;
 			}
 		}
 		return 0;
@@ -204,7 +204,7 @@ public class ToSideMove : MonoBehaviour {
 	{
 		// Overwrites the flight range with the blast radius; after impact the component is removed
 		// anyway.
-		area = WholeControl.Instance.GetGameLength(bullet.wi.bombArea);
+		area = WholeControl.Instance.GetGameLength((float)bullet.wi.bombArea);
 		List<GameObject> ListTarget = new List<GameObject>();
 		// Main target is always included, even if outside the blast radius.
 		ListTarget.Add(target);

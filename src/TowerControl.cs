@@ -53,7 +53,7 @@ public class TowerControl : MonoBehaviour
         // under Prefabs/Tower.
         GameObject gob = Instantiate(Resources.Load("Prefabs/Tower/" + ti.name, typeof(GameObject)) as GameObject, new Vector3(100, 100, 0), Quaternion.identity) as GameObject;
         gob.transform.parent = transform;
-        gob.transform.position = new Vector3(tower.position.x, tower.position.y, tower.position.z);
+        gob.transform.position = new Vector3((float)tower.position.x, (float)tower.position.y, (float)tower.position.z);
         // Reset rotation before Init, which derives the barrel and ship orientation from it.
         gob.transform.eulerAngles = new Vector3(0, 0, 0);
         gob.GetComponent<EnemyTower>().Init(ti);
