@@ -185,9 +185,13 @@ namespace UnityEngine
 			RunCoroutines();
 			Tick();
 			foreach (MonoBehaviour mb in all) if (Running(mb) && mb.started) Messages.Engine(mb, "LateUpdate");
-			GUI.BeginPass();
-			foreach (MonoBehaviour mb in all) if (Running(mb) && mb.started && Messages.Has(mb, "OnGUI")) { GUI.changed = false; Messages.Engine(mb, "OnGUI"); }
-			GUI.EndPass();
+			// an input pass, then a repaint pass that shows its result, as Unity's events do
+			for (int pass = 0; pass < 2; pass++)
+			{
+				GUI.BeginPass();
+				foreach (MonoBehaviour mb in all) if (Running(mb) && mb.started && Messages.Has(mb, "OnGUI")) { GUI.changed = false; Messages.Engine(mb, "OnGUI"); }
+				GUI.EndPass();
+			}
 			RunDestroys();
 			Input.EndFrame();
 		}

@@ -1,0 +1,116 @@
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class DataTests
+{
+	[Fact]
+	public void EditorAddsALevelThatIsSavedAndLoadedAgain()
+	{
+		World.Fresh();
+		Host host = Host.StartEditor();
+		int before = GameData.Instance.levelData.allLevelInfo.Count;
+		host.Run("click Add");
+		host.Run("click Save To Xml");
+		Assert.Contains("\"31 Level\"", File.ReadAllText(Path.Combine(Application.dataPath, "BlackWing/Resources/levelData.txt")));
+
+		World.Forget<GameData>();
+		World.Forget<XMLControl>();
+		XMLControl.Instance.LoadXMLNow();
+		List<LevelInfo> levels = GameData.Instance.levelData.allLevelInfo;
+		Assert.Equal(before + 1, levels.Count);
+		Assert.Equal("31 Level", levels[levels.Count - 1].name);
+		Assert.Empty(World.Errors);
+	}
+
+	[Fact]
+	public void LoadXMLNowFillsAllTenTablesFromTheShippedFiles()
+	{
+		World.Fresh();
+		XMLControl.Instance.LoadXMLNow();
+		GameData d = GameData.Instance;
+		Assert.Equal(30, d.levelData.allLevelInfo.Count);
+		Assert.Equal(6, d.playerData.allPlayerInfo.Count);
+		Assert.True(d.playerData.allPlayerInfo["1"].Count >= 10);
+		Assert.Equal(10, d.enemyData.allEnemyInfo.Count);
+		Assert.Equal(4, d.proptyData.allProptyInfo.Count);
+		Assert.Equal(15, d.achieveData.allAchieveInfo.Count);
+		Assert.True(d.weaponmodeData.allWeaponModeInfo.Count >= 11);
+		Assert.NotEmpty(d.towerData.allTowerInfo);
+		Assert.NotEmpty(d.weaponData.allWeaponInfo);
+		Assert.NotEmpty(d.bossData.allBossInfo);
+		Assert.NotEmpty(d.gamebaseData.allRockUpInfo);
+		Assert.NotEmpty(d.gamebaseData.allRockVolumeInfo);
+	}
+
+	[Fact]
+	public void FirstRunWritesTheDefaultProgressAndASecondInitReadsItBack()
+	{
+		World.Fresh();
+		PlayerPrefsData first = PlayerPrefsData.Instance;
+		first.Init();
+		Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "playerprefs.txt")));
+		Assert.Equal("0,0,1,0,-1,-1,-1,-1,-1", PlayerPrefs.GetString("playerdata"));
+		first.CurrentDiamond = 123;
+		first.CurrentGameLevel = 4;
+
+		PlayerLoop.Reset();
+		World.Forget<PlayerPrefsData>();
+		PlayerPrefsData second = PlayerPrefsData.Instance;
+		second.Init();
+		Assert.Equal(123, second.CurrentDiamond);
+		Assert.Equal(4, second.CurrentGameLevel);
+		Assert.Equal(first.CurrentShips, second.CurrentShips);
+	}
+
+	[Fact]
+	public void GroupedTablesAreKeyedByTheirCountAndLoseTheHighestKeyFirst()
+	{
+		PlayerData players = new PlayerData();
+		players.AddEmptyData();
+		players.AddEmptyData();
+		players.AddNewPlayerInfo(1);
+		Assert.Equal(new[] { "0", "1" }, players.allPlayerInfo.Keys);
+		Assert.Single(players.allPlayerInfo["1"]);
+		Assert.Equal(1, players.allPlayerInfo["1"][0].id);
+		players.RemoveLast();
+		Assert.Equal(new[] { "0" }, players.allPlayerInfo.Keys);
+
+		EnemyData enemies = new EnemyData();
+		enemies.AddEmptyData();
+		enemies.AddNewEnemyInfo(0);
+		enemies.RemoveEnemyInfo(0);
+		Assert.Empty(enemies.allEnemyInfo["0"]);
+
+		ProptyData props = new ProptyData();
+		props.AddListProp();
+		props.AddListProp();
+		props.AddEmptyPropty(1);
+		Assert.Single(props.allProptyInfo["1"]);
+		props.RemoveListProp();
+		Assert.False(props.allProptyInfo.ContainsKey("1"));
+	}
+
+	public class Row { public string id; public int count; }
+
+	[Fact]
+	public void CsvRowsSplitOnCarriageReturnAndMatchTheHeaderToFields()
+	{
+		World.Fresh();
+		List<Row> rows = CSVRead.Instance.ReadScvByTxt<Row>(Text("id,count\r\na, 2\r\nb,3"));
+		Assert.Equal(2, rows.Count);
+		Assert.Equal("a", rows[0].id);
+		Assert.Equal(2, rows[0].count);
+		Assert.Equal(3, rows[1].count);
+
+		Assert.Null(CSVRead.Instance.ReadScvByTxt<Row>(Text("id,count,extra\r\na,1,2")));
+		Assert.Single(World.Errors);
+	}
+
+	static TextAsset Text(string s)
+	{
+		File.WriteAllText(Path.Combine(Application.dataPath, "BlackWing/Resources/csvtest.txt"), s);
+		return (TextAsset)Resources.Load("csvtest", typeof(TextAsset));
+	}
+}
