@@ -1,0 +1,358 @@
+// Stand-in for NGUI 2.x input controls: UIButton, UIButtonMessage, UIEventListener, UICheckbox,
+// UISlider, UIScrollBar, UIGrid. They react to the touch messages UICamera sends (OnPress(bool),
+// OnClick) and notify the game by SendMessage or delegates, as NGUI does.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using AnimationOrTween;
+
+/// <summary>A button. isEnabled is its collider's enabled flag: a disabled button cannot be touched.</summary>
+public class UIButton : MonoBehaviour
+{
+	public GameObject tweenTarget;
+	public Color hover = new Color(0.6f, 1f, 0.2f, 1f);
+	public Color pressed = new Color(0.5f, 0.5f, 0.5f, 1f);
+	public Color disabledColor = new Color(0.5f, 0.5f, 0.5f, 1f);
+	public float duration = 0.2f;
+
+	/// <summary>False without a collider, as in NGUI; setting it needs one.</summary>
+	public bool isEnabled
+	{
+		get { Collider col = collider; return col != null && col.enabled; }
+		set
+		{
+			Collider col = collider;
+			if (col == null) return;
+			col.enabled = value;
+		}
+	}
+}
+
+/// <summary>Sends target.SendMessage(functionName, gameObject) when the trigger happens (target null:
+/// this object). Prefab fields: target, functionName, trigger, includeChildren.</summary>
+public class UIButtonMessage : MonoBehaviour
+{
+	public enum Trigger { OnClick, OnMouseOver, OnMouseOut, OnPress, OnRelease, OnDoubleClick }
+
+	public GameObject target;
+	public string functionName;
+	public Trigger trigger = Trigger.OnClick;
+	public bool includeChildren = false;
+
+	void OnHover(bool isOver)
+	{
+		if (enabled && ((isOver && trigger == Trigger.OnMouseOver) || (!isOver && trigger == Trigger.OnMouseOut))) Send();
+	}
+	void OnPress(bool isPressed)
+	{
+		if (enabled && ((isPressed && trigger == Trigger.OnPress) || (!isPressed && trigger == Trigger.OnRelease))) Send();
+	}
+	void OnClick() { if (enabled && trigger == Trigger.OnClick) Send(); }
+	void OnDoubleClick() { if (enabled && trigger == Trigger.OnDoubleClick) Send(); }
+
+	void Send()
+	{
+		if (string.IsNullOrEmpty(functionName)) return;
+		if (target == null) target = gameObject;
+		if (includeChildren)
+		{
+			foreach (Transform t in target.GetComponentsInChildren<Transform>())
+				t.gameObject.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
+		}
+		else target.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
+	}
+}
+
+/// <summary>Turns the touch messages an object receives into delegate calls; the game sets the
+/// delegates in code. parameter is free for the game's use.</summary>
+public class UIEventListener : MonoBehaviour
+{
+	public delegate void VoidDelegate(GameObject go);
+	public delegate void BoolDelegate(GameObject go, bool state);
+	public delegate void FloatDelegate(GameObject go, float delta);
+	public delegate void VectorDelegate(GameObject go, Vector2 delta);
+	public delegate void StringDelegate(GameObject go, string text);
+	public delegate void ObjectDelegate(GameObject go, GameObject draggedObject);
+
+	public object parameter;
+	public VoidDelegate onSubmit;
+	public VoidDelegate onClick;
+	public VoidDelegate onDoubleClick;
+	public BoolDelegate onHover;
+	public BoolDelegate onPress;
+	public BoolDelegate onSelect;
+	public FloatDelegate onScroll;
+	public VectorDelegate onDrag;
+	public ObjectDelegate onDrop;
+	public StringDelegate onInput;
+
+	void OnSubmit() { if (onSubmit != null) onSubmit(gameObject); }
+	void OnClick() { if (onClick != null) onClick(gameObject); }
+	void OnDoubleClick() { if (onDoubleClick != null) onDoubleClick(gameObject); }
+	void OnHover(bool isOver) { if (onHover != null) onHover(gameObject, isOver); }
+	void OnPress(bool isPressed) { if (onPress != null) onPress(gameObject, isPressed); }
+	void OnSelect(bool selected) { if (onSelect != null) onSelect(gameObject, selected); }
+	void OnScroll(float delta) { if (onScroll != null) onScroll(gameObject, delta); }
+	void OnDrag(Vector2 delta) { if (onDrag != null) onDrag(gameObject, delta); }
+	void OnDrop(GameObject go) { if (onDrop != null) onDrop(gameObject, go); }
+	void OnInput(string text) { if (onInput != null) onInput(gameObject, text); }
+
+	/// <summary>The object's listener, added if it has none.</summary>
+	public static UIEventListener Get(GameObject go)
+	{
+		UIEventListener listener = go.GetComponent<UIEventListener>();
+		if (listener == null) listener = go.AddComponent<UIEventListener>();
+		return listener;
+	}
+}
+
+/// <summary>A checkbox, toggled by OnClick. A change of isChecked sends
+/// eventReceiver.SendMessage(functionName, new object[] { gameObject, isChecked }) (this game's
+/// variant of NGUI's bool notification). Before Start, isChecked only sets startsChecked; Start sends
+/// the notification for the starting state. Radio groups: checkboxes sharing radioButtonRoot (or
+/// "option": true, which makes the parent the root) uncheck each other, and a radio checkbox can only
+/// be unchecked by code or clicks when optionCanBeNone is true.
+/// Prefab fields: eventReceiver (null: this object), functionName, startsChecked, checkSprite,
+/// checkAnimation, radioButtonRoot, option, optionCanBeNone.</summary>
+public class UICheckbox : MonoBehaviour
+{
+	public static UICheckbox current;
+	public delegate void OnStateChange(bool state);
+
+	public UISprite checkSprite;
+	public Animation checkAnimation;
+	public GameObject eventReceiver;
+	public string functionName = "OnActivate";
+	public bool startsChecked = true;
+	public Transform radioButtonRoot;
+	public bool optionCanBeNone = false;
+	public OnStateChange onStateChange;
+	[SerializeField] bool option = false;
+
+	bool mChecked = true;
+	bool mStarted = false;
+
+	public bool isChecked
+	{
+		get { return mStarted ? mChecked : startsChecked; }
+		set { if (radioButtonRoot == null || value || optionCanBeNone || !mStarted) Set(value); }
+	}
+
+	void Awake()
+	{
+		if (checkSprite != null) checkSprite.alpha = startsChecked ? 1f : 0f;
+		if (option)
+		{
+			option = false;
+			if (radioButtonRoot == null) radioButtonRoot = transform.parent;
+		}
+	}
+
+	void Start()
+	{
+		if (eventReceiver == null) eventReceiver = gameObject;
+		mChecked = !startsChecked;
+		mStarted = true;
+		Set(startsChecked);
+	}
+
+	void OnClick() { if (enabled) isChecked = !isChecked; }
+
+	void Set(bool state)
+	{
+		if (!mStarted)
+		{
+			mChecked = state;
+			startsChecked = state;
+			if (checkSprite != null) checkSprite.alpha = state ? 1f : 0f;
+			return;
+		}
+		if (mChecked == state) return;
+		if (radioButtonRoot != null && state)
+		{
+			foreach (UICheckbox cb in radioButtonRoot.GetComponentsInChildren<UICheckbox>(true))
+				if (cb != this && cb.radioButtonRoot == radioButtonRoot) cb.Set(false);
+		}
+		mChecked = state;
+		if (checkSprite != null) checkSprite.alpha = mChecked ? 1f : 0f;
+		current = this;
+		if (onStateChange != null) onStateChange(mChecked);
+		if (eventReceiver != null && !string.IsNullOrEmpty(functionName))
+			eventReceiver.SendMessage(functionName, new object[] { gameObject, mChecked }, SendMessageOptions.DontRequireReceiver);
+		current = null;
+		if (checkAnimation != null) ActiveAnimation.Play(checkAnimation, state ? Direction.Forward : Direction.Reverse);
+	}
+}
+
+/// <summary>A slider holding a value 0..1 (values below 0.001 become 0). A change sends
+/// eventReceiver.SendMessage(functionName, sliderValue) and calls onValueChange; Start sends the
+/// current value once. The foreground shows the value: a Filled UISprite gets it as fillAmount,
+/// anything else is scaled along the direction. Prefab fields: sliderValue (stored in rawValue),
+/// eventReceiver, functionName, foreground, thumb, direction, numberOfSteps.</summary>
+public class UISlider : MonoBehaviour
+{
+	public enum Direction { Horizontal, Vertical }
+	public delegate void OnValueChange(float val);
+	public static UISlider current;
+
+	public Transform foreground;
+	public Transform thumb;
+	public Direction direction = Direction.Horizontal;
+	public GameObject eventReceiver;
+	public string functionName = "OnSliderChange";
+	public OnValueChange onValueChange;
+	public int numberOfSteps = 0;
+	[SerializeField] float rawValue = 1f;
+	[SerializeField] Vector2 mSize = Vector2.zero;
+
+	public float sliderValue
+	{
+		get
+		{
+			float val = rawValue;
+			if (numberOfSteps > 1) val = Mathf.Round(val * (numberOfSteps - 1)) / (numberOfSteps - 1);
+			return val;
+		}
+		set { Set(value, false); }
+	}
+	public Vector2 fullSize { get { return mSize; } set { mSize = value; } }
+
+	void Start() { Set(rawValue, true); }
+
+	/// <summary>Shows and sends the current value again.</summary>
+	public void ForceUpdate() { Set(rawValue, true); }
+
+	void Set(float input, bool force)
+	{
+		float val = Mathf.Clamp01(input);
+		if (val < 0.001f) val = 0f;
+		float prev = sliderValue;
+		rawValue = val;
+		float next = sliderValue;
+		if (gameObject == null || gameObject.isAsset) return;
+		if (!force && prev == next) return;
+
+		if (foreground != null)
+		{
+			if (mSize == Vector2.zero) mSize = new Vector2(foreground.localScale.x, foreground.localScale.y);
+			UISprite fs = foreground.GetComponent<UISprite>();
+			if (fs != null && fs.type == UISprite.Type.Filled) fs.fillAmount = next;
+			else
+			{
+				Vector3 s = foreground.localScale;
+				if (direction == Direction.Horizontal) s.x = mSize.x * next; else s.y = mSize.y * next;
+				foreground.localScale = s;
+			}
+		}
+		current = this;
+		if (eventReceiver != null && !string.IsNullOrEmpty(functionName))
+			eventReceiver.SendMessage(functionName, next, SendMessageOptions.DontRequireReceiver);
+		current = null;
+		if (onValueChange != null) onValueChange(next);
+	}
+}
+
+/// <summary>A scroll bar: scrollValue is clamped to 0..1; a change calls onChange.
+/// Prefab fields: scrollValue (stored in mScroll), barSize (mSize), background, foreground, direction.</summary>
+public class UIScrollBar : MonoBehaviour
+{
+	public enum Direction { Horizontal, Vertical }
+	public delegate void OnScrollBarChange(UIScrollBar sb);
+
+	[SerializeField] UISprite mBG;
+	[SerializeField] UISprite mFG;
+	[SerializeField] Direction mDir = Direction.Horizontal;
+	[SerializeField] bool mInverted = false;
+	[SerializeField] float mScroll = 0f;
+	[SerializeField] float mSize = 1f;
+	public OnScrollBarChange onChange;
+
+	public UISprite background { get { return mBG; } set { mBG = value; } }
+	public UISprite foreground { get { return mFG; } set { mFG = value; } }
+	public Direction direction { get { return mDir; } set { mDir = value; } }
+	public bool inverted { get { return mInverted; } set { mInverted = value; } }
+	public float scrollValue
+	{
+		get { return mScroll; }
+		set
+		{
+			float val = Mathf.Clamp01(value);
+			if (mScroll == val) return;
+			mScroll = val;
+			if (onChange != null) onChange(this);
+		}
+	}
+	public float barSize
+	{
+		get { return mSize; }
+		set
+		{
+			float val = Mathf.Clamp01(value);
+			if (mSize == val) return;
+			mSize = val;
+			if (onChange != null) onChange(this);
+		}
+	}
+}
+
+/// <summary>Lays its children out in cells: children in order (by name when sorted; inactive ones
+/// skipped when hideInactive) at (cellWidth * x, -cellHeight * y), maxPerLine to a line (0: one
+/// line). Start lays out once; setting repositionNow lays out on the next Update.
+/// Prefab fields: arrangement, maxPerLine, cellWidth, cellHeight, sorted, hideInactive, repositionNow.</summary>
+public class UIGrid : MonoBehaviour
+{
+	public enum Arrangement { Horizontal, Vertical }
+
+	public Arrangement arrangement = Arrangement.Horizontal;
+	public int maxPerLine = 0;
+	public float cellWidth = 200f;
+	public float cellHeight = 200f;
+	public bool repositionNow = false;
+	public bool sorted = false;
+	public bool hideInactive = true;
+	bool mStarted = false;
+
+	void Start()
+	{
+		mStarted = true;
+		Reposition();
+	}
+
+	void Update()
+	{
+		if (repositionNow)
+		{
+			repositionNow = false;
+			Reposition();
+		}
+	}
+
+	public void Reposition()
+	{
+		if (!mStarted)
+		{
+			repositionNow = true;
+			return;
+		}
+		List<Transform> list = new List<Transform>();
+		for (int i = 0; i < transform.childCount; i++)
+		{
+			Transform t = transform.GetChild(i);
+			if (t != null && (!hideInactive || t.gameObject.activeSelf)) list.Add(t);
+		}
+		if (sorted) list.Sort((a, b) => string.CompareOrdinal(a.name, b.name));
+		int x = 0, y = 0;
+		foreach (Transform t in list)
+		{
+			float depth = t.localPosition.z;
+			t.localPosition = arrangement == Arrangement.Horizontal
+				? new Vector3(cellWidth * x, -cellHeight * y, depth)
+				: new Vector3(cellWidth * y, -cellHeight * x, depth);
+			if (++x >= maxPerLine && maxPerLine > 0)
+			{
+				x = 0;
+				++y;
+			}
+		}
+	}
+}
