@@ -7,33 +7,15 @@ using UnityEngine;
 
 public static class NGUITools
 {
-	static bool mLoaded = false;
-	static float mGlobalVolume = 1f;
-
 	/// <summary>Every PlaySound request that was heard (clip name and final volume), for the tests.</summary>
 	public static readonly List<KeyValuePair<string, float>> playedSounds = new List<KeyValuePair<string, float>>();
 
-	/// <summary>The volume of NGUI's sounds, kept in PlayerPrefs "Sound" (default 1).</summary>
+	/// <summary>The volume of NGUI's sounds, kept in PlayerPrefs "Sound" (default 1; read from the
+	/// current save each time, written when it changes).</summary>
 	public static float soundVolume
 	{
-		get
-		{
-			if (!mLoaded)
-			{
-				mLoaded = true;
-				mGlobalVolume = PlayerPrefs.GetFloat("Sound", 1f);
-			}
-			return mGlobalVolume;
-		}
-		set
-		{
-			if (mGlobalVolume != value || !mLoaded)
-			{
-				mLoaded = true;
-				mGlobalVolume = value;
-				PlayerPrefs.SetFloat("Sound", value);
-			}
-		}
+		get { return PlayerPrefs.GetFloat("Sound", 1f); }
+		set { if (!PlayerPrefs.HasKey("Sound") || soundVolume != value) PlayerPrefs.SetFloat("Sound", value); }
 	}
 
 	public static AudioSource PlaySound(AudioClip clip) { return PlaySound(clip, 1f, 1f); }

@@ -259,7 +259,12 @@ public class PrefabPool
 			spawnPool._spawned.Remove(firstIn);
 		}
 		Transform inst;
-		if (_despawned.Count == 0) inst = SpawnNew(pos, rot);
+		if (_despawned.Count == 0)
+		{
+			inst = SpawnNew(pos, rot);
+			// a copy of an inactive template starts inactive: a spawned instance is always active
+			if (inst != null) inst.gameObject.SetActive(true);
+		}
 		else
 		{
 			inst = _despawned[0];

@@ -71,6 +71,10 @@ public abstract class tk2dBaseSprite : MonoBehaviour
 		get { return collection != null && collection.IsValidSpriteId(_spriteId) ? collection.spriteDefinitions[_spriteId] : null; }
 	}
 
+	/// <summary>The name of the sprite shown now, or null (a reading aid for the host's display;
+	/// tk2d itself offers it as CurrentSprite.name).</summary>
+	public string CurrentSpriteName { get { tk2dSpriteDefinition d = CurrentSprite; return d == null ? null : d.name; } }
+
 	public bool SetSprite(string spriteName)
 	{
 		int id = collection == null ? -1 : collection.GetSpriteIdByName(spriteName, -1);
