@@ -35,6 +35,16 @@ public class Host
 		return h;
 	}
 
+	/// <summary>The game: the start object with LoadToGame, as the scene has it, and a second of frames.</summary>
+	public static Host StartGame()
+	{
+		PlayerLoop.Reset();
+		Host h = new Host(false);
+		new GameObject("LoadToGame").AddComponent<LoadToGame>();
+		PlayerLoop.Frames(30);
+		return h;
+	}
+
 	/// <summary>Runs one command line and returns what it prints.</summary>
 	public string Run(string line)
 	{
@@ -42,7 +52,7 @@ public class Host
 		if (w.Length == 0) return "";
 		string rest = w.Length > 1 ? w[1] : "";
 		string result;
-		try { result = editor ? RunEditor(w[0], rest) : "unknown command " + w[0]; }
+		try { result = editor ? RunEditor(w[0], rest) : RunGame(w[0], rest); }
 		catch (Exception e) { result = "error: " + e.Message; }
 		string logged = log.ToString();
 		log.Clear();
@@ -61,6 +71,121 @@ public class Host
 				return "bye";
 		}
 		return null;
+	}
+
+	// ---- game ----
+	string RunGame(string cmd, string rest)
+	{
+		string common = Common(cmd, rest);
+		if (common != null) return common;
+		GameObject go;
+		switch (cmd)
+		{
+			case "show":
+			{
+				StringBuilder sb = new StringBuilder();
+				if (rest != "")
+				{
+					go = Find(rest);
+					if (go == null) return "no active object " + rest;
+					Show(go.transform, 0, sb);
+				}
+				else foreach (GameObject root in PlayerLoop.Roots()) if (root.activeSelf) Show(root.transform, 0, sb);
+				return sb.ToString();
+			}
+			case "click":
+				go = Find(rest);
+				if (go == null) return "no active object " + rest;
+				// what UICamera sends to the touched object
+				go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+				go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+				go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+				PlayerLoop.Frame();
+				return "";
+			case "press":
+			{
+				string[] p = rest.Split(' ');
+				go = Find(string.Join(" ", p, 0, p.Length - 2));
+				if (go == null) return "no active object " + rest;
+				Input.PressMouse(0, new Vector3(float.Parse(p[p.Length - 2]), float.Parse(p[p.Length - 1]), 0));
+				go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+				PlayerLoop.Frame();
+				Input.ReleaseMouse(0);
+				go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+				go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+				PlayerLoop.Frame();
+				return "";
+			}
+			case "slide":
+			{
+				int sp = rest.LastIndexOf(' ');
+				go = Find(rest.Substring(0, sp));
+				UISlider slider = go == null ? null : go.GetComponent<UISlider>();
+				if (slider == null) return "no slider " + rest.Substring(0, sp);
+				slider.sliderValue = float.Parse(rest.Substring(sp + 1));
+				PlayerLoop.Frame();
+				return "";
+			}
+			case "key":
+				Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), rest, true));
+				PlayerLoop.Frame();
+				return "";
+		}
+		return "commands: show [PATH], click PATH, press PATH X Y, slide PATH V, key NAME, frames N, quit";
+	}
+
+	/// <summary>The active object whose path ends with the given names ("Panel/Start").</summary>
+	static GameObject Find(string path)
+	{
+		string[] names = path.Trim('/').Split('/');
+		foreach (GameObject root in PlayerLoop.Roots())
+		{
+			GameObject found = Find(root.transform, names);
+			if (found != null) return found;
+		}
+		return null;
+	}
+
+	static GameObject Find(Transform t, string[] names)
+	{
+		if (!t.gameObject.activeInHierarchy) return null;
+		if (t.name == names[names.Length - 1])
+		{
+			Transform p = t; int i = names.Length - 1;
+			while (i > 0 && p.parent != null && p.parent.name == names[i - 1]) { p = p.parent; i--; }
+			if (i == 0) return t.gameObject;
+		}
+		foreach (Transform c in t)
+		{
+			GameObject f = Find(c, names);
+			if (f != null) return f;
+		}
+		return null;
+	}
+
+	static void Show(Transform t, int depth, StringBuilder sb)
+	{
+		if (!t.gameObject.activeInHierarchy) return;
+		sb.Append(' ', depth * 2).Append(t.name);
+		foreach (Component c in t.GetComponents<Component>())
+		{
+			if (c is UILabel) sb.Append("  \"").Append(((UILabel)c).text).Append('"');
+			else if (c is UISprite && !string.IsNullOrEmpty(((UISprite)c).spriteName)) sb.Append("  [").Append(((UISprite)c).spriteName).Append(']');
+			else if (c is tk2dSprite && ((tk2dSprite)c).CurrentSpriteName != null) sb.Append("  <").Append(((tk2dSprite)c).CurrentSpriteName).Append('>');
+			else if (c is UISlider) sb.Append("  slider=").Append(((UISlider)c).sliderValue.ToString("0.##"));
+			else if (c is UICheckbox) sb.Append(((UICheckbox)c).isChecked ? "  (on)" : "  (off)");
+		}
+		if (Clickable(t.gameObject)) sb.Append("  *click*");
+		sb.AppendLine();
+		foreach (Transform c in t) Show(c, depth + 1, sb);
+	}
+
+	static bool Clickable(GameObject go)
+	{
+		foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
+			for (Type ty = mb.GetType(); ty != null && ty != typeof(MonoBehaviour); ty = ty.BaseType)
+				if (ty.GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly) != null) return true;
+		return false;
 	}
 
 	// ---- editor ----

@@ -1,5 +1,6 @@
 // The host: what the Unity player does for the game. It creates the start object, runs frames,
 // delivers the user's commands typed on standard input, and prints what the screen shows.
+//   dotnet run --project host -- game [--data DIR] [--save DIR]
 //   dotnet run --project host -- editor [--data DIR] [--save DIR]
 // --data: the folder that holds BlackWing/ (Application.dataPath; default: the repo's src/)
 // --save: where the saved progress is kept (Application.persistentDataPath)
@@ -19,10 +20,11 @@ public static class Program
 		}
 		if (args.Length < 2 || Array.IndexOf(args, "--data") < 0) Application.dataPath = Host.FindSrc();
 		Host host;
-		if (mode == "editor") host = Host.StartEditor();
+		if (mode == "game") host = Host.StartGame();
+		else if (mode == "editor") host = Host.StartEditor();
 		else
 		{
-			Console.WriteLine("usage: host editor [--data DIR] [--save DIR]");
+			Console.WriteLine("usage: host game|editor [--data DIR] [--save DIR]");
 			return 2;
 		}
 		Console.WriteLine(host.Run("show"));
