@@ -9,6 +9,8 @@
 // clips {"name":..,"length":..}); "@path/to/child" refers to an object of the same prefab ("@" is its
 // root; a GameObject, Transform or component field gets the matching part of that object, and
 // "@path:Type" picks a component by type name); "res:Path" loads a resource.
+// A child { "include": "Prefabs/Parts/NAME" } is the tree in Resources/Prefabs/Parts/NAME.part (same
+// format), built in its place as part of this prefab (its "@" paths are from this prefab's root).
 // Instantiate copies the tree with the fields Unity serializes (public or [SerializeField]), pointing
 // references inside the tree at the copy.
 using System;
@@ -44,22 +46,26 @@ namespace UnityEngine
 		}
 
 		// ---- loading ----
+		internal static JsonElement Parse(string file)
+		{
+			return JsonDocument.Parse(File.ReadAllText(file), new JsonDocumentOptions { CommentHandling = JsonCommentHandling.Skip, AllowTrailingCommas = true }).RootElement;
+		}
+
 		internal static GameObject Load(string file)
 		{
-			using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(file), new JsonDocumentOptions { CommentHandling = JsonCommentHandling.Skip, AllowTrailingCommas = true }))
-			{
-				List<KeyValuePair<Component, JsonElement>> pending = new List<KeyValuePair<Component, JsonElement>>();
-				GameObject root = Build(doc.RootElement, null, pending);
-				if (string.IsNullOrEmpty(root.name)) root.name = Path.GetFileNameWithoutExtension(file);
-				foreach (KeyValuePair<Component, JsonElement> p in pending)
-					foreach (JsonProperty f in p.Value.EnumerateObject())
-						SetMember(p.Key, f.Name, f.Value, root);
-				return root;
-			}
+			List<KeyValuePair<Component, JsonElement>> pending = new List<KeyValuePair<Component, JsonElement>>();
+			GameObject root = Build(Parse(file), null, pending);
+			if (string.IsNullOrEmpty(root.name)) root.name = Path.GetFileNameWithoutExtension(file);
+			foreach (KeyValuePair<Component, JsonElement> p in pending)
+				foreach (JsonProperty f in p.Value.EnumerateObject())
+					SetMember(p.Key, f.Name, f.Value, root);
+			return root;
 		}
 
 		static GameObject Build(JsonElement e, Transform parent, List<KeyValuePair<Component, JsonElement>> pending)
 		{
+			string include = Str(e, "include");
+			if (include != null) return Build(Resources.Part(include), parent, pending);
 			GameObject go = new GameObject(Str(e, "name") ?? "", true);
 			go.transform.SetParentLocal(parent);
 			JsonElement v;

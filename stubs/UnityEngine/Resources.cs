@@ -84,5 +84,16 @@ namespace UnityEngine
 		}
 
 		public static void UnloadUnusedAssets() { }
+
+		/// <summary>A prefab part (PATH.part) that a prefab includes.</summary>
+		internal static System.Text.Json.JsonElement Part(string path)
+		{
+			foreach (string root in Roots())
+			{
+				string file = Path.Combine(root, path + ".part");
+				if (File.Exists(file)) return Prefabs.Parse(file);
+			}
+			throw new Exception("prefab: no part " + path);
+		}
 	}
 }

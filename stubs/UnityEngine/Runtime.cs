@@ -99,7 +99,7 @@ namespace UnityEngine
 						foreach (string line in File.ReadAllLines(FilePath))
 						{
 							int i = line.IndexOf('=');
-							if (i > 0) values[Uri.UnescapeDataString(line.Substring(0, i))] = Uri.UnescapeDataString(line.Substring(i + 1));
+							if (i > 0) values[Unescape(line.Substring(0, i))] = Unescape(line.Substring(i + 1));
 						}
 				}
 				return values;
@@ -117,12 +117,15 @@ namespace UnityEngine
 		public static void SetFloat(string key, float value) { SetString(key, value.ToString()); }
 		public static void DeleteKey(string key) { Values.Remove(key); Save(); }
 		public static void DeleteAll() { Values.Clear(); Save(); }
+		// one key=value a line; only %, =, CR and LF are escaped
+		static string Escape(string s) { return s.Replace("%", "%25").Replace("=", "%3D").Replace("\r", "%0D").Replace("\n", "%0A"); }
+		static string Unescape(string s) { return Uri.UnescapeDataString(s); }
 		/// <summary>Writes the keys to the file (every change is written through).</summary>
 		public static void Save()
 		{
 			Directory.CreateDirectory(Path.GetDirectoryName(FilePath));
 			List<string> lines = new List<string>();
-			foreach (KeyValuePair<string, string> kv in Values) lines.Add(Uri.EscapeDataString(kv.Key) + "=" + Uri.EscapeDataString(kv.Value));
+			foreach (KeyValuePair<string, string> kv in Values) lines.Add(Escape(kv.Key) + "=" + Escape(kv.Value));
 			File.WriteAllLines(FilePath, lines);
 		}
 	}
