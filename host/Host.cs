@@ -13,7 +13,8 @@ public class Host
 	Host(bool editor)
 	{
 		this.editor = editor;
-		Debug.logger = (kind, text) => log.Append(kind == "log" ? "" : kind + ": ").AppendLine(text);
+		Action<string, string> before = Debug.logger;
+		Debug.logger = (kind, text) => { log.Append(kind == "log" ? "" : kind + ": ").AppendLine(text); before(kind, text); };
 	}
 
 	/// <summary>The repo's src/ folder, found upwards from the program or the current folder.</summary>

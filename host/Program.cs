@@ -19,6 +19,7 @@ public static class Program
 			else if (args[i] == "--save") Application.persistentDataPath = Path.GetFullPath(args[i + 1]);
 		}
 		if (args.Length < 2 || Array.IndexOf(args, "--data") < 0) Application.dataPath = Host.FindSrc();
+		Debug.logger = (kind, text) => { };
 		Host host;
 		if (mode == "game") host = Host.StartGame();
 		else if (mode == "editor") host = Host.StartEditor();
