@@ -8,6 +8,10 @@ public class ReBuyPropertyScript : MonoBehaviour {
     public List<UILabel> items = new List<UILabel>();
     public List<UILabel> priceItems = new List<UILabel>();
 	
+    private void OnEnable()
+    {
+        Init();
+    }
     private void Init()
     {
         for (int i = 0; i < 4; i++)
