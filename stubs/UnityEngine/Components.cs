@@ -131,6 +131,7 @@ namespace UnityEngine
 		public bool mute;
 		public bool playOnAwake = true;
 		float playedFor;
+		bool awoken;
 		public bool isPlaying { get; private set; }
 		public float time { get { return playedFor; } set { playedFor = value; } }
 		public void Play() { isPlaying = true; playedFor = 0; }
@@ -168,6 +169,7 @@ namespace UnityEngine
 		public bool playOnAwake = true;
 		public Color startColor = Color.white;
 		float playedFor;
+		bool awoken;
 		public bool isPlaying { get; private set; }
 		public bool isStopped { get { return !isPlaying; } }
 		public void Play() { isPlaying = true; playedFor = 0; }
@@ -176,6 +178,8 @@ namespace UnityEngine
 		public void Emit(int count) { }
 		void ITicking.Tick(float dt)
 		{
+			// playOnAwake: the first frame the system is in the scene starts it
+			if (!awoken) { awoken = true; if (playOnAwake && !isPlaying) Play(); }
 			if (!isPlaying || loop) return;
 			playedFor += dt;
 			if (playedFor >= duration + startLifetime) isPlaying = false;
