@@ -12,7 +12,7 @@ public static class PoolManager
 
 /// <summary>The SpawnPools by poolName. A SpawnPool adds itself in Awake and leaves in OnDestroy;
 /// Create(name) makes an object "&lt;name&gt;Pool" with a SpawnPool (so its name is name), Destroy(name)
-/// destroys the pool's object at the end of the frame (the name stays until then). Pools of a scene
+/// frees the name at once and destroys the pool's object at the end of the frame. Pools of a scene
 /// the player loop has cleared drop out by themselves.</summary>
 public sealed class SpawnPoolsDict : IEnumerable<KeyValuePair<string, SpawnPool>>
 {
@@ -40,6 +40,8 @@ public sealed class SpawnPoolsDict : IEnumerable<KeyValuePair<string, SpawnPool>
 			return false;
 		}
 		UnityEngine.Object.Destroy(pool.gameObject);
+		// the name is free for a new pool made in the same frame
+		_pools.Remove(poolName);
 		return true;
 	}
 
@@ -60,14 +62,11 @@ public sealed class SpawnPoolsDict : IEnumerable<KeyValuePair<string, SpawnPool>
 		_pools.Add(spawnPool.poolName, spawnPool);
 	}
 
+	/// <summary>A SpawnPool leaving (its OnDestroy); a pool Destroy already took out is not listed.</summary>
 	internal void Remove(SpawnPool spawnPool)
 	{
-		if (!_pools.ContainsKey(spawnPool.poolName))
-		{
-			Debug.LogError("PoolManager: Unable to remove '" + spawnPool.poolName + "'. Pool not in PoolManager");
-			return;
-		}
-		_pools.Remove(spawnPool.poolName);
+		SpawnPool listed;
+		if (_pools.TryGetValue(spawnPool.poolName, out listed) && (object)listed == spawnPool) _pools.Remove(spawnPool.poolName);
 	}
 
 	public int Count { get { Prune(); return _pools.Count; } }
