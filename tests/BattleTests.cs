@@ -158,6 +158,7 @@ public class BattleTests
 		Assert.Equal("00:02", Text("UIRoot/Camera/GameScreen/WinPanel/Time"));
 		Assert.Equal("100", Text("UIRoot/Camera/GameScreen/WinPanel/Reward"));
 		Assert.Equal(900, Whole.ppdata.CurrentDiamond);
+		Assert.False(Whole.transform.Find("UIRoot/Camera/GameScreen/WinPanel/Item").gameObject.activeSelf);
 		Assert.Equal("0,0,2,0,-1,-1,-1,-1,-1", PlayerPrefs.GetString("playerdata"));
 
 		host.Run("click WinPanel/NextButton");
@@ -259,7 +260,8 @@ public class BattleTests
 		Host host = Boot(1);
 		Battle(host, 0);
 		Whole.emc.Stop();
-		// mode 6 also hits a second ship near the first; counts fitting each mode's layout
+		// the missiles of modes 3 and 4 burst on the ship near the target too, the bolt of mode 6
+		// jumps to it; counts fitting each mode's layout
 		int[] counts = { 1, 2, 3, 1, 2, 3, 1, 4, 3, 6, 1 };
 		for (int mode = 0; mode <= 10; mode++)
 		{
@@ -290,17 +292,17 @@ public class BattleTests
 		Assert.Equal(920, Whole.ppdata.CurrentDiamond);
 		Assert.Equal(3, Whole.ppdata.CurrentGameLevel);
 		Assert.Equal(1, Whole.ppdata.GameLevelPlayCount[1]);
-		int items = Whole.ppdata.PropertyCounts[0] + Whole.ppdata.PropertyCounts[1] + Whole.ppdata.PropertyCounts[2] + Whole.ppdata.PropertyCounts[3];
+		Assert.Equal("1,2,1,1", PlayerPrefs.GetString("propcountdata"));
 
 		Battle(host, 1);
 		Wreck(Whole.EnemyHQ, host);
 		Assert.Equal(955, Whole.ppdata.CurrentDiamond);
 		Assert.Equal(3, Whole.ppdata.CurrentGameLevel);
 		Assert.Equal(2, Whole.ppdata.GameLevelPlayCount[1]);
-		// level 2 and on drop 1 or 2 of a random item, or nothing
-		UILabel drop = Find<UILabel>("UIRoot/Camera/GameScreen/WinPanel/ItemCount");
-		int got = drop.gameObject.activeSelf ? int.Parse(drop.text.Substring(1)) : 0;
-		Assert.Equal(items + got, Whole.ppdata.PropertyCounts[0] + Whole.ppdata.PropertyCounts[1] + Whole.ppdata.PropertyCounts[2] + Whole.ppdata.PropertyCounts[3]);
+		// from level 2 on a win may drop 1 or 2 of an item: here 1 laser, then 2 black holes
+		Assert.Equal("X2", Text("UIRoot/Camera/GameScreen/WinPanel/ItemCount"));
+		Assert.Equal("gmenu6", Find<UISprite>("UIRoot/Camera/GameScreen/WinPanel/Item").spriteName);
+		Assert.Equal("1,2,3,1", PlayerPrefs.GetString("propcountdata"));
 	}
 
 	[Fact]
