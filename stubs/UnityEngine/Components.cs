@@ -20,7 +20,7 @@ namespace UnityEngine
 	}
 	/// <summary>A sound; the stand-in plays nothing, but a clip has a length.</summary>
 	public class AudioClip : Object { public float length; }
-	public class AnimationClip : Object { public float length; }
+	public class AnimationClip : Object { public float length; public WrapMode wrapMode; }
 
 	public class Camera : Behaviour
 	{
@@ -84,7 +84,7 @@ namespace UnityEngine
 				AnimationClip c = clips.Find(x => x != null && x.name == name);
 				if (c == null && clip != null && clip.name == name) c = clip;
 				if (c == null) return null;
-				return states[name] = new AnimationState { name = name, length = c.length };
+				return states[name] = new AnimationState { name = name, length = c.length, wrapMode = c.wrapMode };
 			}
 		}
 		public IEnumerator GetEnumerator()
