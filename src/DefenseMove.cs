@@ -72,9 +72,6 @@ public class DefenseMove : MonoBehaviour
 
                 break;
             case 2:
-                // This second addition makes the stage timer run at twice real time during the
-                // loop stage.
-                deltaTime += Time.deltaTime;
                 if (deltaTime - currTime > 0.5f)
                 {
                     currTime = deltaTime;

@@ -183,7 +183,7 @@ public class BattleItemsTests
 	}
 
 	[Fact]
-	public void TheShieldMakesOurShipsInRangeInvincibleWhileItLasts()
+	public void TheShieldMakesOurShipsInRangeInvincibleForItsTime()
 	{
 		Host host = Battle();
 		ShipMove inside = Ship(0, 16, false), outside = Ship(8, 16, false);
@@ -193,8 +193,14 @@ public class BattleItemsTests
 		outside.DecreaseBlood(100);
 		Assert.Equal(464, inside.blood);
 		Assert.True(outside.blood < 464);
-		// it holds for half its time of 4 s, then shrinks away
+		// a level 1 shield holds for 4 s once grown (at about 1 s), then shrinks away; our ship
+		// flies on, so it is put back under the shield
 		host.Run("frames 100");
+		inside.transform.position = new Vector3(0, 17, -1);
+		host.Run("frames 1");
+		inside.DecreaseBlood(100);
+		Assert.Equal(464, inside.blood);
+		host.Run("frames 60");
 		Assert.Null(Whole.Other.transform.Find("Defense(Clone)"));
 		inside.DecreaseBlood(100);
 		Assert.True(inside.blood < 464);
