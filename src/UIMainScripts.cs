@@ -807,8 +807,7 @@ public class UIMainScripts : MonoBehaviour
 				}
 				else
 				{
-					// Repeats the wave every 2 s until step 25 cancels it. AddRock's CancelInvoke
-					// would also stop this repeat.
+					// Repeats the wave every 2 s until step 25 cancels it.
 					this.InvokeRepeating("InitLastEnemyData", 0.1f, 2f);
 					this.ResetStep();
 				}
@@ -914,11 +913,10 @@ public class UIMainScripts : MonoBehaviour
 
 	public void AddRock(int rockvalue)
 	{
-		// Cancels the pending ChangeState, so the popup stays for 1 s after the latest gain. This
-		// also cancels any other Invoke on this object.
+		// Cancels the pending ChangeState, so the popup stays for 1 s after the latest gain.
 		if (base.IsInvoking())
 		{
-			base.CancelInvoke();
+			base.CancelInvoke("ChangeState");
 		}
 		this.rockShow.gameObject.SetActive(true);
 		this.rockkuang.gameObject.SetActive(true);

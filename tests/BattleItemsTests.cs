@@ -156,6 +156,23 @@ public class BattleItemsTests
 	}
 
 	[Fact]
+	public void TheTutorialsLastWavesKeepComingWhileKillRewardsLand()
+	{
+		World.Fresh();
+		Host host = Host.StartGame();
+		host.Run("click StartGameButton");
+		host.Run("frames 200");
+		// its last part: the camera goes to their base (1.5 s), a wave every 2 s there until the
+		// retreat hint has shown for 5 s
+		Whole.ums.stepNum = 24;
+		Whole.ums.waitTime = 20;
+		host.Run("frames 60");
+		Whole.ums.AddRock(10);
+		host.Run("frames 130");
+		Assert.Equal(3, Whole.eshipLists.FindAll(e => e.GetComponent<ShipMove>() != null && e.GetComponent<ShipMove>().ei.id == 9 && e.transform.position.y > 60).Count);
+	}
+
+	[Fact]
 	public void TheLaserHitsTheEnemiesInItsBandOnly()
 	{
 		Host host = Battle();
