@@ -24,10 +24,7 @@ public class AudioController : MonoBehaviour
 
 	/// <summary>Every Play request, in order (for the tests; they may Clear it).</summary>
 	public static readonly List<Request> played = new List<Request>();
-	public static string lastPlayed { get { return played.Count == 0 ? null : played[played.Count - 1].audioID; } }
 
-	public float Volume = 1f;
-	public bool soundMuted = false;
 	/// <summary>Optional clips, found by name = audio id.</summary>
 	public List<AudioClip> clips = new List<AudioClip>();
 
@@ -39,13 +36,7 @@ public class AudioController : MonoBehaviour
 			return c != null && StandInScene.Alive(c) ? c : null;
 		}
 	}
-	public static bool DoesInstanceExist() { return Instance != null; }
 
-	public static AudioObject Play(string audioID) { return Play(audioID, null, 1f, 0f, 0f); }
-	public static AudioObject Play(string audioID, float volume) { return Play(audioID, null, volume, 0f, 0f); }
-	public static AudioObject Play(string audioID, Transform parentObj) { return Play(audioID, parentObj, 1f, 0f, 0f); }
-	public static AudioObject Play(string audioID, Transform parentObj, float volume) { return Play(audioID, parentObj, volume, 0f, 0f); }
-	public static AudioObject Play(string audioID, Transform parentObj, float volume, float delay) { return Play(audioID, parentObj, volume, delay, 0f); }
 	public static AudioObject Play(string audioID, Transform parentObj, float volume, float delay, float startTime)
 	{
 		AudioController ac = Instance;
@@ -70,12 +61,10 @@ public class AudioController : MonoBehaviour
 			go.transform.localPosition = Vector3.zero;
 		}
 		AudioObject ao = go.AddComponent<AudioObject>();
-		ao.audioID = r.audioID;
-		ao.volume = r.volume * Volume;
 		ao.clip = clip;
 		ao.delay = r.delay;
 		ao.startTime = r.startTime;
-		ao.Begin(soundMuted);
+		ao.Begin();
 		return ao;
 	}
 }
@@ -84,29 +73,18 @@ public class AudioController : MonoBehaviour
 /// then destroys its object.</summary>
 public class AudioObject : MonoBehaviour
 {
-	public string audioID;
-	public float volume;
 	public float delay;
 	public float startTime;
 	public AudioClip clip;
 	float remaining;
-	bool playing;
 
-	internal void Begin(bool muted)
+	internal void Begin()
 	{
 		float length = clip == null ? 0f : Mathf.Max(0f, clip.length - startTime);
 		remaining = delay + length;
-		playing = !muted;
 	}
 
-	public bool IsPlaying() { return playing; }
-	public float clipLength { get { return clip == null ? 0f : clip.length; } }
-
-	public void Stop()
-	{
-		playing = false;
-		Destroy(gameObject);
-	}
+	public void Stop() { Destroy(gameObject); }
 
 	void Update()
 	{

@@ -7,9 +7,8 @@ using UnityEngine;
 
 namespace AnimationOrTween
 {
-	public enum Trigger { OnClick, OnHover, OnPress, OnHoverTrue, OnHoverFalse, OnPressTrue, OnPressFalse, OnActivate, OnActivateTrue, OnActivateFalse, OnDoubleClick, OnSelect }
 	public enum Direction { Reverse = -1, Toggle = 0, Forward = 1 }
-	public enum EnableCondition { DoNothing = 0, EnableThenPlay = 1, IgnoreDisabledState = 2 }
+	public enum EnableCondition { DoNothing = 0, EnableThenPlay = 1 }
 	public enum DisableCondition { DisableAfterReverse = -1, DoNotDisable = 0, DisableAfterForward = 1 }
 }
 
@@ -56,16 +55,6 @@ public class ActiveAnimation : MonoBehaviour
 				else return true;
 			}
 			return false;
-		}
-	}
-
-	/// <summary>Rewinds to the start of the last direction played.</summary>
-	public void Reset()
-	{
-		foreach (AnimationState state in States())
-		{
-			if (mLastDirection == AnimationOrTween.Direction.Reverse) state.time = state.length;
-			else if (mLastDirection == AnimationOrTween.Direction.Forward) state.time = 0f;
 		}
 	}
 
@@ -123,10 +112,6 @@ public class ActiveAnimation : MonoBehaviour
 		aa.onFinished = null;
 		aa.Play(clipName, playDirection);
 		return aa;
-	}
-	public static ActiveAnimation Play(Animation anim, string clipName, AnimationOrTween.Direction playDirection)
-	{
-		return Play(anim, clipName, playDirection, AnimationOrTween.EnableCondition.DoNothing, AnimationOrTween.DisableCondition.DoNotDisable);
 	}
 	public static ActiveAnimation Play(Animation anim, AnimationOrTween.Direction playDirection)
 	{

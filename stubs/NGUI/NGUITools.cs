@@ -18,8 +18,6 @@ public static class NGUITools
 		set { if (!PlayerPrefs.HasKey("Sound") || soundVolume != value) PlayerPrefs.SetFloat("Sound", value); }
 	}
 
-	public static AudioSource PlaySound(AudioClip clip) { return PlaySound(clip, 1f, 1f); }
-	public static AudioSource PlaySound(AudioClip clip, float volume) { return PlaySound(clip, volume, 1f); }
 	/// <summary>Plays the clip once at volume * soundVolume on the main camera's AudioSource (added if
 	/// missing); nothing is played when the clip is null or the volume is 0.01 or less.</summary>
 	public static AudioSource PlaySound(AudioClip clip, float volume, float pitch)
@@ -31,7 +29,6 @@ public static class NGUITools
 		if (cam == null) return null;
 		AudioSource source = cam.GetComponent<AudioSource>();
 		if (source == null) source = cam.gameObject.AddComponent<AudioSource>();
-		source.pitch = pitch;
 		source.PlayOneShot(clip, volume);
 		playedSounds.Add(new KeyValuePair<string, float>(clip.name, volume));
 		Debug.Log("NGUITools.PlaySound " + clip.name + " volume " + volume);
@@ -55,24 +52,6 @@ public static class NGUITools
 		for (int i = 0; i < t.childCount; i++)
 			if (t.GetChild(i).gameObject.activeSelf) return;
 		for (int i = 0; i < t.childCount; i++) Activate(t.GetChild(i));
-	}
-
-	public static void SetActiveSelf(GameObject go, bool state) { go.SetActive(state); }
-
-	/// <summary>Adds a child object (at the origin, scale one, same layer) below parent.</summary>
-	public static GameObject AddChild(GameObject parent)
-	{
-		GameObject go = new GameObject();
-		if (parent != null)
-		{
-			Transform t = go.transform;
-			t.parent = parent.transform;
-			t.localPosition = Vector3.zero;
-			t.localRotation = Quaternion.identity;
-			t.localScale = Vector3.one;
-			go.layer = parent.layer;
-		}
-		return go;
 	}
 }
 

@@ -4,25 +4,20 @@ using System;
 using UnityEngine;
 
 /// <summary>Advances a factor 0..1 over duration seconds (after delay) each Update. With Style.Once
-/// the end calls onFinished(this), then eventReceiver.SendMessage(callWhenFinished, this), and
-/// disables the tween. Prefab fields: method, style, delay, duration, steeperCurves, tweenGroup,
-/// eventReceiver, callWhenFinished.</summary>
+/// the end calls eventReceiver.SendMessage(callWhenFinished, this) and disables the tween.
+/// Prefab fields: method, style, delay, duration, steeperCurves, eventReceiver, callWhenFinished.</summary>
 public abstract class UITweener : MonoBehaviour
 {
 	public enum Method { Linear, EaseIn, EaseOut, EaseInOut, BounceIn, BounceOut }
 	public enum Style { Once, Loop, PingPong }
-	public delegate void OnFinished(UITweener tween);
 
 	public Method method = Method.Linear;
 	public Style style = Style.Once;
-	public bool ignoreTimeScale = true;
 	public float delay = 0f;
 	public float duration = 1f;
 	public bool steeperCurves = false;
-	public int tweenGroup = 0;
 	public GameObject eventReceiver;
 	public string callWhenFinished;
-	public OnFinished onFinished;
 
 	bool mStarted = false;
 	float mStartTime = 0f;
@@ -42,8 +37,6 @@ public abstract class UITweener : MonoBehaviour
 			return mAmountPerDelta;
 		}
 	}
-	public float tweenFactor { get { return mFactor; } }
-	public AnimationOrTween.Direction direction { get { return mAmountPerDelta < 0f ? AnimationOrTween.Direction.Reverse : AnimationOrTween.Direction.Forward; } }
 
 	void Start() { Update(); }
 
@@ -82,7 +75,6 @@ public abstract class UITweener : MonoBehaviour
 		{
 			mFactor = Mathf.Clamp01(mFactor);
 			Sample(mFactor, true);
-			if (onFinished != null) onFinished(this);
 			if (eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished))
 				eventReceiver.SendMessage(callWhenFinished, this, SendMessageOptions.DontRequireReceiver);
 			if ((mFactor == 1f && mAmountPerDelta > 0f) || (mFactor == 0f && mAmountPerDelta < 0f)) enabled = false;
@@ -151,17 +143,10 @@ public abstract class UITweener : MonoBehaviour
 		Sample(mFactor, false);
 	}
 
-	public void Toggle()
-	{
-		if (mFactor > 0f) mAmountPerDelta = -amountPerDelta;
-		else mAmountPerDelta = Mathf.Abs(amountPerDelta);
-		enabled = true;
-	}
-
 	protected abstract void OnUpdate(float factor, bool isFinished);
 
 	/// <summary>The object's tween of type T (added if missing), restarted forward from factor 0 over
-	/// duration, Style.Once, with its callbacks cleared.</summary>
+	/// duration, Style.Once, with eventReceiver and callWhenFinished cleared.</summary>
 	public static T Begin<T>(GameObject go, float duration) where T : UITweener
 	{
 		T comp = go.GetComponent<T>();
@@ -173,7 +158,6 @@ public abstract class UITweener : MonoBehaviour
 		comp.style = Style.Once;
 		comp.eventReceiver = null;
 		comp.callWhenFinished = null;
-		comp.onFinished = null;
 		comp.enabled = true;
 		return comp;
 	}

@@ -1,6 +1,6 @@
 // Stand-in for NGUI 2.x input controls: UIButton, UIButtonMessage, UIEventListener, UICheckbox,
-// UISlider, UIScrollBar, UIGrid. They react to the touch messages UICamera sends (OnPress(bool),
-// OnClick) and notify the game by SendMessage or delegates, as NGUI does.
+// UISlider, UIScrollBar, UIGrid. They react to the touch messages NGUI's UICamera sends (OnPress(bool),
+// OnClick; the host sends them here) and notify the game by SendMessage or a delegate, as NGUI does.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -9,12 +9,6 @@ using AnimationOrTween;
 /// <summary>A button. isEnabled is its collider's enabled flag: a disabled button cannot be touched.</summary>
 public class UIButton : MonoBehaviour
 {
-	public GameObject tweenTarget;
-	public Color hover = new Color(0.6f, 1f, 0.2f, 1f);
-	public Color pressed = new Color(0.5f, 0.5f, 0.5f, 1f);
-	public Color disabledColor = new Color(0.5f, 0.5f, 0.5f, 1f);
-	public float duration = 0.2f;
-
 	/// <summary>False without a collider, as in NGUI; setting it needs one.</summary>
 	public bool isEnabled
 	{
@@ -32,23 +26,18 @@ public class UIButton : MonoBehaviour
 /// this object). Prefab fields: target, functionName, trigger, includeChildren.</summary>
 public class UIButtonMessage : MonoBehaviour
 {
-	public enum Trigger { OnClick, OnMouseOver, OnMouseOut, OnPress, OnRelease, OnDoubleClick }
+	public enum Trigger { OnClick, OnPress, OnRelease }
 
 	public GameObject target;
 	public string functionName;
 	public Trigger trigger = Trigger.OnClick;
 	public bool includeChildren = false;
 
-	void OnHover(bool isOver)
-	{
-		if (enabled && ((isOver && trigger == Trigger.OnMouseOver) || (!isOver && trigger == Trigger.OnMouseOut))) Send();
-	}
 	void OnPress(bool isPressed)
 	{
 		if (enabled && ((isPressed && trigger == Trigger.OnPress) || (!isPressed && trigger == Trigger.OnRelease))) Send();
 	}
 	void OnClick() { if (enabled && trigger == Trigger.OnClick) Send(); }
-	void OnDoubleClick() { if (enabled && trigger == Trigger.OnDoubleClick) Send(); }
 
 	void Send()
 	{
@@ -63,39 +52,16 @@ public class UIButtonMessage : MonoBehaviour
 	}
 }
 
-/// <summary>Turns the touch messages an object receives into delegate calls; the game sets the
-/// delegates in code. parameter is free for the game's use.</summary>
+/// <summary>Turns the clicks an object receives into calls of onClick; the game sets the delegate in
+/// code. parameter is free for the game's use.</summary>
 public class UIEventListener : MonoBehaviour
 {
 	public delegate void VoidDelegate(GameObject go);
-	public delegate void BoolDelegate(GameObject go, bool state);
-	public delegate void FloatDelegate(GameObject go, float delta);
-	public delegate void VectorDelegate(GameObject go, Vector2 delta);
-	public delegate void StringDelegate(GameObject go, string text);
-	public delegate void ObjectDelegate(GameObject go, GameObject draggedObject);
 
 	public object parameter;
-	public VoidDelegate onSubmit;
 	public VoidDelegate onClick;
-	public VoidDelegate onDoubleClick;
-	public BoolDelegate onHover;
-	public BoolDelegate onPress;
-	public BoolDelegate onSelect;
-	public FloatDelegate onScroll;
-	public VectorDelegate onDrag;
-	public ObjectDelegate onDrop;
-	public StringDelegate onInput;
 
-	void OnSubmit() { if (onSubmit != null) onSubmit(gameObject); }
 	void OnClick() { if (onClick != null) onClick(gameObject); }
-	void OnDoubleClick() { if (onDoubleClick != null) onDoubleClick(gameObject); }
-	void OnHover(bool isOver) { if (onHover != null) onHover(gameObject, isOver); }
-	void OnPress(bool isPressed) { if (onPress != null) onPress(gameObject, isPressed); }
-	void OnSelect(bool selected) { if (onSelect != null) onSelect(gameObject, selected); }
-	void OnScroll(float delta) { if (onScroll != null) onScroll(gameObject, delta); }
-	void OnDrag(Vector2 delta) { if (onDrag != null) onDrag(gameObject, delta); }
-	void OnDrop(GameObject go) { if (onDrop != null) onDrop(gameObject, go); }
-	void OnInput(string text) { if (onInput != null) onInput(gameObject, text); }
 
 	/// <summary>The object's listener, added if it has none.</summary>
 	public static UIEventListener Get(GameObject go)
@@ -116,8 +82,6 @@ public class UIEventListener : MonoBehaviour
 /// checkAnimation, radioButtonRoot, option, optionCanBeNone.</summary>
 public class UICheckbox : MonoBehaviour
 {
-	public static UICheckbox current;
-	public delegate void OnStateChange(bool state);
 
 	public UISprite checkSprite;
 	public Animation checkAnimation;
@@ -126,7 +90,6 @@ public class UICheckbox : MonoBehaviour
 	public bool startsChecked = true;
 	public Transform radioButtonRoot;
 	public bool optionCanBeNone = false;
-	public OnStateChange onStateChange;
 	[SerializeField] bool option = false;
 
 	bool mChecked = true;
@@ -175,32 +138,22 @@ public class UICheckbox : MonoBehaviour
 		}
 		mChecked = state;
 		if (checkSprite != null) checkSprite.alpha = mChecked ? 1f : 0f;
-		current = this;
-		if (onStateChange != null) onStateChange(mChecked);
 		if (eventReceiver != null && !string.IsNullOrEmpty(functionName))
 			eventReceiver.SendMessage(functionName, new object[] { gameObject, mChecked }, SendMessageOptions.DontRequireReceiver);
-		current = null;
 		if (checkAnimation != null) ActiveAnimation.Play(checkAnimation, state ? Direction.Forward : Direction.Reverse);
 	}
 }
 
-/// <summary>A slider holding a value 0..1 (values below 0.001 become 0). A change sends
-/// eventReceiver.SendMessage(functionName, sliderValue) and calls onValueChange; Start sends the
-/// current value once. The foreground shows the value: a Filled UISprite gets it as fillAmount,
-/// anything else is scaled along the direction. Prefab fields: sliderValue (stored in rawValue),
-/// eventReceiver, functionName, foreground, thumb, direction, numberOfSteps.</summary>
+/// <summary>A horizontal slider holding a value 0..1 (values below 0.001 become 0). A change sends
+/// eventReceiver.SendMessage(functionName, sliderValue); Start sends the current value once. The
+/// foreground shows the value: a Filled UISprite gets it as fillAmount, anything else is scaled along
+/// x. Prefab fields: sliderValue (stored in rawValue), eventReceiver, functionName, foreground,
+/// numberOfSteps.</summary>
 public class UISlider : MonoBehaviour
 {
-	public enum Direction { Horizontal, Vertical }
-	public delegate void OnValueChange(float val);
-	public static UISlider current;
-
 	public Transform foreground;
-	public Transform thumb;
-	public Direction direction = Direction.Horizontal;
 	public GameObject eventReceiver;
 	public string functionName = "OnSliderChange";
-	public OnValueChange onValueChange;
 	public int numberOfSteps = 0;
 	[SerializeField] float rawValue = 1f;
 	[SerializeField] Vector2 mSize = Vector2.zero;
@@ -215,12 +168,8 @@ public class UISlider : MonoBehaviour
 		}
 		set { Set(value, false); }
 	}
-	public Vector2 fullSize { get { return mSize; } set { mSize = value; } }
 
 	void Start() { Set(rawValue, true); }
-
-	/// <summary>Shows and sends the current value again.</summary>
-	public void ForceUpdate() { Set(rawValue, true); }
 
 	void Set(float input, bool force)
 	{
@@ -240,58 +189,25 @@ public class UISlider : MonoBehaviour
 			else
 			{
 				Vector3 s = foreground.localScale;
-				if (direction == Direction.Horizontal) s.x = mSize.x * next; else s.y = mSize.y * next;
+				s.x = mSize.x * next;
 				foreground.localScale = s;
 			}
 		}
-		current = this;
 		if (eventReceiver != null && !string.IsNullOrEmpty(functionName))
 			eventReceiver.SendMessage(functionName, next, SendMessageOptions.DontRequireReceiver);
-		current = null;
-		if (onValueChange != null) onValueChange(next);
 	}
 }
 
-/// <summary>A scroll bar: scrollValue is clamped to 0..1; a change calls onChange.
-/// Prefab fields: scrollValue (stored in mScroll), barSize (mSize), background, foreground, direction.</summary>
+/// <summary>A scroll bar: scrollValue is clamped to 0..1. Prefab field: scrollValue (stored in
+/// mScroll).</summary>
 public class UIScrollBar : MonoBehaviour
 {
-	public enum Direction { Horizontal, Vertical }
-	public delegate void OnScrollBarChange(UIScrollBar sb);
-
-	[SerializeField] UISprite mBG;
-	[SerializeField] UISprite mFG;
-	[SerializeField] Direction mDir = Direction.Horizontal;
-	[SerializeField] bool mInverted = false;
 	[SerializeField] float mScroll = 0f;
-	[SerializeField] float mSize = 1f;
-	public OnScrollBarChange onChange;
 
-	public UISprite background { get { return mBG; } set { mBG = value; } }
-	public UISprite foreground { get { return mFG; } set { mFG = value; } }
-	public Direction direction { get { return mDir; } set { mDir = value; } }
-	public bool inverted { get { return mInverted; } set { mInverted = value; } }
 	public float scrollValue
 	{
 		get { return mScroll; }
-		set
-		{
-			float val = Mathf.Clamp01(value);
-			if (mScroll == val) return;
-			mScroll = val;
-			if (onChange != null) onChange(this);
-		}
-	}
-	public float barSize
-	{
-		get { return mSize; }
-		set
-		{
-			float val = Mathf.Clamp01(value);
-			if (mSize == val) return;
-			mSize = val;
-			if (onChange != null) onChange(this);
-		}
+		set { mScroll = Mathf.Clamp01(value); }
 	}
 }
 

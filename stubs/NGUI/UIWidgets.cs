@@ -21,9 +21,7 @@ public abstract class UIWidget : MonoBehaviour
 	public float alpha { get { return mColor.a; } set { Color c = mColor; c.a = value; mColor = c; } }
 	public Pivot pivot { get { return mPivot; } set { mPivot = value; } }
 	public int depth { get { return mDepth; } set { mDepth = value; } }
-	public Transform cachedTransform { get { return transform; } }
 
-	public void MarkAsChanged() { }
 	/// <summary>Rounds the position to whole pixels (NGUI's base behaviour).</summary>
 	public virtual void MakePixelPerfect()
 	{
@@ -76,7 +74,6 @@ public class UISprite : UIWidget
 	public bool invert { get { return mInvert; } set { mInvert = value; } }
 	/// <summary>The atlas entry for spriteName, or null.</summary>
 	public UIAtlas.Sprite GetAtlasSprite() { return mAtlas == null ? null : mAtlas.GetSprite(mSpriteName); }
-	public bool isValid { get { return GetAtlasSprite() != null; } }
 
 	/// <summary>Scales a Simple or Filled sprite to its size in the atlas (the atlas entry's outer rect,
 	/// in pixels); nothing happens when the atlas does not know the sprite or gives it no size.</summary>
@@ -104,34 +101,20 @@ public class UIAtlas : MonoBehaviour
 		public string name = "";
 		/// <summary>Size in the atlas texture (pixels); zero when the prefab gives none.</summary>
 		public Rect outer;
-		public Rect inner;
-		public bool rotated = false;
-		public float paddingLeft = 0f, paddingRight = 0f, paddingTop = 0f, paddingBottom = 0f;
-		public bool hasPadding { get { return paddingLeft != 0f || paddingRight != 0f || paddingTop != 0f || paddingBottom != 0f; } }
 	}
 
 	[SerializeField] List<Sprite> sprites = new List<Sprite>();
 	[SerializeField] float mPixelSize = 1f;
-	[SerializeField] UIAtlas mReplacement;
 
-	public List<Sprite> spriteList { get { return mReplacement != null ? mReplacement.spriteList : sprites; } set { if (mReplacement != null) mReplacement.spriteList = value; else sprites = value; } }
-	public float pixelSize { get { return mReplacement != null ? mReplacement.pixelSize : mPixelSize; } set { mPixelSize = value; } }
-	public UIAtlas replacement { get { return mReplacement; } set { mReplacement = value == this ? null : value; } }
+	public float pixelSize { get { return mPixelSize; } }
 
 	/// <summary>The sprite with this name, or null when the atlas has none.</summary>
 	public Sprite GetSprite(string name)
 	{
-		if (mReplacement != null) return mReplacement.GetSprite(name);
 		if (string.IsNullOrEmpty(name)) return null;
 		foreach (Sprite s in sprites)
 			if (s != null && !string.IsNullOrEmpty(s.name) && s.name == name) return s;
 		return null;
-	}
-	public List<string> GetListOfSprites()
-	{
-		List<string> l = new List<string>();
-		foreach (Sprite s in spriteList) if (s != null && !string.IsNullOrEmpty(s.name)) l.Add(s.name);
-		return l;
 	}
 }
 
@@ -139,7 +122,6 @@ public class UIAtlas : MonoBehaviour
 public class UIPanel : MonoBehaviour
 {
 	[SerializeField] float mAlpha = 1f;
-	public bool depthPass = false;
 
 	public float alpha { get { return mAlpha; } set { mAlpha = Mathf.Clamp01(value); } }
 	/// <summary>Rebuilds the draw calls in NGUI; nothing is drawn here.</summary>
@@ -150,12 +132,4 @@ public class UIPanel : MonoBehaviour
 /// has no screen layout to follow); the game only switches it off so that it can move the panel.</summary>
 public class UIAnchor : MonoBehaviour
 {
-	public enum Side { BottomLeft, Left, TopLeft, Top, TopRight, Right, BottomRight, Bottom, Center }
-	public Camera uiCamera = null;
-	public UIWidget widgetContainer = null;
-	public UIPanel panelContainer = null;
-	public Side side = Side.Center;
-	public bool halfPixelOffset = true;
-	public bool runOnlyOnce = false;
-	public Vector2 relativeOffset = Vector2.zero;
 }

@@ -1,7 +1,6 @@
 // Stand-in for PathologicalGames PoolManager (global namespace here, as the game uses it):
 // PoolManager.Pools, the registry of the scene's SpawnPools by name.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -14,7 +13,7 @@ public static class PoolManager
 /// Create(name) makes an object "&lt;name&gt;Pool" with a SpawnPool (so its name is name), Destroy(name)
 /// frees the name at once and destroys the pool's object at the end of the frame. Pools of a scene
 /// the player loop has cleared drop out by themselves.</summary>
-public sealed class SpawnPoolsDict : IEnumerable<KeyValuePair<string, SpawnPool>>
+public sealed class SpawnPoolsDict
 {
 	readonly Dictionary<string, SpawnPool> _pools = new Dictionary<string, SpawnPool>();
 
@@ -45,12 +44,6 @@ public sealed class SpawnPoolsDict : IEnumerable<KeyValuePair<string, SpawnPool>
 		return true;
 	}
 
-	public void DestroyAll()
-	{
-		Prune();
-		foreach (KeyValuePair<string, SpawnPool> kv in _pools) UnityEngine.Object.Destroy(kv.Value.gameObject);
-	}
-
 	internal void Add(SpawnPool spawnPool)
 	{
 		Prune();
@@ -69,9 +62,7 @@ public sealed class SpawnPoolsDict : IEnumerable<KeyValuePair<string, SpawnPool>
 		if (_pools.TryGetValue(spawnPool.poolName, out listed) && (object)listed == spawnPool) _pools.Remove(spawnPool.poolName);
 	}
 
-	public int Count { get { Prune(); return _pools.Count; } }
 	public bool ContainsKey(string poolName) { Prune(); return _pools.ContainsKey(poolName); }
-	public bool TryGetValue(string poolName, out SpawnPool spawnPool) { Prune(); return _pools.TryGetValue(poolName, out spawnPool); }
 	public SpawnPool this[string key]
 	{
 		get
@@ -83,8 +74,5 @@ public sealed class SpawnPoolsDict : IEnumerable<KeyValuePair<string, SpawnPool>
 			return pool;
 		}
 	}
-	public ICollection<string> Keys { get { Prune(); return _pools.Keys; } }
-	public IEnumerator<KeyValuePair<string, SpawnPool>> GetEnumerator() { Prune(); return new List<KeyValuePair<string, SpawnPool>>(_pools).GetEnumerator(); }
-	IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
 	public override string ToString() { Prune(); return "[" + string.Join(", ", _pools.Keys) + "]"; }
 }

@@ -12,14 +12,12 @@ using UnityEngine;
 /// list of PrefabPool entries such as {"prefabGO": "res:Prefabs/Ship", "preloadAmount": 5} (or
 /// "prefab": "@child" for an object of the same prefab). prefabs[name] is keyed by the prefab
 /// object's name.</summary>
-public class SpawnPool : MonoBehaviour, IEnumerable<Transform>
+public class SpawnPool : MonoBehaviour
 {
 	public string poolName = "";
 	public bool matchPoolScale = false;
 	public bool matchPoolLayer = false;
 	public bool dontReparent = false;
-	public bool dontDestroyOnLoad = false;
-	public bool logMessages = false;
 	public List<PrefabPool> _perPrefabPoolOptions = new List<PrefabPool>();
 
 	/// <summary>The prefabs this pool spawns, by name.</summary>
@@ -86,7 +84,6 @@ public class SpawnPool : MonoBehaviour, IEnumerable<Transform>
 	}
 
 	public Transform Spawn(Transform prefab) { return Spawn(prefab, Vector3.zero, Quaternion.identity); }
-	public Transform Spawn(Transform prefab, Transform parent) { return Spawn(prefab, Vector3.zero, Quaternion.identity, parent); }
 	public Transform Spawn(Transform prefab, Vector3 pos, Quaternion rot) { return Spawn(prefab, pos, rot, null); }
 	/// <summary>An instance of prefab at pos/rot, active (OnEnable has run), under parent or the group.
 	/// A despawned instance is reused (its scale is left as it was); otherwise a new one is made (a new
@@ -109,7 +106,6 @@ public class SpawnPool : MonoBehaviour, IEnumerable<Transform>
 		inst.gameObject.BroadcastMessage("OnSpawned", this, SendMessageOptions.DontRequireReceiver);
 		return inst;
 	}
-	public Transform Spawn(string prefabName) { return Spawn(prefabs[prefabName]); }
 
 	/// <summary>Deactivates the instance (OnDisable runs) and keeps it for reuse; an instance this
 	/// pool does not know, or one already despawned, only logs an error.</summary>
@@ -133,27 +129,11 @@ public class SpawnPool : MonoBehaviour, IEnumerable<Transform>
 		_spawned.Remove(instance);
 	}
 
-	/// <summary>Despawns after seconds (unless it was despawned meanwhile).</summary>
-	public void Despawn(Transform instance, float seconds)
-	{
-		StartCoroutine(DoDespawnAfterSeconds(instance, seconds));
-	}
-	IEnumerator DoDespawnAfterSeconds(Transform instance, float seconds)
-	{
-		yield return new WaitForSeconds(seconds);
-		if (IsSpawned(instance)) Despawn(instance);
-	}
-
 	public void DespawnAll()
 	{
 		foreach (Transform inst in new List<Transform>(_spawned)) Despawn(inst);
 	}
 
-	public bool IsSpawned(Transform instance) { return _spawned.Contains(instance); }
-	public int Count { get { return _spawned.Count; } }
-	public Transform this[int index] { get { return _spawned[index]; } }
-	public IEnumerator<Transform> GetEnumerator() { return new List<Transform>(_spawned).GetEnumerator(); }
-	IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
 
 	internal void DestroyInstance(GameObject instance) { UnityEngine.Object.Destroy(instance); }
 	public override string ToString() { return poolName; }
@@ -200,8 +180,6 @@ public class PrefabPool
 	}
 
 	public bool preloaded { get { return _preloaded; } }
-	public List<Transform> spawned { get { return new List<Transform>(_spawned); } }
-	public List<Transform> despawned { get { return new List<Transform>(_despawned); } }
 	public int totalCount { get { return _spawned.Count + _despawned.Count; } }
 
 	internal void SelfDestruct()
@@ -324,13 +302,11 @@ public class PrefabPool
 }
 
 /// <summary>The prefabs of a SpawnPool by name (read-only for the game).</summary>
-public sealed class PrefabsDict : IEnumerable<KeyValuePair<string, Transform>>
+public sealed class PrefabsDict
 {
 	readonly Dictionary<string, Transform> _prefabs = new Dictionary<string, Transform>();
 
-	public int Count { get { return _prefabs.Count; } }
 	public bool ContainsKey(string prefabName) { return _prefabs.ContainsKey(prefabName); }
-	public bool TryGetValue(string prefabName, out Transform prefab) { return _prefabs.TryGetValue(prefabName, out prefab); }
 	public Transform this[string key]
 	{
 		get
@@ -341,12 +317,7 @@ public sealed class PrefabsDict : IEnumerable<KeyValuePair<string, Transform>>
 			return prefab;
 		}
 	}
-	public ICollection<string> Keys { get { return _prefabs.Keys; } }
-	public ICollection<Transform> Values { get { return _prefabs.Values; } }
 	internal void _Add(string prefabName, Transform prefab) { _prefabs[prefabName] = prefab; }
-	internal bool _Remove(string prefabName) { return _prefabs.Remove(prefabName); }
 	internal void _Clear() { _prefabs.Clear(); }
-	public IEnumerator<KeyValuePair<string, Transform>> GetEnumerator() { return _prefabs.GetEnumerator(); }
-	IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
 	public override string ToString() { return "[" + string.Join(", ", _prefabs.Keys) + "]"; }
 }

@@ -49,19 +49,15 @@ public static class TalkingDataGA
 	static string deviceId;
 
 	public static bool started { get; private set; }
-	public static string appId { get; private set; }
 	public static string channelId { get; private set; }
-	public static bool verboseLog { get; private set; }
 
 	public static void SetVerboseLogEnabled()
 	{
-		verboseLog = true;
 		TDGARecord.Add("TalkingDataGA.SetVerboseLogEnabled");
 	}
 
 	public static void OnStart(string appId, string channelId)
 	{
-		TalkingDataGA.appId = appId;
 		TalkingDataGA.channelId = channelId;
 		started = true;
 		TDGARecord.Add("TalkingDataGA.OnStart", appId, channelId);
@@ -96,13 +92,12 @@ public static class TalkingDataGA
 
 public class TDGAAccount
 {
-	public readonly string accountId;
-	TDGAAccount(string accountId) { this.accountId = accountId; }
+	TDGAAccount() { }
 
 	public static TDGAAccount SetAccount(string accountId)
 	{
 		TDGARecord.Add("TDGAAccount.SetAccount", accountId);
-		return new TDGAAccount(accountId);
+		return new TDGAAccount();
 	}
 }
 

@@ -9,13 +9,11 @@ namespace UnityEngine
 	/// <summary>Components the frame loop advances by the frame time.</summary>
 	internal interface ITicking { void Tick(float dt); }
 
-	public class Texture : Object { public int width, height; }
+	public class Texture : Object { }
 	public class Texture2D : Texture { }
-	public class Material : Object { public Color color = Color.white; public Texture mainTexture; }
 	public class TextAsset : Object
 	{
 		public string text { get; internal set; }
-		public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(text ?? ""); } }
 		public override string ToString() { return text; }
 	}
 	/// <summary>A sound; the stand-in plays nothing, but a clip has a length.</summary>
@@ -26,11 +24,6 @@ namespace UnityEngine
 	{
 		public bool orthographic = true;
 		public float orthographicSize = 1;
-		public float depth;
-		public float fieldOfView = 60;
-		public float nearClipPlane = 0.3f, farClipPlane = 1000;
-		public int cullingMask = -1;
-		public Color backgroundColor = Color.black;
 		public float aspect { get { return (float)Screen.width / Screen.height; } }
 		public static Camera main
 		{
@@ -106,8 +99,6 @@ namespace UnityEngine
 			return true;
 		}
 		public void Stop() { foreach (AnimationState s in states.Values) { s.enabled = false; s.time = 0; } }
-		public void Stop(string name) { AnimationState s = this[name]; if (s != null) { s.enabled = false; s.time = 0; } }
-		public void Sample() { }
 		void ITicking.Tick(float dt)
 		{
 			foreach (AnimationState s in states.Values)
@@ -126,19 +117,12 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1;
-		public float pitch = 1;
 		public bool loop;
-		public bool mute;
 		public bool playOnAwake = true;
 		float playedFor;
-		bool awoken;
 		public bool isPlaying { get; private set; }
-		public float time { get { return playedFor; } set { playedFor = value; } }
 		public void Play() { isPlaying = true; playedFor = 0; }
-		public void Play(ulong delay) { Play(); }
 		public void Stop() { isPlaying = false; }
-		public void Pause() { isPlaying = false; }
-		public void PlayOneShot(AudioClip c) { }
 		public void PlayOneShot(AudioClip c, float volumeScale) { }
 		void ITicking.Tick(float dt)
 		{
@@ -151,13 +135,9 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		public bool enabled = true;
-		public Material material = new Material();
-		public Material sharedMaterial;
-		public int sortingOrder;
 	}
 	public class MeshRenderer : Renderer { }
-	public class TrailRenderer : Renderer { public float time = 1, startWidth = 1, endWidth; }
-	public class LineRenderer : Renderer { }
+	public class TrailRenderer : Renderer { }
 
 	public class ParticleSystem : Component, ITicking
 	{
@@ -171,11 +151,7 @@ namespace UnityEngine
 		float playedFor;
 		bool awoken;
 		public bool isPlaying { get; private set; }
-		public bool isStopped { get { return !isPlaying; } }
 		public void Play() { isPlaying = true; playedFor = 0; }
-		public void Stop() { isPlaying = false; }
-		public void Clear() { }
-		public void Emit(int count) { }
 		void ITicking.Tick(float dt)
 		{
 			// playOnAwake: the first frame the system is in the scene starts it
@@ -186,12 +162,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class Rigidbody : Component
-	{
-		public bool isKinematic;
-		public bool useGravity = true;
-		public Vector3 velocity;
-	}
+	public class Rigidbody : Component { }
 
 	/// <summary>A trigger volume. Overlaps are tested on the x-y plane in world space (bounds of the
 	/// scaled box or sphere), each frame, as Unity's physics step would.</summary>
@@ -215,8 +186,6 @@ namespace UnityEngine
 		internal override Vector3 Extents { get { Vector3 s = transform.lossyScale; float r = radius * Math.Max(Math.Abs(s.x), Math.Abs(s.y)); return new Vector3(r, r, r); } }
 		internal override bool Round { get { return true; } }
 	}
-	public class CapsuleCollider : SphereCollider { public float height = 2; }
-	public class MeshCollider : BoxCollider { }
 
 	internal static class Triggers
 	{

@@ -6,7 +6,6 @@ namespace UnityEngine
 	/// <summary>Thrown when a destroyed object is used (as Unity does for its own objects).</summary>
 	public class MissingReferenceException : Exception
 	{
-		public MissingReferenceException() { }
 		public MissingReferenceException(string message) : base(message) { }
 	}
 }

@@ -14,7 +14,6 @@ namespace UnityEngine
 
 	public class GUIStyle
 	{
-		public int fontSize = 12;
 		/// <summary>Size of a text in a plain font: 7 px a character, 20 px a line.</summary>
 		public Vector2 CalcSize(GUIContent content)
 		{
@@ -28,9 +27,6 @@ namespace UnityEngine
 	public class GUISkin : Object
 	{
 		public GUIStyle label = new GUIStyle();
-		public GUIStyle button = new GUIStyle();
-		public GUIStyle box = new GUIStyle();
-		public GUIStyle textField = new GUIStyle();
 	}
 
 	/// <summary>One control drawn in the last pass.</summary>
@@ -39,7 +35,6 @@ namespace UnityEngine
 		public int index;
 		public string kind;
 		public string text;
-		public Rect rect;
 		public int selected;
 		public string[] options;
 	}
@@ -59,8 +54,6 @@ namespace UnityEngine
 
 		public static GUISkin skin { get { return _skin ?? defaultSkin; } set { _skin = value; } }
 		public static bool changed { get; set; }
-		public static bool enabled = true;
-		public static Color color = Color.white;
 
 		/// <summary>Input for the next pass: click the control at that place.</summary>
 		public static void Click(int index) { pendingClick = index; }
@@ -77,26 +70,26 @@ namespace UnityEngine
 			pendingText = null;
 		}
 
-		static GUIControl Add(string kind, Rect r, string text)
+		static GUIControl Add(string kind, string text)
 		{
-			GUIControl c = new GUIControl { index = current.Count, kind = kind, rect = r, text = text ?? "" };
+			GUIControl c = new GUIControl { index = current.Count, kind = kind, text = text ?? "" };
 			current.Add(c);
 			return c;
 		}
 
-		public static void Label(Rect position, string text) { Add("label", position, text); }
-		public static void Box(Rect position, string text) { Add("box", position, text); }
-		public static void Box(Rect position, Texture image) { Add("image", position, image == null ? "" : image.name); }
+		public static void Label(Rect position, string text) { Add("label", text); }
+		public static void Box(Rect position, string text) { Add("box", text); }
+		public static void Box(Rect position, Texture image) { Add("image", image == null ? "" : image.name); }
 		public static bool Button(Rect position, string text)
 		{
-			GUIControl c = Add("button", position, text);
+			GUIControl c = Add("button", text);
 			if (c.index != pendingClick) return false;
 			changed = true;
 			return true;
 		}
 		public static string TextField(Rect position, string text)
 		{
-			GUIControl c = Add("field", position, text);
+			GUIControl c = Add("field", text);
 			if (c.index != pendingIndex || pendingText == null) return text;
 			c.text = pendingText;
 			if (pendingText != text) changed = true;
@@ -104,7 +97,7 @@ namespace UnityEngine
 		}
 		public static int Toolbar(Rect position, int selected, string[] texts)
 		{
-			GUIControl c = Add("toolbar", position, string.Join(" | ", texts));
+			GUIControl c = Add("toolbar", string.Join(" | ", texts));
 			c.options = texts;
 			c.selected = selected;
 			if (c.index != pendingIndex || pendingChoice < 0) return selected;
@@ -117,6 +110,5 @@ namespace UnityEngine
 		public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect) { return scrollPosition; }
 		public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect, bool alwaysShowHorizontal, bool alwaysShowVertical) { return scrollPosition; }
 		public static void EndScrollView() { }
-		public static void DrawTexture(Rect position, Texture image) { Add("image", position, image == null ? "" : image.name); }
 	}
 }

@@ -11,19 +11,13 @@ namespace UnityEngine
 		internal readonly float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
 	public sealed class Coroutine : YieldInstruction
 	{
-		internal readonly MonoBehaviour owner;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
-		internal readonly string methodName;
 		internal float resumeAt;
 		internal bool done;
 		internal Coroutine waitFor;
-		internal Coroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
-		{
-			this.owner = owner; this.methodName = methodName; stack.Push(routine);
-		}
+		internal Coroutine(IEnumerator routine) { stack.Push(routine); }
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -32,8 +26,6 @@ namespace UnityEngine
 		internal readonly List<PendingInvoke> invokes = new List<PendingInvoke>();
 		internal readonly List<Coroutine> coroutines = new List<Coroutine>();
 		internal bool awoken, started;
-
-		public bool useGUILayout { get; set; }
 
 		public static void print(object message) { Debug.Log(message); }
 
@@ -48,20 +40,14 @@ namespace UnityEngine
 		public void CancelInvoke() { invokes.Clear(); }
 		public void CancelInvoke(string methodName) { invokes.RemoveAll(i => i.method == methodName); }
 		public bool IsInvoking() { return invokes.Count > 0; }
-		public bool IsInvoking(string methodName) { return invokes.Exists(i => i.method == methodName); }
 
-		public Coroutine StartCoroutine(IEnumerator routine) { return PlayerLoop.StartCoroutine(this, routine, null); }
+		public Coroutine StartCoroutine(IEnumerator routine) { return PlayerLoop.StartCoroutine(this, routine); }
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
 		public Coroutine StartCoroutine(string methodName, object value)
 		{
 			IEnumerator e = (IEnumerator)Messages.CallByName(this, methodName, value != null, value);
-			return PlayerLoop.StartCoroutine(this, e, methodName);
+			return PlayerLoop.StartCoroutine(this, e);
 		}
-		public void StopCoroutine(string methodName)
-		{
-			foreach (Coroutine c in coroutines) if (c.methodName == methodName) c.done = true;
-		}
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
 		public void StopAllCoroutines() { foreach (Coroutine c in coroutines) c.done = true; }
 	}
 }

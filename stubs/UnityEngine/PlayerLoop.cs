@@ -131,9 +131,9 @@ namespace UnityEngine
 			Triggers.Forget(go);
 		}
 
-		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string name)
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
-			Coroutine co = new Coroutine(owner, routine, name);
+			Coroutine co = new Coroutine(routine);
 			if (routine == null) { co.done = true; return co; }
 			owner.coroutines.Add(co);
 			Step(co);
@@ -177,7 +177,7 @@ namespace UnityEngine
 				{
 					mb.started = true;
 					object r = Messages.Engine(mb, "Start");
-					if (r is IEnumerator) StartCoroutine(mb, (IEnumerator)r, "Start");
+					if (r is IEnumerator) StartCoroutine(mb, (IEnumerator)r);
 				}
 			Triggers.Step(objects);
 			foreach (MonoBehaviour mb in all) if (Running(mb) && mb.started) Messages.Engine(mb, "Update");

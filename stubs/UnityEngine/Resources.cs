@@ -64,7 +64,6 @@ namespace UnityEngine
 			if (type == typeof(AudioClip)) return new AudioClip { name = name };
 			return null;
 		}
-		public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
 
 		public static Object[] LoadAll(string path) { return LoadAll(path, null); }
 		public static Object[] LoadAll(string path, Type type)

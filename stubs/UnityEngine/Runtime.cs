@@ -10,12 +10,9 @@ namespace UnityEngine
 	{
 		public static float deltaTime { get; internal set; }
 		public static float time { get; internal set; }
-		public static float timeScale = 1;
-		public static float realtimeSinceStartup { get { return time; } }
-		public static int frameCount { get { return PlayerLoop.frameCount; } }
 	}
 
-	public enum KeyCode { None = 0, Escape = 27, Space = 32, Return = 13, Menu = 319, Home = 278, A = 97 }
+	public enum KeyCode { Escape = 27 }
 
 	/// <summary>Touches and keys for the current frame; the host sets them before a frame.</summary>
 	public static class Input
@@ -24,13 +21,11 @@ namespace UnityEngine
 		static readonly HashSet<int> buttonsDown = new HashSet<int>();
 		static readonly HashSet<int> buttonsHeld = new HashSet<int>();
 		public static Vector3 mousePosition { get; set; }
-		public static int touchCount { get { return buttonsHeld.Count > 0 ? 1 : 0; } }
 
 		public static void PressKey(KeyCode key) { down.Add(key); }
 		public static void PressMouse(int button, Vector3 position) { mousePosition = position; buttonsDown.Add(button); buttonsHeld.Add(button); }
 		public static void ReleaseMouse(int button) { buttonsHeld.Remove(button); }
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
-		public static bool GetKey(KeyCode key) { return down.Contains(key); }
 		public static bool GetMouseButtonDown(int button) { return buttonsDown.Contains(button); }
 		public static bool GetMouseButton(int button) { return buttonsHeld.Contains(button); }
 		internal static void EndFrame() { down.Clear(); buttonsDown.Clear(); }
@@ -41,11 +36,10 @@ namespace UnityEngine
 	{
 		public static int width = 800;
 		public static int height = 480;
-		public static int sleepTimeout;
 	}
 
-	public enum RuntimePlatform { WindowsEditor = 7, IPhonePlayer = 8, Android = 11 }
-	public enum NetworkReachability { NotReachable = 0, ReachableViaCarrierDataNetwork = 1, ReachableViaLocalAreaNetwork = 2 }
+	public enum RuntimePlatform { Android = 11 }
+	public enum NetworkReachability { NotReachable = 0 }
 
 	public static class Application
 	{
@@ -56,9 +50,7 @@ namespace UnityEngine
 		public static string streamingAssetsPath { get { return dataPath + "/StreamingAssets"; } }
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 		public static NetworkReachability internetReachability { get { return NetworkReachability.NotReachable; } }
-		public static bool isEditor { get { return false; } }
 		public static bool isQuitting { get; internal set; }
-		public static int targetFrameRate;
 		public static void Quit() { PlayerLoop.Quit(); }
 		public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
 	}
@@ -66,7 +58,6 @@ namespace UnityEngine
 	public static class SystemInfo
 	{
 		public static int systemMemorySize { get { return 1024; } }
-		public static string deviceUniqueIdentifier { get { return "stand-in-device"; } }
 	}
 
 	public static class Debug
@@ -77,7 +68,6 @@ namespace UnityEngine
 		public static void LogWarning(object message) { logger("warning", message == null ? "Null" : message.ToString()); }
 		public static void LogError(object message) { logger("error", message == null ? "Null" : message.ToString()); }
 		public static void LogException(Exception e) { logger("exception", e.ToString()); }
-		public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
 	}
 
 	/// <summary>Saved keys, kept in one file under Application.persistentDataPath.</summary>
@@ -109,10 +99,6 @@ namespace UnityEngine
 		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue) { string v; return Values.TryGetValue(key, out v) ? v : defaultValue; }
 		public static void SetString(string key, string value) { Values[key] = value ?? ""; Save(); }
-		public static int GetInt(string key) { return GetInt(key, 0); }
-		public static int GetInt(string key, int defaultValue) { int v; return int.TryParse(GetString(key, ""), out v) ? v : defaultValue; }
-		public static void SetInt(string key, int value) { SetString(key, value.ToString()); }
-		public static float GetFloat(string key) { return GetFloat(key, 0); }
 		public static float GetFloat(string key, float defaultValue) { float v; return float.TryParse(GetString(key, ""), out v) ? v : defaultValue; }
 		public static void SetFloat(string key, float value) { SetString(key, value.ToString()); }
 		public static void DeleteKey(string key) { Values.Remove(key); Save(); }
@@ -132,26 +118,19 @@ namespace UnityEngine
 
 	/// <summary>Reads local files: file:// URLs, and jar:file://PACKAGE!/assets/NAME, which is the
 	/// package's StreamingAssets folder.</summary>
-	public sealed class WWW : IDisposable
+	public sealed class WWW
 	{
-		public readonly string url;
 		public string text { get; private set; }
-		public byte[] bytes { get; private set; }
-		public string error { get; private set; }
 		public bool isDone { get { return true; } }
-		public float progress { get { return 1; } }
 
 		public WWW(string url)
 		{
-			this.url = url;
 			string path = url;
 			int bang = path.IndexOf("!/assets/");
 			if (path.StartsWith("jar:file://") && bang > 0) path = Path.Combine(Application.streamingAssetsPath, path.Substring(bang + 9));
 			else if (path.StartsWith("file://")) path = path.Substring(7);
-			else { error = "no network"; text = ""; bytes = new byte[0]; return; }
-			if (File.Exists(path)) { bytes = File.ReadAllBytes(path); text = System.Text.Encoding.UTF8.GetString(bytes); }
-			else { error = "file not found: " + path; text = ""; bytes = new byte[0]; }
+			else { text = ""; return; }
+			text = File.Exists(path) ? System.Text.Encoding.UTF8.GetString(File.ReadAllBytes(path)) : "";
 		}
-		public void Dispose() { }
 	}
 }

@@ -20,7 +20,6 @@ public class tk2dSpriteCollectionData : MonoBehaviour
 	public tk2dSpriteDefinition[] spriteDefinitions = new tk2dSpriteDefinition[0];
 	public string spriteCollectionName = "";
 
-	public int Count { get { return spriteDefinitions == null ? 0 : spriteDefinitions.Length; } }
 	/// <summary>The id of the sprite with this name, or defaultValue.</summary>
 	public int GetSpriteIdByName(string name, int defaultValue)
 	{
@@ -29,7 +28,6 @@ public class tk2dSpriteCollectionData : MonoBehaviour
 				if (spriteDefinitions[i] != null && spriteDefinitions[i].name == name) return i;
 		return defaultValue;
 	}
-	public int GetSpriteIdByName(string name) { return GetSpriteIdByName(name, 0); }
 	public bool IsValidSpriteId(int id) { return spriteDefinitions != null && id >= 0 && id < spriteDefinitions.Length && spriteDefinitions[id] != null && spriteDefinitions[id].Valid; }
 }
 
@@ -47,7 +45,6 @@ public abstract class tk2dBaseSprite : MonoBehaviour
 	/// <summary>How many times the geometry was rebuilt (Build, or a change that rebuilds it).</summary>
 	public int buildCount { get; private set; }
 
-	public tk2dSpriteCollectionData Collection { get { return collection; } set { collection = value; } }
 	public Color color { get { return _color; } set { if (value != _color) { _color = value; Build(); } } }
 	public Vector3 scale { get { return _scale; } set { if (value != _scale) { _scale = value; Build(); } } }
 	public int spriteId
@@ -90,11 +87,6 @@ public abstract class tk2dBaseSprite : MonoBehaviour
 	{
 		spriteId = newSpriteId;
 	}
-	public bool SetSprite(tk2dSpriteCollectionData newCollection, string spriteName)
-	{
-		collection = newCollection;
-		return SetSprite(spriteName);
-	}
 	public void SetSprite(tk2dSpriteCollectionData newCollection, int newSpriteId)
 	{
 		if (newCollection != null && !newCollection.IsValidSpriteId(newSpriteId))
@@ -107,13 +99,9 @@ public abstract class tk2dBaseSprite : MonoBehaviour
 		_spriteId = newSpriteId;
 		if (changed) Build();
 	}
-	public int GetSpriteIdByName(string name) { return collection == null ? 0 : collection.GetSpriteIdByName(name); }
-
 	/// <summary>Rebuilds the sprite's geometry from its sprite, colour and scale (there is no mesh
 	/// here, so it only counts the rebuild).</summary>
 	public virtual void Build() { buildCount++; }
-	public void ForceBuild() { Build(); }
-	public void MakePixelPerfect() { }
 }
 
 public class tk2dSprite : tk2dBaseSprite { }

@@ -26,8 +26,6 @@ public class tk2dSpriteAnimationClip
 	public WrapMode wrapMode = WrapMode.Loop;
 
 	public bool Empty { get { return string.IsNullOrEmpty(name) || frames == null || frames.Length == 0; } }
-	/// <summary>Length of one pass in seconds.</summary>
-	public float Duration { get { return frames == null || fps <= 0 ? 0f : frames.Length / fps; } }
 }
 
 /// <summary>A library of clips. Prefab: "library": {"clips": [{"name": "dahuohua", "fps": 20,
@@ -42,17 +40,11 @@ public class tk2dSpriteAnimation : MonoBehaviour
 			foreach (tk2dSpriteAnimationClip c in clips) if (c != null && c.name == name) return c;
 		return null;
 	}
-	public int GetClipIdByName(string name)
-	{
-		if (clips != null)
-			for (int i = 0; i < clips.Length; i++) if (clips[i] != null && clips[i].name == name) return i;
-		return -1;
-	}
 }
 
 /// <summary>Plays clips of its library, advancing by Time.deltaTime in Update. Play(name) (re)starts
 /// the clip from its first frame; an unknown name logs an error and plays nothing. IsPlaying(name) is
-/// true while that clip runs. A Once clip stops after its last frame and calls AnimationCompleted.
+/// true while that clip runs. A Once clip stops after its last frame.
 /// Prefab fields: library, defaultClipId, playAutomatically.</summary>
 public class tk2dSpriteAnimator : MonoBehaviour
 {
@@ -60,24 +52,14 @@ public class tk2dSpriteAnimator : MonoBehaviour
 	[SerializeField] int defaultClipId = 0;
 	public bool playAutomatically = false;
 
-	public Action<tk2dSpriteAnimator, tk2dSpriteAnimationClip> AnimationCompleted;
-
 	tk2dSpriteAnimationClip currentClip;
 	float clipTime;
 	float clipFps = 30f;
 	int previousFrame = -1;
 	bool playing;
-	bool paused;
 
-	public tk2dSpriteAnimation Library { get { return library; } set { library = value; } }
-	public int DefaultClipId { get { return defaultClipId; } set { defaultClipId = value; } }
 	public tk2dSpriteAnimationClip DefaultClip { get { return library != null && library.clips != null && defaultClipId >= 0 && defaultClipId < library.clips.Length ? library.clips[defaultClipId] : null; } }
-	public tk2dSpriteAnimationClip CurrentClip { get { return currentClip; } }
-	public bool Playing { get { return playing && !paused; } }
-	public bool Paused { get { return paused; } set { paused = value; } }
-	/// <summary>Seconds into the current clip.</summary>
-	public float ClipTimeSeconds { get { return clipFps > 0 ? clipTime / clipFps : 0f; } }
-	public int CurrentFrame { get { return previousFrame; } }
+	public bool Playing { get { return playing; } }
 	public tk2dBaseSprite Sprite { get { return GetComponent<tk2dBaseSprite>(); } }
 
 	void Start()
@@ -101,19 +83,13 @@ public class tk2dSpriteAnimator : MonoBehaviour
 		clipFps = clip.fps;
 		clipTime = 0f;
 		previousFrame = -1;
-		paused = false;
 		if (clip.Empty) { playing = false; return; }
 		SetFrame(0);
 		// A Single clip (or one that cannot advance) shows its first frame and is done.
 		playing = clip.wrapMode != tk2dSpriteAnimationClip.WrapMode.Single && clip.fps > 0;
 	}
-	public void Stop() { playing = false; }
-	public void StopAndResetFrame() { if (currentClip != null && !currentClip.Empty) SetFrame(0); Stop(); }
-	public void Pause() { paused = true; }
-	public void Resume() { paused = false; }
 
 	public bool IsPlaying(string name) { return Playing && currentClip != null && currentClip.name == name; }
-	public bool IsPlaying(tk2dSpriteAnimationClip clip) { return Playing && currentClip != null && currentClip == clip; }
 
 	void SetFrame(int frame)
 	{
@@ -159,7 +135,6 @@ public class tk2dSpriteAnimator : MonoBehaviour
 				{
 					SetFrame(n - 1);
 					playing = false;
-					if (AnimationCompleted != null) AnimationCompleted(this, currentClip);
 				}
 				else SetFrame(frame);
 				break;
