@@ -97,6 +97,7 @@ public class Host
 			case "click":
 				go = Find(rest);
 				if (go == null) return "no active object " + rest;
+				if (!Clickable(go)) return rest + " takes no touch";
 				// what UICamera sends to the touched object
 				go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
 				go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
@@ -108,6 +109,7 @@ public class Host
 				string[] p = rest.Split(' ');
 				go = Find(string.Join(" ", p, 0, p.Length - 2));
 				if (go == null) return "no active object " + rest;
+				if (!Clickable(go)) return rest + " takes no touch";
 				Input.PressMouse(0, new Vector3(float.Parse(p[p.Length - 2]), float.Parse(p[p.Length - 1]), 0));
 				go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
 				PlayerLoop.Frame();
@@ -135,7 +137,8 @@ public class Host
 		return "commands: show [PATH], click PATH, press PATH X Y, slide PATH V, key NAME, frames N, quit";
 	}
 
-	/// <summary>The active object whose path ends with the given names ("Panel/Start").</summary>
+	/// <summary>The active object whose path ends with the given names ("Panel/Start"); NAME#N is the
+	/// N-th of the siblings named NAME.</summary>
 	static GameObject Find(string path)
 	{
 		string[] names = path.Trim('/').Split('/');
@@ -150,10 +153,10 @@ public class Host
 	static GameObject Find(Transform t, string[] names)
 	{
 		if (!t.gameObject.activeInHierarchy) return null;
-		if (t.name == names[names.Length - 1])
+		if (Named(t, names[names.Length - 1]))
 		{
 			Transform p = t; int i = names.Length - 1;
-			while (i > 0 && p.parent != null && p.parent.name == names[i - 1]) { p = p.parent; i--; }
+			while (i > 0 && p.parent != null && Named(p.parent, names[i - 1])) { p = p.parent; i--; }
 			if (i == 0) return t.gameObject;
 		}
 		foreach (Transform c in t)
@@ -164,14 +167,36 @@ public class Host
 		return null;
 	}
 
+	static bool Named(Transform t, string name)
+	{
+		return t.name == name || name == t.name + "#" + Nth(t);
+	}
+
+	/// <summary>Which of the siblings with its name it is (from 1), 0 when the name is its own.</summary>
+	static int Nth(Transform t)
+	{
+		if ((object)t.parent == null) return 0;
+		int n = 0, mine = 0;
+		foreach (Transform s in t.parent)
+			if (s.name == t.name) { n++; if (s == t) mine = n; }
+		return n > 1 ? mine : 0;
+	}
+
 	static void Show(Transform t, int depth, StringBuilder sb)
 	{
 		if (!t.gameObject.activeInHierarchy) return;
 		sb.Append(' ', depth * 2).Append(t.name);
+		if (Nth(t) > 0) sb.Append('#').Append(Nth(t));
 		foreach (Component c in t.GetComponents<Component>())
 		{
 			if (c is UILabel) sb.Append("  \"").Append(((UILabel)c).text).Append('"');
-			else if (c is UISprite && !string.IsNullOrEmpty(((UISprite)c).spriteName)) sb.Append("  [").Append(((UISprite)c).spriteName).Append(']');
+			else if (c is UISprite && !string.IsNullOrEmpty(((UISprite)c).spriteName))
+			{
+				UISprite sp = (UISprite)c;
+				sb.Append("  [").Append(sp.spriteName);
+				if (sp.type == UISprite.Type.Filled) sb.Append(" fill=").Append(sp.fillAmount.ToString("0.##"));
+				sb.Append(']');
+			}
 			else if (c is tk2dSprite && ((tk2dSprite)c).CurrentSpriteName != null) sb.Append("  <").Append(((tk2dSprite)c).CurrentSpriteName).Append('>');
 			else if (c is UISlider) sb.Append("  slider=").Append(((UISlider)c).sliderValue.ToString("0.##"));
 			else if (c is UICheckbox) sb.Append(((UICheckbox)c).isChecked ? "  (on)" : "  (off)");
@@ -181,12 +206,12 @@ public class Host
 		foreach (Transform c in t) Show(c, depth + 1, sb);
 	}
 
+	/// <summary>What NGUI's camera can touch: an active object whose collider is on (a UIButton that is
+	/// off has turned its collider off).</summary>
 	static bool Clickable(GameObject go)
 	{
-		foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
-			for (Type ty = mb.GetType(); ty != null && ty != typeof(MonoBehaviour); ty = ty.BaseType)
-				if (ty.GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly) != null) return true;
-		return false;
+		Collider col = go.GetComponent<Collider>();
+		return col != null && col.enabled;
 	}
 
 	// ---- editor ----

@@ -148,7 +148,7 @@ public class StoreTests
 		Assert.Equal(0, granted);
 		Assert.Empty(TDGARecord.Of("TDGAVirtualCurrency.OnChargeSuccess"));
 
-		host.Run("quit");
+		Assert.Contains("TalkingDataGA.OnEnd", host.Run("quit"));
 		Assert.False(AlvaraCountAndroid.inSession);
 	}
 

@@ -246,13 +246,15 @@ namespace UnityEngine
 				}
 		}
 
-		/// <summary>Application.Quit: every script gets OnApplicationQuit.</summary>
+		/// <summary>Application.Quit: every script gets OnApplicationQuit, then the scene's objects are
+		/// disabled and destroyed.</summary>
 		internal static void Quit()
 		{
 			foreach (GameObject go in objects.ToArray())
 				if (!go.destroyed)
 					foreach (MonoBehaviour mb in Scripts(go)) Messages.Engine(mb, "OnApplicationQuit");
 			Application.isQuitting = true;
+			foreach (GameObject root in Roots()) if (!root.isAsset) DestroyNow(root);
 		}
 	}
 }
