@@ -32,12 +32,8 @@ public class ActiveAnimation : MonoBehaviour
 	{
 		List<AnimationState> l = new List<AnimationState>();
 		if (mAnim == null) return l;
-		if (!string.IsNullOrEmpty(mClip))
-		{
-			AnimationState s = mAnim[mClip];
-			if (s != null) l.Add(s);
-		}
-		else foreach (AnimationState s in mAnim) l.Add(s);
+		AnimationState s = mAnim[mClip];
+		if (s != null) l.Add(s);
 		return l;
 	}
 
@@ -79,8 +75,7 @@ public class ActiveAnimation : MonoBehaviour
 		if (playDirection == AnimationOrTween.Direction.Toggle)
 			playDirection = mLastDirection != AnimationOrTween.Direction.Forward ? AnimationOrTween.Direction.Forward : AnimationOrTween.Direction.Reverse;
 		mClip = clipName;
-		if (string.IsNullOrEmpty(clipName)) { if (!mAnim.isPlaying) mAnim.Play(); }
-		else if (!mAnim.IsPlaying(clipName)) mAnim.Play(clipName);
+		if (!mAnim.IsPlaying(clipName)) mAnim.Play(clipName);
 		foreach (AnimationState state in States())
 		{
 			state.speed = Mathf.Abs(state.speed) * (int)playDirection;
@@ -112,9 +107,5 @@ public class ActiveAnimation : MonoBehaviour
 		aa.onFinished = null;
 		aa.Play(clipName, playDirection);
 		return aa;
-	}
-	public static ActiveAnimation Play(Animation anim, AnimationOrTween.Direction playDirection)
-	{
-		return Play(anim, null, playDirection, AnimationOrTween.EnableCondition.DoNothing, AnimationOrTween.DisableCondition.DoNotDisable);
 	}
 }

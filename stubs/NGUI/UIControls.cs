@@ -4,7 +4,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using AnimationOrTween;
 
 /// <summary>A button. isEnabled is its collider's enabled flag: a disabled button cannot be touched.</summary>
 public class UIButton : MonoBehaviour
@@ -22,33 +21,20 @@ public class UIButton : MonoBehaviour
 	}
 }
 
-/// <summary>Sends target.SendMessage(functionName, gameObject) when the trigger happens (target null:
-/// this object). Prefab fields: target, functionName, trigger, includeChildren.</summary>
+/// <summary>Sends target.SendMessage(functionName, gameObject) on a click (target null: this object).
+/// Prefab fields: target, functionName.</summary>
 public class UIButtonMessage : MonoBehaviour
 {
-	public enum Trigger { OnClick, OnPress, OnRelease }
-
 	public GameObject target;
 	public string functionName;
-	public Trigger trigger = Trigger.OnClick;
-	public bool includeChildren = false;
 
-	void OnPress(bool isPressed)
-	{
-		if (enabled && ((isPressed && trigger == Trigger.OnPress) || (!isPressed && trigger == Trigger.OnRelease))) Send();
-	}
-	void OnClick() { if (enabled && trigger == Trigger.OnClick) Send(); }
+	void OnClick() { if (enabled) Send(); }
 
 	void Send()
 	{
 		if (string.IsNullOrEmpty(functionName)) return;
 		if (target == null) target = gameObject;
-		if (includeChildren)
-		{
-			foreach (Transform t in target.GetComponentsInChildren<Transform>())
-				t.gameObject.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
-		}
-		else target.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
+		target.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
 	}
 }
 
@@ -75,22 +61,18 @@ public class UIEventListener : MonoBehaviour
 /// <summary>A checkbox, toggled by OnClick. A change of isChecked sends
 /// eventReceiver.SendMessage(functionName, new object[] { gameObject, isChecked }) (this game's
 /// variant of NGUI's bool notification). Before Start, isChecked only sets startsChecked; Start sends
-/// the notification for the starting state. Radio groups: checkboxes sharing radioButtonRoot (or
-/// "option": true, which makes the parent the root) uncheck each other, and a radio checkbox can only
-/// be unchecked by code or clicks when optionCanBeNone is true.
-/// Prefab fields: eventReceiver (null: this object), functionName, startsChecked, checkSprite,
-/// checkAnimation, radioButtonRoot, option, optionCanBeNone.</summary>
+/// the notification for the starting state. Radio groups: checkboxes sharing radioButtonRoot uncheck
+/// each other, and a radio checkbox can only be unchecked by code or clicks when optionCanBeNone is
+/// true. Prefab fields: eventReceiver (null: this object), functionName, startsChecked,
+/// radioButtonRoot, optionCanBeNone.</summary>
 public class UICheckbox : MonoBehaviour
 {
 
-	public UISprite checkSprite;
-	public Animation checkAnimation;
 	public GameObject eventReceiver;
 	public string functionName = "OnActivate";
 	public bool startsChecked = true;
 	public Transform radioButtonRoot;
 	public bool optionCanBeNone = false;
-	[SerializeField] bool option = false;
 
 	bool mChecked = true;
 	bool mStarted = false;
@@ -99,16 +81,6 @@ public class UICheckbox : MonoBehaviour
 	{
 		get { return mStarted ? mChecked : startsChecked; }
 		set { if (radioButtonRoot == null || value || optionCanBeNone || !mStarted) Set(value); }
-	}
-
-	void Awake()
-	{
-		if (checkSprite != null) checkSprite.alpha = startsChecked ? 1f : 0f;
-		if (option)
-		{
-			option = false;
-			if (radioButtonRoot == null) radioButtonRoot = transform.parent;
-		}
 	}
 
 	void Start()
@@ -127,7 +99,6 @@ public class UICheckbox : MonoBehaviour
 		{
 			mChecked = state;
 			startsChecked = state;
-			if (checkSprite != null) checkSprite.alpha = state ? 1f : 0f;
 			return;
 		}
 		if (mChecked == state) return;
@@ -137,35 +108,26 @@ public class UICheckbox : MonoBehaviour
 				if (cb != this && cb.radioButtonRoot == radioButtonRoot) cb.Set(false);
 		}
 		mChecked = state;
-		if (checkSprite != null) checkSprite.alpha = mChecked ? 1f : 0f;
 		if (eventReceiver != null && !string.IsNullOrEmpty(functionName))
 			eventReceiver.SendMessage(functionName, new object[] { gameObject, mChecked }, SendMessageOptions.DontRequireReceiver);
-		if (checkAnimation != null) ActiveAnimation.Play(checkAnimation, state ? Direction.Forward : Direction.Reverse);
 	}
 }
 
 /// <summary>A horizontal slider holding a value 0..1 (values below 0.001 become 0). A change sends
 /// eventReceiver.SendMessage(functionName, sliderValue); Start sends the current value once. The
 /// foreground shows the value: a Filled UISprite gets it as fillAmount, anything else is scaled along
-/// x. Prefab fields: sliderValue (stored in rawValue), eventReceiver, functionName, foreground,
-/// numberOfSteps.</summary>
+/// x. Prefab fields: sliderValue (stored in rawValue), eventReceiver, functionName, foreground.</summary>
 public class UISlider : MonoBehaviour
 {
 	public Transform foreground;
 	public GameObject eventReceiver;
 	public string functionName = "OnSliderChange";
-	public int numberOfSteps = 0;
 	[SerializeField] float rawValue = 1f;
 	[SerializeField] Vector2 mSize = Vector2.zero;
 
 	public float sliderValue
 	{
-		get
-		{
-			float val = rawValue;
-			if (numberOfSteps > 1) val = Mathf.Round(val * (numberOfSteps - 1)) / (numberOfSteps - 1);
-			return val;
-		}
+		get { return rawValue; }
 		set { Set(value, false); }
 	}
 
@@ -211,10 +173,9 @@ public class UIScrollBar : MonoBehaviour
 	}
 }
 
-/// <summary>Lays its children out in cells: children in order (by name when sorted; inactive ones
-/// skipped when hideInactive) at (cellWidth * x, -cellHeight * y), maxPerLine to a line (0: one
-/// line). Start lays out once; setting repositionNow lays out on the next Update.
-/// Prefab fields: arrangement, maxPerLine, cellWidth, cellHeight, sorted, hideInactive, repositionNow.</summary>
+/// <summary>Lays its active children out in cells: in order at (cellWidth * x, -cellHeight * y),
+/// maxPerLine to a line (0: one line). Start lays out once; setting repositionNow lays out on the
+/// next Update. Prefab fields: arrangement, maxPerLine, cellWidth, cellHeight, repositionNow.</summary>
 public class UIGrid : MonoBehaviour
 {
 	public enum Arrangement { Horizontal, Vertical }
@@ -224,8 +185,6 @@ public class UIGrid : MonoBehaviour
 	public float cellWidth = 200f;
 	public float cellHeight = 200f;
 	public bool repositionNow = false;
-	public bool sorted = false;
-	public bool hideInactive = true;
 	bool mStarted = false;
 
 	void Start()
@@ -254,9 +213,8 @@ public class UIGrid : MonoBehaviour
 		for (int i = 0; i < transform.childCount; i++)
 		{
 			Transform t = transform.GetChild(i);
-			if (t != null && (!hideInactive || t.gameObject.activeSelf)) list.Add(t);
+			if (t != null && t.gameObject.activeSelf) list.Add(t);
 		}
-		if (sorted) list.Sort((a, b) => string.CompareOrdinal(a.name, b.name));
 		int x = 0, y = 0;
 		foreach (Transform t in list)
 		{

@@ -1,26 +1,20 @@
 // Stand-in for NGUI 2.x widgets and containers: UIWidget, UILabel, UISprite, UIAtlas, UIPanel, UIAnchor.
 // Nothing is drawn; each keeps the state a screen would show. Prefab JSON sets the properties by
-// their NGUI names ("text", "spriteName", "atlas", "color", "alpha", "fillAmount", "type", "depth"),
+// their NGUI names ("text", "spriteName", "atlas", "color", "alpha", "fillAmount", "type"),
 // which land in the [SerializeField] fields NGUI itself serializes (mText, mSpriteName, ...), so
 // Instantiate copies them.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>Base of every NGUI widget: a colour (with alpha) and a depth.</summary>
+/// <summary>Base of every NGUI widget: a colour (with alpha).</summary>
 public abstract class UIWidget : MonoBehaviour
 {
-	public enum Pivot { TopLeft, Top, TopRight, Left, Center, Right, BottomLeft, Bottom, BottomRight }
-
 	[SerializeField] protected Color mColor = Color.white;
-	[SerializeField] protected Pivot mPivot = Pivot.Center;
-	[SerializeField] protected int mDepth = 0;
 
 	public Color color { get { return mColor; } set { mColor = value; } }
 	/// <summary>The colour's alpha; setting it keeps r, g, b.</summary>
 	public float alpha { get { return mColor.a; } set { Color c = mColor; c.a = value; mColor = c; } }
-	public Pivot pivot { get { return mPivot; } set { mPivot = value; } }
-	public int depth { get { return mDepth; } set { mDepth = value; } }
 
 	/// <summary>Rounds the position to whole pixels (NGUI's base behaviour).</summary>
 	public virtual void MakePixelPerfect()
@@ -34,32 +28,23 @@ public abstract class UIWidget : MonoBehaviour
 public class UILabel : UIWidget
 {
 	[SerializeField] string mText = "";
-	[SerializeField] int mMaxLineWidth = 0;
-	[SerializeField] int mMaxLineCount = 0;
-	[SerializeField] bool mEncoding = true;
 
 	public string text
 	{
 		get { return mText; }
 		set { mText = value ?? ""; }
 	}
-	public int lineWidth { get { return mMaxLineWidth; } set { mMaxLineWidth = value; } }
-	public int maxLineCount { get { return mMaxLineCount; } set { mMaxLineCount = value; } }
-	public bool supportEncoding { get { return mEncoding; } set { mEncoding = value; } }
 }
 
 /// <summary>A sprite from an atlas: name, atlas, type and (for Filled sprites) fill amount.</summary>
 public class UISprite : UIWidget
 {
 	public enum Type { Simple, Sliced, Tiled, Filled }
-	public enum FillDirection { Horizontal, Vertical, Radial90, Radial180, Radial360 }
 
 	[SerializeField] UIAtlas mAtlas;
 	[SerializeField] string mSpriteName = "";
 	[SerializeField] Type mType = Type.Simple;
-	[SerializeField] FillDirection mFillDirection = FillDirection.Radial360;
 	[SerializeField] float mFillAmount = 1f;
-	[SerializeField] bool mInvert = false;
 
 	public UIAtlas atlas { get { return mAtlas; } set { mAtlas = value; } }
 	public string spriteName
@@ -68,10 +53,8 @@ public class UISprite : UIWidget
 		set { mSpriteName = value ?? ""; }
 	}
 	public Type type { get { return mType; } set { mType = value; } }
-	public FillDirection fillDirection { get { return mFillDirection; } set { mFillDirection = value; } }
 	/// <summary>0..1 (clamped), the visible part of a Filled sprite.</summary>
 	public float fillAmount { get { return mFillAmount; } set { mFillAmount = Mathf.Clamp01(value); } }
-	public bool invert { get { return mInvert; } set { mInvert = value; } }
 	/// <summary>The atlas entry for spriteName, or null.</summary>
 	public UIAtlas.Sprite GetAtlasSprite() { return mAtlas == null ? null : mAtlas.GetSprite(mSpriteName); }
 
