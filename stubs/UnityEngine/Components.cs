@@ -1,7 +1,5 @@
 // Stand-in for UnityEngine's built-in components: Camera, Animation (named clips with a length),
-// AudioSource, ParticleSystem, renderers, colliders and trigger messages, and the asset types.
-using System;
-using System.Collections;
+// AudioSource, ParticleSystem, renderers, colliders, and the asset types.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -22,7 +20,6 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public bool orthographic = true;
 		public float orthographicSize = 1;
 		public float aspect { get { return (float)Screen.width / Screen.height; } }
 		public static Camera main
@@ -61,11 +58,10 @@ namespace UnityEngine
 	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
 
 	/// <summary>Legacy animation: named clips that play for their length (at their speed, also backwards).</summary>
-	public class Animation : Behaviour, ITicking, IEnumerable
+	public class Animation : Behaviour, ITicking
 	{
 		public AnimationClip clip;
 		public List<AnimationClip> clips = new List<AnimationClip>();
-		public bool playAutomatically;
 		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 
 		public AnimationState this[string name]
@@ -79,12 +75,6 @@ namespace UnityEngine
 				if (c == null) return null;
 				return states[name] = new AnimationState { name = name, length = c.length, wrapMode = c.wrapMode };
 			}
-		}
-		public IEnumerator GetEnumerator()
-		{
-			List<AnimationState> l = new List<AnimationState>();
-			foreach (AnimationClip c in clips) if (c != null && this[c.name] != null) l.Add(this[c.name]);
-			return l.GetEnumerator();
 		}
 		public bool isPlaying { get { foreach (AnimationState s in states.Values) if (s.enabled) return true; return false; } }
 		public bool IsPlaying(string name) { AnimationState s; return states.TryGetValue(name, out s) && s.enabled; }
@@ -118,7 +108,6 @@ namespace UnityEngine
 		public AudioClip clip;
 		public float volume = 1;
 		public bool loop;
-		public bool playOnAwake = true;
 		float playedFor;
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = true; playedFor = 0; }
@@ -162,82 +151,12 @@ namespace UnityEngine
 		}
 	}
 
-	public class Rigidbody : Component { }
-
-	/// <summary>A trigger volume. Overlaps are tested on the x-y plane in world space (bounds of the
-	/// scaled box or sphere), each frame, as Unity's physics step would.</summary>
 	public class Collider : Component
 	{
 		public bool enabled = true;
-		public bool isTrigger;
-		public Vector3 center;
-		internal virtual Vector3 Extents { get { return Vector3.zero; } }
-		internal virtual bool Round { get { return false; } }
-		internal Vector3 WorldCenter { get { return transform.TransformPoint(center); } }
 	}
 	public class BoxCollider : Collider
 	{
 		public Vector3 size = Vector3.one;
-		internal override Vector3 Extents { get { Vector3 s = transform.lossyScale; return new Vector3(Math.Abs(size.x * s.x) / 2, Math.Abs(size.y * s.y) / 2, Math.Abs(size.z * s.z) / 2); } }
-	}
-	public class SphereCollider : Collider
-	{
-		public float radius = 0.5f;
-		internal override Vector3 Extents { get { Vector3 s = transform.lossyScale; float r = radius * Math.Max(Math.Abs(s.x), Math.Abs(s.y)); return new Vector3(r, r, r); } }
-		internal override bool Round { get { return true; } }
-	}
-
-	internal static class Triggers
-	{
-		static readonly HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
-		internal static void Clear() { touching.Clear(); }
-		internal static void Forget(GameObject go) { touching.RemoveWhere(p => p.Item1.gameObject == go || p.Item2.gameObject == go || p.Item1.destroyed || p.Item2.destroyed); }
-
-		static bool Overlap(Collider a, Collider b)
-		{
-			Vector3 ca = a.WorldCenter, cb = b.WorldCenter, ea = a.Extents, eb = b.Extents;
-			if (a.Round && b.Round) { float dx = ca.x - cb.x, dy = ca.y - cb.y, r = ea.x + eb.x; return dx * dx + dy * dy <= r * r; }
-			return Math.Abs(ca.x - cb.x) <= ea.x + eb.x && Math.Abs(ca.y - cb.y) <= ea.y + eb.y;
-		}
-		static bool HasBody(Collider c)
-		{
-			for (Transform t = c.transform; t != null; t = t.parent) if (t.GetComponent<Rigidbody>() != null) return true;
-			return false;
-		}
-		static void Tell(Collider self, Collider other, string message)
-		{
-			foreach (Component c in self.gameObject.components.ToArray())
-			{
-				MonoBehaviour mb = c as MonoBehaviour;
-				if (mb != null && !mb.destroyed && mb.enabled) Messages.Engine(mb, message, other);
-			}
-		}
-
-		internal static void Step(List<GameObject> objects)
-		{
-			List<Collider> all = new List<Collider>();
-			foreach (GameObject go in objects.ToArray())
-				if (!go.destroyed && go.activeInHierarchy)
-					foreach (Component c in go.components) { Collider col = c as Collider; if (col != null && col.enabled) all.Add(col); }
-			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
-			for (int i = 0; i < all.Count; i++)
-				for (int j = i + 1; j < all.Count; j++)
-				{
-					Collider a = all[i], b = all[j];
-					if (a.gameObject == b.gameObject || !(a.isTrigger || b.isTrigger) || !(HasBody(a) || HasBody(b))) continue;
-					if (Overlap(a, b)) now.Add((a, b));
-				}
-			foreach ((Collider a, Collider b) in now)
-			{
-				if (a.destroyed || b.destroyed || !a.gameObject.activeInHierarchy || !b.gameObject.activeInHierarchy) continue;
-				string msg = touching.Contains((a, b)) ? "OnTriggerStay" : "OnTriggerEnter";
-				Tell(a, b, msg); Tell(b, a, msg);
-			}
-			foreach ((Collider a, Collider b) in touching)
-				if (!now.Contains((a, b)) && !a.destroyed && !b.destroyed && a.gameObject.activeInHierarchy && b.gameObject.activeInHierarchy)
-				{ Tell(a, b, "OnTriggerExit"); Tell(b, a, "OnTriggerExit"); }
-			touching.Clear();
-			touching.UnionWith(now);
-		}
 	}
 }

@@ -71,7 +71,7 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>Engine message (Awake, Update, OnTriggerEnter...): called when the script has it.</summary>
+		/// <summary>Engine message (Awake, Update, OnDestroy...): called when the script has it.</summary>
 		internal static object Engine(MonoBehaviour target, string method, params object[] args)
 		{
 			foreach (MethodInfo m in Methods(target.GetType(), method))

@@ -1,5 +1,5 @@
 // Stand-in for the Unity player's frame loop: keeps the scene's objects, runs the lifecycle messages in
-// Unity's order (Awake, OnEnable, Start before the first Update, Update, invokes, coroutines, triggers,
+// Unity's order (Awake, OnEnable, Start before the first Update, Update, invokes, coroutines,
 // LateUpdate, OnGUI, end-of-frame Destroy), and OnApplicationQuit. The host and the tests drive it.
 using System;
 using System.Collections;
@@ -25,7 +25,6 @@ namespace UnityEngine
 			Time.deltaTime = frameTime;
 			Application.isQuitting = false;
 			Input.Clear();
-			Triggers.Clear();
 			Resources.ClearCache();
 		}
 
@@ -128,7 +127,6 @@ namespace UnityEngine
 			foreach (Component c in go.components) c.destroyed = true;
 			go.destroyed = true;
 			objects.Remove(go);
-			Triggers.Forget(go);
 		}
 
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
@@ -179,7 +177,6 @@ namespace UnityEngine
 					object r = Messages.Engine(mb, "Start");
 					if (r is IEnumerator) StartCoroutine(mb, (IEnumerator)r);
 				}
-			Triggers.Step(objects);
 			foreach (MonoBehaviour mb in all) if (Running(mb) && mb.started) Messages.Engine(mb, "Update");
 			RunInvokes();
 			RunCoroutines();
