@@ -8,16 +8,12 @@ using UnityEngine;
 /// <summary>A pool of instances, kept under this object's transform (group). Awake takes the name
 /// from poolName (if empty: the object's name without "Pool" and "(Clone)"), makes the prefab pools
 /// listed in _perPrefabPoolOptions and adds itself to PoolManager.Pools.
-/// Prefab fields: poolName, matchPoolScale, matchPoolLayer, dontReparent, _perPrefabPoolOptions: a
-/// list of PrefabPool entries such as {"prefabGO": "res:Prefabs/Ship", "preloadAmount": 5} (or
-/// "prefab": "@child" for an object of the same prefab). prefabs[name] is keyed by the prefab
-/// object's name.</summary>
+/// Prefab fields: poolName, _perPrefabPoolOptions: a list of PrefabPool entries such as
+/// {"prefabGO": "res:Prefabs/Ship", "preloadAmount": 5} (or "prefab": "@child" for an object of the
+/// same prefab). prefabs[name] is keyed by the prefab object's name.</summary>
 public class SpawnPool : MonoBehaviour
 {
 	public string poolName = "";
-	public bool matchPoolScale = false;
-	public bool matchPoolLayer = false;
-	public bool dontReparent = false;
 	public List<PrefabPool> _perPrefabPoolOptions = new List<PrefabPool>();
 
 	/// <summary>The prefabs this pool spawns, by name.</summary>
@@ -101,7 +97,7 @@ public class SpawnPool : MonoBehaviour
 		Transform inst = prefabPool.SpawnInstance(pos, rot);
 		if (inst == null) return null;
 		if (parent != null) inst.parent = parent;
-		else if (!dontReparent && inst.parent != group) inst.parent = group;
+		else if (inst.parent != group) inst.parent = group;
 		_spawned.Add(inst);
 		inst.gameObject.BroadcastMessage("OnSpawned", this, SendMessageOptions.DontRequireReceiver);
 		return inst;
@@ -142,7 +138,7 @@ public class SpawnPool : MonoBehaviour
 /// <summary>The pool of one prefab: spawned and despawned instances. Fields (set by code or in a
 /// SpawnPool's _perPrefabPoolOptions): prefab (Transform) or prefabGO (GameObject, e.g.
 /// "res:Prefabs/Ship"), preloadAmount, limitInstances, limitAmount, limitFIFO, cullDespawned,
-/// cullAbove, cullDelay (seconds), cullMaxPerPass.</summary>
+/// cullAbove, cullDelay (seconds; a pass destroys up to 5).</summary>
 [Serializable]
 public class PrefabPool
 {
@@ -155,7 +151,6 @@ public class PrefabPool
 	public bool cullDespawned = false;
 	public int cullAbove = 50;
 	public int cullDelay = 60;
-	public int cullMaxPerPass = 5;
 
 	internal SpawnPool spawnPool;
 	internal List<Transform> _spawned = new List<Transform>();
@@ -213,7 +208,7 @@ public class PrefabPool
 		yield return new WaitForSeconds(cullDelay);
 		while (totalCount > cullAbove)
 		{
-			for (int i = 0; i < cullMaxPerPass; i++)
+			for (int i = 0; i < 5; i++)
 			{
 				if (totalCount <= cullAbove) break;
 				if (_despawned.Count > 0)
@@ -265,17 +260,9 @@ public class PrefabPool
 		GameObject go = (GameObject)UnityEngine.Object.Instantiate(prefabGO, pos, rot);
 		Transform inst = go.transform;
 		inst.name += (totalCount + 1).ToString("#000");
-		if (!spawnPool.dontReparent) inst.parent = spawnPool.group;
-		if (spawnPool.matchPoolScale) inst.localScale = Vector3.one;
-		if (spawnPool.matchPoolLayer) SetRecursively(inst, spawnPool.gameObject.layer);
+		inst.parent = spawnPool.group;
 		_spawned.Add(inst);
 		return inst;
-	}
-
-	static void SetRecursively(Transform xform, int layer)
-	{
-		xform.gameObject.layer = layer;
-		foreach (Transform child in xform) SetRecursively(child, layer);
 	}
 
 	/// <summary>Makes preloadAmount instances and despawns them (capped at limitAmount with

@@ -42,14 +42,10 @@ public abstract class tk2dBaseSprite : MonoBehaviour
 	[SerializeField] protected Vector3 _scale = new Vector3(1f, 1f, 1f);
 	[SerializeField] protected int _spriteId = 0;
 
-	/// <summary>How many times the geometry was rebuilt (Build, or a change that rebuilds it).</summary>
-	public int buildCount { get; private set; }
-
 	public Color color { get { return _color; } set { if (value != _color) { _color = value; Build(); } } }
 	public Vector3 scale { get { return _scale; } set { if (value != _scale) { _scale = value; Build(); } } }
 	public int spriteId
 	{
-		get { return _spriteId; }
 		set
 		{
 			if (value == _spriteId) return;
@@ -100,8 +96,8 @@ public abstract class tk2dBaseSprite : MonoBehaviour
 		if (changed) Build();
 	}
 	/// <summary>Rebuilds the sprite's geometry from its sprite, colour and scale (there is no mesh
-	/// here, so it only counts the rebuild).</summary>
-	public virtual void Build() { buildCount++; }
+	/// here, so it does nothing).</summary>
+	public virtual void Build() { }
 }
 
 public class tk2dSprite : tk2dBaseSprite { }

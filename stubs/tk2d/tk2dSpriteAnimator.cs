@@ -11,25 +11,19 @@ public class tk2dSpriteAnimationFrame
 	public int spriteId;
 }
 
-/// <summary>A clip: frames shown at fps. Once plays frames.Length / fps seconds; Loop, LoopSection
-/// (loops from loopStart), PingPong, RandomLoop and RandomFrame play until stopped; Single shows
-/// frame 0 and stops.</summary>
+/// <summary>A clip: frames shown once at fps, for frames.Length / fps seconds.</summary>
 [Serializable]
 public class tk2dSpriteAnimationClip
 {
-	public enum WrapMode { Loop, LoopSection, Once, PingPong, RandomFrame, RandomLoop, Single }
-
 	public string name = "Default";
 	public tk2dSpriteAnimationFrame[] frames = new tk2dSpriteAnimationFrame[0];
 	public float fps = 30f;
-	public int loopStart = 0;
-	public WrapMode wrapMode = WrapMode.Loop;
 
 	public bool Empty { get { return string.IsNullOrEmpty(name) || frames == null || frames.Length == 0; } }
 }
 
 /// <summary>A library of clips. Prefab: "library": {"clips": [{"name": "dahuohua", "fps": 20,
-/// "wrapMode": "Once", "frames": [{}, {}, {}, {}]}]} inline, or "@path" to one in the prefab.</summary>
+/// "frames": [{}, {}, {}, {}]}]} inline, or "@path" to one in the prefab.</summary>
 public class tk2dSpriteAnimation : MonoBehaviour
 {
 	public tk2dSpriteAnimationClip[] clips = new tk2dSpriteAnimationClip[0];
@@ -44,13 +38,11 @@ public class tk2dSpriteAnimation : MonoBehaviour
 
 /// <summary>Plays clips of its library, advancing by Time.deltaTime in Update. Play(name) (re)starts
 /// the clip from its first frame; an unknown name logs an error and plays nothing. IsPlaying(name) is
-/// true while that clip runs. A Once clip stops after its last frame.
-/// Prefab fields: library, defaultClipId, playAutomatically.</summary>
+/// true while that clip runs. A clip stops after its last frame.
+/// Prefab field: library.</summary>
 public class tk2dSpriteAnimator : MonoBehaviour
 {
 	[SerializeField] tk2dSpriteAnimation library;
-	[SerializeField] int defaultClipId = 0;
-	public bool playAutomatically = false;
 
 	tk2dSpriteAnimationClip currentClip;
 	float clipTime;
@@ -58,18 +50,11 @@ public class tk2dSpriteAnimator : MonoBehaviour
 	int previousFrame = -1;
 	bool playing;
 
-	public tk2dSpriteAnimationClip DefaultClip { get { return library != null && library.clips != null && defaultClipId >= 0 && defaultClipId < library.clips.Length ? library.clips[defaultClipId] : null; } }
 	public bool Playing { get { return playing; } }
 	public tk2dBaseSprite Sprite { get { return GetComponent<tk2dBaseSprite>(); } }
 
-	void Start()
-	{
-		if (playAutomatically && DefaultClip != null) Play(DefaultClip);
-	}
-
 	public tk2dSpriteAnimationClip GetClipByName(string name) { return library == null ? null : library.GetClipByName(name); }
 
-	public void Play() { if (currentClip == null) currentClip = DefaultClip; Play(currentClip); }
 	public void Play(string name)
 	{
 		tk2dSpriteAnimationClip clip = GetClipByName(name);
@@ -85,8 +70,8 @@ public class tk2dSpriteAnimator : MonoBehaviour
 		previousFrame = -1;
 		if (clip.Empty) { playing = false; return; }
 		SetFrame(0);
-		// A Single clip (or one that cannot advance) shows its first frame and is done.
-		playing = clip.wrapMode != tk2dSpriteAnimationClip.WrapMode.Single && clip.fps > 0;
+		// A clip that cannot advance shows its first frame and is done.
+		playing = clip.fps > 0;
 	}
 
 	public bool IsPlaying(string name) { return Playing && currentClip != null && currentClip.name == name; }
@@ -105,43 +90,12 @@ public class tk2dSpriteAnimator : MonoBehaviour
 		if (!Playing || currentClip == null) return;
 		clipTime += Time.deltaTime * clipFps;
 		int n = currentClip.frames.Length;
-		switch (currentClip.wrapMode)
+		int frame = (int)clipTime;
+		if (frame >= n)
 		{
-			case tk2dSpriteAnimationClip.WrapMode.Loop:
-			case tk2dSpriteAnimationClip.WrapMode.RandomLoop:
-			case tk2dSpriteAnimationClip.WrapMode.RandomFrame:
-				SetFrame((int)clipTime % n);
-				break;
-			case tk2dSpriteAnimationClip.WrapMode.LoopSection:
-			{
-				int frame = (int)clipTime;
-				int start = Mathf.Clamp(currentClip.loopStart, 0, n - 1);
-				if (frame >= start) frame = start + (frame - start) % (n - start);
-				SetFrame(frame);
-				break;
-			}
-			case tk2dSpriteAnimationClip.WrapMode.PingPong:
-			{
-				int period = Math.Max(1, 2 * n - 2);
-				int frame = (int)clipTime % period;
-				if (frame >= n) frame = period - frame;
-				SetFrame(frame);
-				break;
-			}
-			case tk2dSpriteAnimationClip.WrapMode.Once:
-			{
-				int frame = (int)clipTime;
-				if (frame >= n)
-				{
-					SetFrame(n - 1);
-					playing = false;
-				}
-				else SetFrame(frame);
-				break;
-			}
-			default:
-				playing = false;
-				break;
+			SetFrame(n - 1);
+			playing = false;
 		}
+		else SetFrame(frame);
 	}
 }
