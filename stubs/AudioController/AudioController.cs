@@ -1,15 +1,15 @@
 // Stand-in for ClockStone Audio Toolkit's AudioController and AudioObject: plays audio items by id.
-// Nothing is heard; each request is recorded and logged, and lives as an AudioObject for its length.
+// Nothing is heard; each request is logged, and lives as an AudioObject for its length.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>The scene's audio manager (one component in the scene). Play(id, ...) records the request
-/// in AudioController.played, logs it and returns the AudioObject playing it: a child object of
-/// parentObj (or a root object) that removes itself once its delay and clip length have run. The
-/// clip is the one named in clips with that id, if the prefab lists any ("clips": ["res:AudioClips/28",
-/// ...]); without one the object lasts only its delay. With no AudioController in the scene the request is
-/// still recorded, an error is logged and the result is null.</summary>
+/// <summary>The scene's audio manager (one component in the scene). Play(id, ...) logs the request
+/// and returns the AudioObject playing it: a child object of parentObj (or a root object) that
+/// removes itself once its delay and clip length have run. The clip is the one named in clips with
+/// that id, if the prefab lists any ("clips": ["res:AudioClips/28", ...]); without one the object
+/// lasts only its delay. With no AudioController in the scene an error is logged and the result is
+/// null.</summary>
 public class AudioController : MonoBehaviour
 {
 	/// <summary>One Play request.</summary>
@@ -21,9 +21,6 @@ public class AudioController : MonoBehaviour
 		public bool played;
 		public override string ToString() { return "AudioController.Play " + audioID + " volume " + volume + " delay " + delay + " startTime " + startTime + (parent != null ? " on " + parent : "") + (played ? "" : " (no AudioController)"); }
 	}
-
-	/// <summary>Every Play request, in order (for the tests; they may Clear it).</summary>
-	public static readonly List<Request> played = new List<Request>();
 
 	/// <summary>Optional clips, found by name = audio id.</summary>
 	public List<AudioClip> clips = new List<AudioClip>();
@@ -41,7 +38,6 @@ public class AudioController : MonoBehaviour
 	{
 		AudioController ac = Instance;
 		Request r = new Request { audioID = audioID, parent = parentObj == null ? null : parentObj.name, volume = volume, delay = delay, startTime = startTime, played = ac != null };
-		played.Add(r);
 		if (ac == null)
 		{
 			Debug.LogError("No AudioController in the scene: " + r);

@@ -2,14 +2,10 @@
 // active-state helpers. Also holds StandInScene, the stand-ins' check that an object belongs to the
 // running scene.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 public static class NGUITools
 {
-	/// <summary>Every PlaySound request that was heard (clip name and final volume), for the tests.</summary>
-	public static readonly List<KeyValuePair<string, float>> playedSounds = new List<KeyValuePair<string, float>>();
-
 	/// <summary>The volume of NGUI's sounds, kept in PlayerPrefs "Sound" (default 1; read from the
 	/// current save each time, written when it changes).</summary>
 	public static float soundVolume
@@ -30,7 +26,6 @@ public static class NGUITools
 		AudioSource source = cam.GetComponent<AudioSource>();
 		if (source == null) source = cam.gameObject.AddComponent<AudioSource>();
 		source.PlayOneShot(clip, volume);
-		playedSounds.Add(new KeyValuePair<string, float>(clip.name, volume));
 		Debug.Log("NGUITools.PlaySound " + clip.name + " volume " + volume);
 		return source;
 	}
