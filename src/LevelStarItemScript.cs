@@ -5,14 +5,12 @@ using UnityEngine;
 /// "cn_" or "en_", so BaseUIBehaviour.ChangeLangeuage can swap its language.
 /// </summary>
 public class LevelStarItemScript : MonoBehaviour {
-	public int level;//关卡 从1开始
 	public UISprite starSprite;//星星
 	public UISprite nameSprite;//关卡名
 	public GameObject selectSprite;//选中框
 
 	public void Init(int level, string starName, string levelName)
 	{
-		this.level = level;
 		starSprite.spriteName = starName;
 		nameSprite.spriteName = levelName;
 	}

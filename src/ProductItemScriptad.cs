@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// One gem pack of the store (Prefabs/UI/productitemNoProp and productitemHasProp). Only the
-/// HasProp item has the two item labels.
+/// One gem pack of the store (Prefabs/UI/productitemNoProp, which has no item labels).
 /// </summary>
 public class ProductItemScriptad : MonoBehaviour {
 	public UILabel sparLabel; //购买标签
