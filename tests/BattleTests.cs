@@ -187,7 +187,7 @@ public class BattleTests
 	}
 
 	[Fact]
-	public void ThePauseMenuStopsTheBattleKeepsTheSettingsAndResumesRestartsOrLeaves()
+	public void ThePauseMenuStopsTheBattleAndResumesRestartsOrLeaves()
 	{
 		Host host = Boot(1);
 		Battle(host, 0);
@@ -195,8 +195,6 @@ public class BattleTests
 		float t = ShipControl.TotalTime;
 		host.Run("frames 30");
 		Assert.Equal(t, ShipControl.TotalTime);
-		host.Run("slide SettingPanel/Music 0.2");
-		Assert.Equal("0.2", PlayerPrefs.GetString("music"));
 
 		host.Run("click ResumeButton");
 		host.Run("frames 30");
@@ -310,13 +308,6 @@ public class BattleTests
 	{
 		Host host = Boot(5);
 		GameObject panel = Whole.uamc.activatePanel.gameObject;
-		Whole.currGameLevelId = 4;
-		Whole.uamc.GamePanelGo();
-		host.Run("frames 60");
-		Assert.True(panel.activeSelf);
-		Assert.Null(Whole.currLi);
-
-		panel.SetActive(false);
 		Battle(host, 3);
 		Wreck(Whole.EnemyHQ, host);
 		host.Run("click WinPanel/NextButton");

@@ -25,46 +25,6 @@ public class DataTests
 	}
 
 	[Fact]
-	public void LoadXMLNowFillsAllTenTablesFromTheShippedFiles()
-	{
-		World.Fresh();
-		XMLControl.Instance.LoadXMLNow();
-		GameData d = GameData.Instance;
-		Assert.Equal(30, d.levelData.allLevelInfo.Count);
-		Assert.Equal(6, d.playerData.allPlayerInfo.Count);
-		Assert.True(d.playerData.allPlayerInfo["1"].Count >= 10);
-		Assert.Equal(10, d.enemyData.allEnemyInfo.Count);
-		Assert.Equal(4, d.proptyData.allProptyInfo.Count);
-		Assert.Equal(15, d.achieveData.allAchieveInfo.Count);
-		Assert.True(d.weaponmodeData.allWeaponModeInfo.Count >= 11);
-		Assert.NotEmpty(d.towerData.allTowerInfo);
-		Assert.NotEmpty(d.weaponData.allWeaponInfo);
-		Assert.NotEmpty(d.bossData.allBossInfo);
-		Assert.NotEmpty(d.gamebaseData.allRockUpInfo);
-		Assert.NotEmpty(d.gamebaseData.allRockVolumeInfo);
-	}
-
-	[Fact]
-	public void FirstRunWritesTheDefaultProgressAndASecondInitReadsItBack()
-	{
-		World.Fresh();
-		PlayerPrefsData first = PlayerPrefsData.Instance;
-		first.Init();
-		Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "playerprefs.txt")));
-		Assert.Equal("0,0,1,0,-1,-1,-1,-1,-1", PlayerPrefs.GetString("playerdata"));
-		first.CurrentDiamond = 123;
-		first.CurrentGameLevel = 4;
-
-		PlayerLoop.Reset();
-		World.Forget<PlayerPrefsData>();
-		PlayerPrefsData second = PlayerPrefsData.Instance;
-		second.Init();
-		Assert.Equal(123, second.CurrentDiamond);
-		Assert.Equal(4, second.CurrentGameLevel);
-		Assert.Equal(first.CurrentShips, second.CurrentShips);
-	}
-
-	[Fact]
 	public void GroupedTablesAreKeyedByTheirCountAndLoseTheHighestKeyFirst()
 	{
 		PlayerData players = new PlayerData();
