@@ -78,7 +78,7 @@ public class BattleItemsTests
 	}
 
 	[Fact]
-	public void AFreshSaveStartsTheFirstBattleTutorialWhichTouchedThroughEndsWithNewerLead1()
+	public void AFreshSaveStartsTheFirstBattleTutorialWhichTouchedThroughEndsWithNewerLead1AndTheEnemyBaseStanding()
 	{
 		World.Fresh();
 		Host host = Host.StartGame();
@@ -106,9 +106,13 @@ public class BattleItemsTests
 		Assert.Equal(new[] { 8, 9, 0, 1, 2, 3, 4, 5, 6, 10, 11, 12, 13, 14, 15, 16, 17, 18, 19, 20, 21, 22, 23, 24 }, shown);
 		Assert.True(waves);
 		Assert.Equal("0,0,0,0", PlayerPrefs.GetString("propcountdata"));
+		// their base (15000) stands to the end: no win, level 1 not cleared
+		Assert.True(Whole.EnemyHQ.GetComponent<BaseHQ>().m_Blood > 0);
+		Assert.False(Whole.transform.Find("UIRoot/Camera/GameScreen/WinPanel").gameObject.activeInHierarchy);
 		host.Run("frames 60");
 		Assert.Equal("1", PlayerPrefs.GetString("newerLead"));
-		Assert.Equal(0, Whole.ppdata.CurrentShips[1]);
+		Assert.Equal("0,0,1,0,0,-1,-1,-1,-1", PlayerPrefs.GetString("playerdata"));
+		Assert.Equal(0, Whole.ppdata.GameLevelPlayCount[0]);
 		Assert.True(Whole.uatc.activeSelf);
 		Assert.False(Whole.ums.gameObject.activeSelf);
 	}

@@ -98,7 +98,7 @@ public class BattleTests
 	}
 
 	[Fact]
-	public void ALaunchedShipKillsAnEnemyAndTheKillPaysRockAndDiamonds()
+	public void ALaunchedShipKillsAnEnemyTheKillPaysRockAndDiamondsAndShipsLaunchedAsRockAllowsWinLevel1()
 	{
 		Host host = Boot(1);
 		Battle(host, 0);
@@ -119,6 +119,13 @@ public class BattleTests
 		Assert.True(rockAdd == "[50e4ff]+10" || rockAdd == "[50e4ff]+15", rockAdd);
 		Assert.Equal(rockAdd.EndsWith("10") ? 1 : 2, Whole.ppdata.CurrentDiamond - diamonds);
 		Assert.Equal(Whole.ppdata.CurrentDiamond.ToString(), Text("UIRoot/Camera/GameScreen/TopBar/Diamond"));
+
+		// fighters launched as the rock allows bring down level 1's base of 15000
+		GameObject win = Whole.transform.Find("UIRoot/Camera/GameScreen/WinPanel").gameObject;
+		for (int i = 0; i < 600 && !win.activeInHierarchy; i++) log += host.Run("click ShipBar/0") + host.Run("frames 10");
+		Assert.True(win.activeInHierarchy);
+		Assert.StartsWith("02:", Text("UIRoot/Camera/GameScreen/WinPanel/Time"));
+		Assert.Equal(2, Whole.ppdata.CurrentGameLevel);
 		Assert.DoesNotContain("exception", log);
 	}
 
