@@ -42,10 +42,11 @@ public class PropUpUIScripts : MonoBehaviour {
 
 	/// <summary>
 	/// Raises the selected item one level if another level exists and the balance covers the
-	/// current level's consume.
+	/// current level's consume. Any press counts as a tutorial click, even if the upgrade fails.
 	/// </summary>
 	private void LevelUp()
 	{
+		WholeControl.Instance.cds.isClick = true;
 		int tempCurrent = WholeControl.Instance.ppdata.CurrentPropertys[currPropId];
 		tempCurrent ++;
 		if (tempCurrent < WholeControl.Instance.proptyData.allProptyInfo[currPropId.ToString()].Count)
