@@ -114,7 +114,7 @@ public class BattleItemsTests
 	}
 
 	[Fact]
-	public void TheLevel2HintShowsOnceAndTheNextWinThereShowsTheNewShip()
+	public void TheLevel2HintShowsOnceAndTheNextWinThereAnnouncesItemUpgrades()
 	{
 		Host host = Boot(3, 2);
 		Whole.currGameLevelId = 1;
@@ -127,7 +127,7 @@ public class BattleItemsTests
 
 		Whole.EnemyHQ.SendMessage("DecreaseBlood", 100000f);
 		string win = host.Run("frames 70") + host.Run("show WinPanel");
-		Assert.Contains("Show_NewShip", win);
+		Assert.Contains("Show_PropUpgrade  \"道具升级已解锁！\"", win);
 		Assert.Contains("NewShipButton", win);
 		Assert.DoesNotContain("NextButton", win);
 		Assert.Equal("5", PlayerPrefs.GetString("newerLead"));
