@@ -114,6 +114,19 @@ public class BattleItemsTests
 	}
 
 	[Fact]
+	public void TheFirstBattlesPauseMenuOffersARestartAndNotTheWayBackToBase()
+	{
+		World.Fresh();
+		Host host = Host.StartGame();
+		host.Run("click StartGameButton");
+		host.Run("frames 200");
+		host.Run("click PauseButton");
+		string menu = host.Run("show SettingPanel");
+		Assert.Contains("RestartButton", menu);
+		Assert.DoesNotContain("BackButton", menu);
+	}
+
+	[Fact]
 	public void TheLevel2HintShowsOnceAndTheNextWinThereAnnouncesItemUpgrades()
 	{
 		Host host = Boot(3, 2);

@@ -187,7 +187,7 @@ public class BattleTests
 	}
 
 	[Fact]
-	public void ThePauseMenuStopsTheBattleKeepsTheSettingsAndResumesRestartsOrLeaves()
+	public void ThePauseMenuStopsTheBattleKeepsTheSettingsAndResumesOrLeaves()
 	{
 		Host host = Boot(1);
 		Battle(host, 0);
@@ -205,13 +205,9 @@ public class BattleTests
 		host.Run("frames 40");
 		Assert.Equal(2, Whole.pshipLists.Count);
 
+		// past the first battle's tutorial it offers the way back to base, not a restart
 		host.Run("click PauseButton");
-		host.Run("click RestartButton");
-		host.Run("frames 160");
-		Assert.True(ShipControl.isPlay);
-		Assert.Single(Whole.pshipLists);
-
-		host.Run("click PauseButton");
+		Assert.DoesNotContain("RestartButton", host.Run("show SettingPanel"));
 		host.Run("click BackButton");
 		host.Run("frames 60");
 		Assert.False(Whole.gameElement.activeSelf);
