@@ -215,6 +215,22 @@ public class BattleTests
 		Assert.True(Whole.uatc.activeSelf);
 	}
 
+	[Fact]
+	public void EscapePausesTheBattleUnderTheQuitWindowAndNoResumesIt()
+	{
+		Host host = Boot(1);
+		Battle(host, 0);
+		host.Run("key Escape");
+		float t = ShipControl.TotalTime;
+		host.Run("frames 30");
+		Assert.Equal(t, ShipControl.TotalTime);
+		host.Run("click QuitWindow/NoButton");
+		host.Run("frames 30");
+		Assert.False(Whole.gameQuitWindow.activeSelf);
+		Assert.True(ShipControl.TotalTime > t);
+		Assert.False(Application.isQuitting);
+	}
+
 	// ---- the rules they rest on ----
 
 	[Fact]

@@ -1,5 +1,5 @@
-// Stand-in for NGUI 2.x input controls: UIButton, UIButtonMessage, UIEventListener, UICheckbox,
-// UISlider, UIScrollBar, UIGrid. They react to the touch messages NGUI's UICamera sends (OnPress(bool),
+// Stand-in for NGUI 2.x input controls: UIButton, UIButtonMessage, UIButtonActivate, UIEventListener,
+// UICheckbox, UISlider, UIScrollBar, UIGrid. They react to the touch messages NGUI's UICamera sends (OnPress(bool),
 // OnClick; the host sends them here) and notify the game by SendMessage or a delegate, as NGUI does.
 using System;
 using System.Collections.Generic;
@@ -50,6 +50,15 @@ public class UIButtonMessage : MonoBehaviour
 		}
 		else target.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
 	}
+}
+
+/// <summary>A click shows (state true) or hides (state false) target. Prefab fields: target, state.</summary>
+public class UIButtonActivate : MonoBehaviour
+{
+	public GameObject target;
+	public bool state = true;
+
+	void OnClick() { NGUITools.SetActive(target, state); }
 }
 
 /// <summary>Turns the clicks an object receives into calls of onClick; the game sets the delegate in
