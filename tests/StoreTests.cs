@@ -91,6 +91,8 @@ public class StoreTests
 		Assert.False(WholeControl.Instance.isActive);
 		Assert.True(panel.activeSelf);
 		Assert.Equal("1,1,1,1", PlayerPrefs.GetString("propcountdata"));
+		host.Run("click ActivatePanel/CloseButton");
+		Assert.False(panel.activeSelf);
 	}
 
 	[Fact]
