@@ -92,8 +92,8 @@ public class CenterDownScript : MonoBehaviour
         public List<ButtomShipInfoData> shipData = new List<ButtomShipInfoData>();
 
         /// <summary>
-        /// Only unlocked ships, those with level &gt; -1, are refreshed; locked slots keep their
-        /// lock sprite.
+        /// Unlocked ships, those with level &gt; -1, are refreshed; locked slots show their lock
+        /// sprite again (after a clear of the saved data).
         /// </summary>
         public void Init()
         {
@@ -102,6 +102,12 @@ public class CenterDownScript : MonoBehaviour
                 if (WholeControl.Instance.ppdata.CurrentShips[j] > -1)
                 {
                     UpdateShip(j);
+                }
+                else
+                {
+                    shipData[j].tkLockSprite.gameObject.SetActive(true);
+                    shipData[j].tkSpriteShip.gameObject.SetActive(false);
+                    shipData[j].consumeLabel.gameObject.SetActive(false);
                 }
             }
         }

@@ -37,12 +37,14 @@ public class SettingUIScript : MonoBehaviour {
           }
     }
     /// <summary>
-    /// Resets saved player data and global state, then re-reads the controls from the new values.
+    /// Resets saved player data and global state, then re-reads the controls and the upgrade
+    /// screen from the new values.
     /// </summary>
     public void ClearData()
     {
         WholeControl.Instance.ppdata.ReInitialize();
         WholeControl.Instance.ReInit();
+        WholeControl.Instance.InitData();
         Init();
 
     }
