@@ -25,6 +25,16 @@ public class DataTests
 	}
 
 	[Fact]
+	public void EditorShowsALevelsTowerWithItsCoordinates()
+	{
+		World.Fresh();
+		Host host = Host.StartEditor();
+		host.Run("click Id:4    Name:4 Level");
+		host.Run("frames 1");
+		Assert.Contains("label: Position: (0, 66, -1)", host.Run("show"));
+	}
+
+	[Fact]
 	public void LoadXMLNowFillsAllTenTablesFromTheShippedFiles()
 	{
 		World.Fresh();

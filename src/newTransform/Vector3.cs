@@ -15,5 +15,8 @@ namespace newTransform
             this.y=y;
             this.z=z;
         }
+        public override string ToString(){
+            return "(" + x + ", " + y + ", " + z + ")";
+        }
     }
 }
