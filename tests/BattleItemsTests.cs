@@ -118,7 +118,20 @@ public class BattleItemsTests
 	}
 
 	[Fact]
-	public void TheLevel2HintShowsOnceAndTheNextWinThereShowsTheNewShip()
+	public void TheFirstBattlesPauseMenuOffersARestartAndNotTheWayBackToBase()
+	{
+		World.Fresh();
+		Host host = Host.StartGame();
+		host.Run("click StartGameButton");
+		host.Run("frames 200");
+		host.Run("click PauseButton");
+		string menu = host.Run("show SettingPanel");
+		Assert.Contains("RestartButton", menu);
+		Assert.DoesNotContain("BackButton", menu);
+	}
+
+	[Fact]
+	public void TheLevel2HintShowsOnceAndTheNextWinThereAnnouncesItemUpgrades()
 	{
 		Host host = Boot(3, 2);
 		Whole.currGameLevelId = 1;
@@ -131,7 +144,7 @@ public class BattleItemsTests
 
 		Whole.EnemyHQ.SendMessage("DecreaseBlood", 100000f);
 		string win = host.Run("frames 70") + host.Run("show WinPanel");
-		Assert.Contains("Show_NewShip", win);
+		Assert.Contains("Show_PropUpgrade  \"道具升级已解锁！\"", win);
 		Assert.Contains("NewShipButton", win);
 		Assert.DoesNotContain("NextButton", win);
 		Assert.Equal("5", PlayerPrefs.GetString("newerLead"));

@@ -194,7 +194,7 @@ public class BattleTests
 	}
 
 	[Fact]
-	public void ThePauseMenuStopsTheBattleAndResumesRestartsOrLeaves()
+	public void ThePauseMenuStopsTheBattleAndResumesOrLeaves()
 	{
 		Host host = Boot(1);
 		Battle(host, 0);
@@ -210,18 +210,30 @@ public class BattleTests
 		host.Run("frames 40");
 		Assert.Equal(2, Whole.pshipLists.Count);
 
+		// past the first battle's tutorial it offers the way back to base, not a restart
 		host.Run("click PauseButton");
-		host.Run("click RestartButton");
-		host.Run("frames 160");
-		Assert.True(ShipControl.isPlay);
-		Assert.Single(Whole.pshipLists);
-
-		host.Run("click PauseButton");
+		Assert.DoesNotContain("RestartButton", host.Run("show SettingPanel"));
 		host.Run("click BackButton");
 		host.Run("frames 60");
 		Assert.False(Whole.gameElement.activeSelf);
 		Assert.False(Whole.ums.gameObject.activeSelf);
 		Assert.True(Whole.uatc.activeSelf);
+	}
+
+	[Fact]
+	public void EscapePausesTheBattleUnderTheQuitWindowAndNoResumesIt()
+	{
+		Host host = Boot(1);
+		Battle(host, 0);
+		host.Run("key Escape");
+		float t = ShipControl.TotalTime;
+		host.Run("frames 30");
+		Assert.Equal(t, ShipControl.TotalTime);
+		host.Run("click QuitWindow/NoButton");
+		host.Run("frames 30");
+		Assert.False(Whole.gameQuitWindow.activeSelf);
+		Assert.True(ShipControl.TotalTime > t);
+		Assert.False(Application.isQuitting);
 	}
 
 	// ---- the rules they rest on ----
