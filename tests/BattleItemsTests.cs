@@ -118,7 +118,7 @@ public class BattleItemsTests
 	}
 
 	[Fact]
-	public void TheFirstBattlesPauseMenuOffersARestartAndNotTheWayBackToBase()
+	public void TheFirstBattlesPauseMenuOffersARestartAndNotTheWayBackToBaseAndTheRestartStartsItAgain()
 	{
 		World.Fresh();
 		Host host = Host.StartGame();
@@ -128,6 +128,10 @@ public class BattleItemsTests
 		string menu = host.Run("show SettingPanel");
 		Assert.Contains("RestartButton", menu);
 		Assert.DoesNotContain("BackButton", menu);
+		host.Run("click RestartButton");
+		host.Run("frames 100");
+		Assert.True(Whole.ums.gameObject.activeSelf);
+		Assert.Contains("Show_Guide8", host.Run("show Steps"));
 	}
 
 	[Fact]
