@@ -157,6 +157,5 @@ namespace UnityEngine
 	}
 	public class BoxCollider : Collider
 	{
-		public Vector3 size = Vector3.one;
 	}
 }
