@@ -186,7 +186,8 @@ public class Host
 	{
 		if (!t.gameObject.activeInHierarchy) return;
 		sb.Append(' ', depth * 2).Append(t.name);
-		if (Nth(t) > 0) sb.Append('#').Append(Nth(t));
+		int nth = Nth(t);
+		if (nth > 0) sb.Append('#').Append(nth);
 		foreach (Component c in t.GetComponents<Component>())
 		{
 			if (c is UILabel) sb.Append("  \"").Append(((UILabel)c).text).Append('"');
