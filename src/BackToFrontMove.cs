@@ -173,7 +173,7 @@ public class BackToFrontMove : MonoBehaviour {
 					}
 				}else if(bullet.bulletType == CustemType.RoleType.Enemy )
 				{
-					if(Vector3.Angle(transform.up,transform.position - target.transform.position) < 2.5f)
+					if(Vector3.Angle(transform.up,target.transform.position - transform.position) < 2.5f)
 					{
 						state = 1;
 					}

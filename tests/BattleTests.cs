@@ -301,6 +301,33 @@ public class BattleTests
 	}
 
 	[Fact]
+	public void AMissileWhoseTargetDiesTurnsToTheNearestAndGivesUpPastItsRangeOnEitherSide()
+	{
+		Host host = Boot(1);
+		Battle(host, 0);
+		Whole.emc.Stop();
+		// mode 5 with a range of 200 (5 units): the target dies at once, the missile turns to the
+		// far base, closes in straight and is spent after 5 more units
+		foreach (bool enemy in new[] { false, true })
+		{
+			BaseHQ hq = (enemy ? Whole.PlayerHQ : Whole.EnemyHQ).GetComponent<BaseHQ>();
+			float blood = hq.m_Blood;
+			GameObject shooter = new GameObject("Shooter");
+			shooter.transform.position = new Vector3(0, 40, -1);
+			ShipMove target = Whole.shipPool.GetAShip().GetComponent<ShipMove>();
+			target.transform.position = new Vector3(0, enemy ? 36 : 44, -1);
+			if (enemy) target.Init(Whole.playerData.allPlayerInfo["0"][0]);
+			else target.Init(Whole.enemyData.allEnemyInfo["9"][2]);
+			Whole.bc.InitBullet(shooter, Whole.weaponmodeData.allWeaponModeInfo[5], target.gameObject, enemy ? CustemType.RoleType.Enemy : CustemType.RoleType.Player, 50, 1, 200);
+			target.DecreaseBlood(100000f);
+			string log = host.Run("frames 300");
+			Assert.Equal(blood, hq.m_Blood);
+			Assert.DoesNotContain(Whole.bulletPool.pool.GetComponentsInChildren<Bullet>(false), b => b.parent == shooter);
+			Assert.DoesNotContain("exception", log);
+		}
+	}
+
+	[Fact]
 	public void AWinPaysTheFirstRewardOnceThenTheRepeatRewardAndMayDropAnItem()
 	{
 		Host host = Boot(2);
