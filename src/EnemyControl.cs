@@ -7,6 +7,7 @@ public class EnemyControl : MonoBehaviour {
 	public bool isStart;
 	public float currTime;
 	public float waitTime;
+	private bool isSetupTick;
 	private BossInfo bi;
 	private GameObject boss;
 	
@@ -31,9 +32,10 @@ public class EnemyControl : MonoBehaviour {
 	
 	public void Starts()//开始计时
 	{
-		// A wait of exactly 3 marks the first tick after start or after the cap was hit; that tick
-		// only draws a random wait and spawns nothing.
+		// The first tick, 3 seconds after start or after the cap was hit, only draws a random wait
+		// and spawns nothing.
 		waitTime = 3;
+		isSetupTick = true;
 		ShipControl.HandleUpdate += FixdUpdate;
 		isStart = true;
 		if(WholeControl.Instance.currLi.bossId > -1)
@@ -57,6 +59,7 @@ public class EnemyControl : MonoBehaviour {
 		ShipControl.HandleUpdate -= FixdUpdate;
 		currTime = 0f;
 		waitTime = 3;
+		isSetupTick = true;
 		bi=null;
 		if(boss!=null)Destroy(boss);
 	}
@@ -76,15 +79,14 @@ public class EnemyControl : MonoBehaviour {
 	void CheckInitalize()
 	{
 		LevelInfo li = WholeControl.Instance.currLi;
-		// At the ship cap the timer resets to the 3-second sentinel, so the next wave needs one
-		// skipped tick plus a fresh random wait.
-		if(WholeControl.Instance.eshipCount >= li.npcMaxCount){currTime = 0;waitTime = 3; return;}
-		float wt = waitTime;
+		// At the ship cap the timer resets to 3 seconds and the setup tick, so the next wave needs
+		// one skipped tick plus a fresh random wait.
+		if(WholeControl.Instance.eshipCount >= li.npcMaxCount){currTime = 0;waitTime = 3;isSetupTick = true; return;}
 		// Integer overload of Random.Range excludes the upper bound, so +1 makes the max refresh
 		// time reachable.
 		waitTime = Random.Range(li.npcRefreshTime[0],li.npcRefreshTime[1]+1);
 		currTime = 0;
-		if(wt==3){return;}
+		if(isSetupTick){isSetupTick = false;return;}
 		if(li.enemyDataLists.Count > 0){
 			StartCoroutine("initEnemys",li);
 			WholeControl.Instance.waveCount++;

@@ -328,6 +328,20 @@ public class BattleTests
 	}
 
 	[Fact]
+	public void AWaveWaitOfThreeSecondsIsKeptAndItsWaveComes()
+	{
+		Host host = Boot(1);
+		Whole.levelData.allLevelInfo[0].npcRefreshTime = new[] { 3, 3 };
+		Battle(host, 0);
+		// the first 3 s only draw the wait, then a wave every 3 s
+		Assert.Equal(0, Whole.waveCount);
+		host.Run("frames 190");
+		Assert.Equal(1, Whole.waveCount);
+		host.Run("frames 90");
+		Assert.Equal(2, Whole.waveCount);
+	}
+
+	[Fact]
 	public void AWinPaysTheFirstRewardOnceThenTheRepeatRewardAndMayDropAnItem()
 	{
 		Host host = Boot(2);
