@@ -105,8 +105,8 @@ public class LasserMove : MonoBehaviour
             Destroy(tsc.gameObject);
             // Speeds are chosen so both emitters reach their sides in 2 seconds and finish
             // rotating in 1.5 seconds.
-            m_LeftSpeed = Vector3.Distance(m_LeftSprite.transform.position, new Vector3(-6.5f, m_LeftSprite.transform.position.y, m_LeftSprite.transform.position.z)) / 2;
-            m_RightSpeed = Vector3.Distance(m_RightSprite.transform.position, new Vector3(6.5f, m_RightSprite.transform.position.y, m_RightSprite.transform.position.z)) / 2;
+            m_LeftSpeed = Vector3.Distance(m_LeftSprite.transform.position, new Vector3(-6.5f, m_LeftSprite.transform.position.y, -2)) / 2;
+            m_RightSpeed = Vector3.Distance(m_RightSprite.transform.position, new Vector3(6.5f, m_RightSprite.transform.position.y, -2)) / 2;
             m_LeftRotate = Quaternion.Angle(m_LeftSprite.transform.rotation, Quaternion.Euler(new Vector3(0, 0, 270))) / 1.5f;
             m_RightRotate = Quaternion.Angle(m_RightSprite.transform.rotation, Quaternion.Euler(new Vector3(0, 0, 90))) / 1.5f;
             state = 1;
