@@ -102,7 +102,7 @@ public class BackToFrontMove : MonoBehaviour {
 
 			// After a retarget the missile may fly area units from where it first moved. Past
 			// that, it records findVec and findCount locks at -1.
-			if(findCount >= 1)
+			if(findCount >= 1 && startVec != Vector3.zero)
 			{
 				if(Vector3.Distance(startVec,transform.position) < area ){
 		     		findVec = Vector3.zero;

@@ -106,7 +106,7 @@ public class ToSideMove : MonoBehaviour {
 				if(findCount != -1)findCount ++;
 			}
 				
-			if(findCount >= 1){
+			if(findCount >= 1 && startVec != Vector3.zero){
 				if(Vector3.Distance(startVec,transform.position) < area){
 					findVec = Vector3.zero;
 				}else{
