@@ -57,7 +57,7 @@ public class BossMove : MonoBehaviour
 		bloodSprite.scale = new Vector3(1.5f*blood/(float)bi.blood,bloodSprite.scale.y,bloodSprite.scale.z);
 		bloodSprite.Build();
 		
-		transform.up = transform.eulerAngles;
+		transform.up = Quaternion.Euler(0,0,transform.eulerAngles.z)*Vector3.up;
 		MiniMap.instance.shiplists.Add(gameObject);
 		shipSprite.transform.localEulerAngles = new Vector3(0,0,180);
 		bossArealength = WholeControl.Instance.GetGameLength((float)bi.area);
