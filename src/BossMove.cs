@@ -142,9 +142,8 @@ public class BossMove : MonoBehaviour
 			{
 				transform.position += new Vector3(xCrrect.x*Time.deltaTime,xCrrect.y*Time.deltaTime,0);//新寄存器(物理碰撞检测后 左右力系统) 
 				xCrrect = Vector2.Lerp(xCrrect,Vector2.zero,0.05f);
-				// Only the x part is tested, so a knockback with x already below 0.1, including a
-				// negative one, ends in one frame.
-				if(xCrrect.x < 0.1f)
+				// The knockback ends once it has decayed below 0.1, whatever its direction.
+				if(xCrrect.magnitude < 0.1f)
 					isHit=false;
 			}
 			
