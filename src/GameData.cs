@@ -116,9 +116,8 @@ public class PlayerData
 	public Dictionary<string,List<PlayerInfo>> allPlayerInfo = new Dictionary<string, List<PlayerInfo>>();
 	public void Add(PlayerInfo pi)
 	{
-		if (allPlayerInfo.Count < pi.id) {
-			// Requires a list already stored under pi.id; a missing key throws
-			// KeyNotFoundException.
+		if (pi.id < allPlayerInfo.Count) {
+			// The list for pi.id is already there: several ships (levels) share one id.
 			allPlayerInfo [pi.id.ToString ()].Add (pi);
 		} else {
 			// Adds a list under the old count, then indexes by pi.id, so this only succeeds when
@@ -159,7 +158,7 @@ public class EnemyData
 	public void Add(EnemyInfo ei)
 	{
 		// Same keying rules as PlayerData.Add.
-		if (allEnemyInfo.Count < ei.id) {
+		if (ei.id < allEnemyInfo.Count) {
 			allEnemyInfo [ei.id.ToString ()].Add (ei);
 		} else {
 			allEnemyInfo.Add (allEnemyInfo.Count.ToString (), new List<EnemyInfo> ());

@@ -62,6 +62,25 @@ public class DataTests
 		Assert.False(props.allProptyInfo.ContainsKey("1"));
 	}
 
+	[Fact]
+	public void ShipsAddedOneByOneGoToTheGroupOfTheirId()
+	{
+		World.Fresh();
+		XMLControl.Instance.LoadXMLNow();
+		// the shipped tables hold several levels of each ship under one id: 10 players, 3 enemies
+		PlayerData players = new PlayerData();
+		foreach (List<PlayerInfo> group in GameData.Instance.playerData.allPlayerInfo.Values)
+			foreach (PlayerInfo pi in group) players.Add(pi);
+		Assert.Equal(GameData.Instance.playerData.allPlayerInfo.Keys, players.allPlayerInfo.Keys);
+		Assert.Equal(GameData.Instance.playerData.allPlayerInfo, players.allPlayerInfo);
+
+		EnemyData enemies = new EnemyData();
+		foreach (List<EnemyInfo> group in GameData.Instance.enemyData.allEnemyInfo.Values)
+			foreach (EnemyInfo ei in group) enemies.Add(ei);
+		Assert.Equal(GameData.Instance.enemyData.allEnemyInfo.Keys, enemies.allEnemyInfo.Keys);
+		Assert.Equal(GameData.Instance.enemyData.allEnemyInfo, enemies.allEnemyInfo);
+	}
+
 	public class Row { public string id; public int count; }
 
 	[Fact]
