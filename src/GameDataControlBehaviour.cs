@@ -510,9 +510,9 @@ public class GameDataControlBehaviour : MonoBehaviour
         GUI.BeginGroup(rect);
         if (selectID > -1)
         {
-            // The entries are 103 px tall, but this content height grows by only 33 px per entry
-            // over the base 800. With a handful of entries the base height already covers them.
-            playerScrollPos = GUI.BeginScrollView(new Rect(0, 0, 800, 800), playerScrollPos, new Rect(0, 0, 230, 800 + gameData.playerData.allPlayerInfo[selectID.ToString()].Count * 33), false, true);
+            // The content height grows by one 103 px entry per entry over the base 800, so the
+            // last entry and the Add/Delete buttons below it can be scrolled to.
+            playerScrollPos = GUI.BeginScrollView(new Rect(0, 0, 800, 800), playerScrollPos, new Rect(0, 0, 230, 800 + gameData.playerData.allPlayerInfo[selectID.ToString()].Count * 103), false, true);
 
             for (int i = 0; i < gameData.playerData.allPlayerInfo[selectID.ToString()].Count; i++)
             {
