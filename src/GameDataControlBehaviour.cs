@@ -335,8 +335,12 @@ public class GameDataControlBehaviour : MonoBehaviour
                     {
                         // Deleting here changes the list while the for loop is still running over
                         // it. The rest of the loop reads Count again, so rows after i move up by
-                        // one in the same pass.
+                        // one in the same pass; an open form below moves up with its row.
                         gameData.levelData.DeleteEmptyEnemy(selectID, i);
+                        if (i < lenemyeditnum)
+                        {
+                            lenemyeditnum--;
+                        }
                     }
                 }
                 else
@@ -352,12 +356,12 @@ public class GameDataControlBehaviour : MonoBehaviour
                     rect.Set(400, i * 25, 80, 25);
                     if (GUI.Button(rect, "Save"))
                     {
-                        lenemyeditnum = -1;
-                        // lenemyeditnum is cleared before parsing. If parsing throws, the row
-                        // still leaves edit mode on the next pass, and enemyId may already be
-                        // updated while enemyLevel is not.
+                        // lenemyeditnum is cleared after parsing. If parsing throws, the form
+                        // stays open with what was typed, and enemyId may already be updated
+                        // while enemyLevel is not.
                         gameData.levelData.allLevelInfo[selectID].enemyDataLists[i].enemyId = int.Parse(LenemyStrs[0]);
                         gameData.levelData.allLevelInfo[selectID].enemyDataLists[i].enemyLevel = int.Parse(LenemyStrs[1]);
+                        lenemyeditnum = -1;
                     }
                     rect.Set(490, i * 25, 80, 25);
                     if (GUI.Button(rect, "Cancel"))
@@ -405,8 +409,12 @@ public class GameDataControlBehaviour : MonoBehaviour
                     {
                         // RemoveAt runs inside the loop over the same list. Later rows move up and
                         // are drawn at the next index in this pass, because the loop condition
-                        // reads Count again.
+                        // reads Count again. An open form below moves up with its row.
                         gameData.levelData.allLevelInfo[selectID].allTowerData.RemoveAt(i);
+                        if (i < ltowereditnum)
+                        {
+                            ltowereditnum--;
+                        }
                     }
                 }
                 else
@@ -430,12 +438,12 @@ public class GameDataControlBehaviour : MonoBehaviour
                     rect.Set(400, i * 25, 80, 25);
                     if (GUI.Button(rect, "Save"))
                     {
-                        ltowereditnum = -1;
                         gameData.levelData.allLevelInfo[selectID].allTowerData[i].towerid = int.Parse(LtowerStrs[0]);
                         // The position is rebuilt from three doubles as a newTransform.Vector3,
                         // not UnityEngine's Vector3. If any coordinate fails to parse, towerid may
-                        // already be saved and position stays unchanged.
+                        // already be saved, position stays unchanged and the form stays open.
                         gameData.levelData.allLevelInfo[selectID].allTowerData[i].position = new newTransform.Vector3(double.Parse(LtowerStrs[1]), double.Parse(LtowerStrs[2]), double.Parse(LtowerStrs[3]));
+                        ltowereditnum = -1;
                     }
                     rect.Set(490, i * 25, 80, 25);
                     if (GUI.Button(rect, "Cancel"))
@@ -483,8 +491,9 @@ public class GameDataControlBehaviour : MonoBehaviour
                 {
                     // Here selectID is the list position itself. It is turned into the string key
                     // selectID.ToString() when the group's entries are read, so group keys are
-                    // expected to be "0", "1", and so on.
+                    // expected to be "0", "1", and so on. An open entry form is closed.
                     selectID = i;
+                    editNum = -1;
                 }
             }
         }
@@ -523,9 +532,8 @@ public class GameDataControlBehaviour : MonoBehaviour
                 // The portrait is loaded on every draw from Resources under Textures/Player/ plus
                 // pictureName. If nothing is found, the box is drawn with no image.
                 GUI.Box(rect, Resources.Load("Textures/Player/" + gameData.playerData.allPlayerInfo[selectID.ToString()][i].pictureName, typeof(Texture)) as Texture);
-                // editNum is an index within the selected group, not a group id. Keeping the same
-                // index while switching groups keeps that position in edit mode with the old
-                // buffers.
+                // editNum is an index within the selected group, not a group id, so choosing a
+                // group closes the form.
                 if (editNum != i)
                 {
                     rect.Set(85, 2, 300, 95);
@@ -720,6 +728,7 @@ public class GameDataControlBehaviour : MonoBehaviour
                 if (GUI.Button(new Rect(0, 0 + 33 * i, 200, 30), "Id:" + i))
                 {
                     selectID = i;
+                    enemyeditNum = -1;
                 }
             }
         }
@@ -1380,8 +1389,7 @@ public class GameDataControlBehaviour : MonoBehaviour
                 string str = string.Empty;
                 str += "ID : " + gameData.weaponData.allWeaponInfo[selectID].id;
                 str += "\nName : " + gameData.weaponData.allWeaponInfo[selectID].name;
-                // This line has no leading newline, so Type is shown on the same line as Name.
-                str += "Type : " + gameData.weaponData.allWeaponInfo[selectID].type;
+                str += "\nType : " + gameData.weaponData.allWeaponInfo[selectID].type;
                 str += "\nSpeed : " + gameData.weaponData.allWeaponInfo[selectID].weaponSpeed;
                 str += "\nParticleName : " + gameData.weaponData.allWeaponInfo[selectID].particleName + string.Empty;
                 str += "\nPictureName : " + gameData.weaponData.allWeaponInfo[selectID].pictureName;
@@ -1703,6 +1711,7 @@ public class GameDataControlBehaviour : MonoBehaviour
                 if (GUI.Button(new Rect(0, 0 + 33 * i, 200, 30), "Id:" + i))
                 {
                     selectID = i;
+                    proptyeditNum = -1;
                 }
             }
         }
