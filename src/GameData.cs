@@ -332,7 +332,7 @@ public class GameRecordClass{
 	/// 战斗总时间.
 	/// </summary>
 	public double allTime{
-		get { return (float)_allTime; }
+		get { return _allTime; }
 		set { _allTime = value; }
 	}
 	/// <summary>

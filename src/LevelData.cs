@@ -62,17 +62,17 @@ public class LevelInfo:BaseInfo
 	}
 	public double firstWinReward
 	{
-		get{ return (float)_firstWinReward; }
+		get{ return _firstWinReward; }
 		set{ _firstWinReward = value; }
 	}
 	public double secondWinReward
 	{
-		get{ return (float)_secondWinReward; }
+		get{ return _secondWinReward; }
 		set{ _secondWinReward = value; }
 	}
 	public double failReward
 	{
-		get{ return (float)_failReward; }
+		get{ return _failReward; }
 		set{ _failReward = value; }
 	}
 
