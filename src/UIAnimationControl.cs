@@ -85,7 +85,7 @@ public class UIAnimationControl : MonoBehaviour
 	{
 		if (currUIType == CustemType.UIType.upgradesettingUI)
 		{
-			GameToUpgradeGo();
+			UpgradeSettingPanelGoBack();
 		}
 	}
 
