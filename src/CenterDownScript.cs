@@ -497,8 +497,9 @@ public class CenterDownScript : MonoBehaviour
 	}
 
     /// <summary>
-    /// The button's GameObject name must be the numeric ship id; any other name is only logged. A
-    /// click here counts as a tutorial click in every stage except 5.
+    /// The button's GameObject name must be the numeric ship id; any other name, or a locked ship
+    /// (Init throws), is only logged and the selection stays. A click here counts as a tutorial
+    /// click in every stage except 5.
     /// </summary>
     private void ChangeSelectShip(GameObject shipObj)
     {
@@ -510,8 +511,8 @@ public class CenterDownScript : MonoBehaviour
         {
             if (currShipId != int.Parse(shipObj.name))
             {
+                ciData.Init(int.Parse(shipObj.name), shipObj.transform.position, true);
                 currShipId = int.Parse(shipObj.name);
-                ciData.Init(currShipId, shipObj.transform.position, true);
             }
         }catch (System.Exception ex)
         {
