@@ -152,17 +152,20 @@ public class AppDMOfferWall : MonoBehaviour
                 Debug.Log("consume sucess!");
                 // Type 2 marks results from this wall (LimeiSDK reports type 1). After a
                 // successful spend the cached Point drops to 0 rather than to the returned total.
+                Error = null;
                 executeSuccess(2, excuteScore);
                 Point = 0;
                 break;
             case 2:
                 Debug.Log("not enough point!");
                 Error = "not enough point!";
+                executeFail(2);
 
                 break;
             default:
                 Debug.Log("consume unknow error!");
                 Error = "consume unknow error!";
+                executeFail(2);
                 break;
 
         }
