@@ -136,15 +136,18 @@ public class BgStateControl : MonoBehaviour
         WholeControl.Instance.ReStart();
     }
     /// <summary>
-    /// All three music sources follow the global music volume every frame. In the progress cases
-    /// below, the fade-out is applied after this reset, so it only lowers the volume within the
-    /// current frame.
+    /// Outside a transition all three music sources follow the global music volume every frame;
+    /// during one they are left alone, so the fade-outs in the progress cases below carry on from
+    /// frame to frame.
     /// </summary>
     void Update()
     {
-        startPanelSource.volume = WholeControl.Instance.musicValue;
-        upgradePanelSource.volume = WholeControl.Instance.musicValue;
-        gamePanelSource.volume = WholeControl.Instance.musicValue;
+        if (bgtype == BgStateType.other)
+        {
+            startPanelSource.volume = WholeControl.Instance.musicValue;
+            upgradePanelSource.volume = WholeControl.Instance.musicValue;
+            gamePanelSource.volume = WholeControl.Instance.musicValue;
+        }
         switch (bgtype)
         { 
             case BgStateType.progress0:
