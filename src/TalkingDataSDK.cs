@@ -197,7 +197,7 @@ public class TalkingDataSDK : MonoBehaviour
                 UploadData("Newbie", "通过新手引导");
                 break;
             case 1:
-                UploadData("laser_ues", "使用激光");
+                UploadData("laser_use", "使用激光");
                 break;
             case 3:
                 UploadData("shield_use", "使用护盾");
