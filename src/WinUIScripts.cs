@@ -161,8 +161,8 @@ public class WinClass{
             }
             
 		}
-        // The first level never grants a random item.
-        if(WholeControl.Instance.currGameLevelId > 0)
+        // The first level and a new ship's unlock view never grant a random item.
+        if(WholeControl.Instance.currGameLevelId > 0 && !shipShow.gameObject.activeSelf)
 		    RandomProperty ();
         else
         {
