@@ -41,6 +41,7 @@ public class LoadChannelID
             // Spins until the read finishes, blocking the calling thread.
             while (!www.isDone) { }
             doc.LoadXml(www.text.ToString().Trim());
+            www.Dispose();
         }
         // If several elements match, the last one's text is returned. If none match, the result is
         // empty.

@@ -118,7 +118,7 @@ namespace UnityEngine
 
 	/// <summary>Reads local files: file:// URLs, and jar:file://PACKAGE!/assets/NAME, which is the
 	/// package's StreamingAssets folder.</summary>
-	public sealed class WWW
+	public sealed class WWW : IDisposable
 	{
 		public string text { get; private set; }
 		public bool isDone { get { return true; } }
@@ -132,5 +132,6 @@ namespace UnityEngine
 			else { text = ""; return; }
 			text = File.Exists(path) ? System.Text.Encoding.UTF8.GetString(File.ReadAllBytes(path)) : "";
 		}
+		public void Dispose() { }
 	}
 }
