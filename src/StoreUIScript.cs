@@ -73,9 +73,9 @@ public class StoreUIScript : MonoBehaviour {
         isInited = true;
         // Formats to two decimals and cuts at the point to drop the fraction, for example 1234.56
         // becomes "1234".
-        string temp =((double) WholeControl.Instance.ppdata.CurrentDiamond).ToString("F");
-        temp = temp.Substring(0, temp.IndexOf('.'));
-        showspar.text =temp ;
+        string diamondText =((double) WholeControl.Instance.ppdata.CurrentDiamond).ToString("F");
+        diamondText = diamondText.Substring(0, diamondText.IndexOf('.'));
+        showspar.text =diamondText ;
         sparbg.gameObject.SetActive(false);
         sparbglabel.gameObject.SetActive(false);
     }
@@ -107,25 +107,25 @@ public class StoreUIScript : MonoBehaviour {
 
     private void InstantiateProduct(int id,string sparvalue,string price)
     {
-        GameObject temp = (GameObject)Instantiate(Resources.Load("Prefabs/UI/productitemNoProp", typeof(GameObject)), Vector3.zero, Quaternion.identity);
-        temp.transform.parent = sparNoProp.transform;
-        temp.transform.localScale = Vector3.one;
-        temp.transform.localPosition = Vector3.zero;
-        ProductItemScriptad pis = temp.GetComponent<ProductItemScriptad>();
+        GameObject productItem = (GameObject)Instantiate(Resources.Load("Prefabs/UI/productitemNoProp", typeof(GameObject)), Vector3.zero, Quaternion.identity);
+        productItem.transform.parent = sparNoProp.transform;
+        productItem.transform.localScale = Vector3.one;
+        productItem.transform.localPosition = Vector3.zero;
+        ProductItemScriptad pis = productItem.GetComponent<ProductItemScriptad>();
         pis.Init(id, sparvalue, price, string.Empty,string.Empty);
-        UIEventListener pres = UIEventListener.Get(pis.buyButton.gameObject);
-        pres.onClick += OnClick;
+        UIEventListener listener = UIEventListener.Get(pis.buyButton.gameObject);
+        listener.onClick += OnClick;
     }
     private void InstantiateProduct(int id, string sparvalue, string price,string propname,string propcount)
     {
-        GameObject temp = (GameObject)Instantiate(Resources.Load("Prefabs/UI/productitemHasProp", typeof(GameObject)), Vector3.zero, Quaternion.identity);
-        temp.transform.parent = sparHasProp.transform;
-        temp.transform.localScale = Vector3.one;
-        temp.transform.localPosition = Vector3.zero;
-        ProductItemScriptad pis = temp.GetComponent<ProductItemScriptad>();
+        GameObject productItem = (GameObject)Instantiate(Resources.Load("Prefabs/UI/productitemHasProp", typeof(GameObject)), Vector3.zero, Quaternion.identity);
+        productItem.transform.parent = sparHasProp.transform;
+        productItem.transform.localScale = Vector3.one;
+        productItem.transform.localPosition = Vector3.zero;
+        ProductItemScriptad pis = productItem.GetComponent<ProductItemScriptad>();
          pis.Init(id, sparvalue, price, propname, propcount);
-        UIEventListener pres = UIEventListener.Get(pis.buyButton.gameObject);
-        pres.onClick += OnClick;
+        UIEventListener listener = UIEventListener.Get(pis.buyButton.gameObject);
+        listener.onClick += OnClick;
     }
 
     private void OnClick(GameObject gobj)
@@ -174,8 +174,8 @@ public class StoreUIScript : MonoBehaviour {
             // Negative amounts skip the banner but still schedule the hide.
             if(sparbglabel.gameObject.activeInHierarchy)
             sparbglabel.text = "[50e4ff]+" + diamond;
-            string temp = ((double)WholeControl.Instance.ppdata.CurrentDiamond).ToString("F");
-            showspar.text = temp.Substring(0,temp.IndexOf('.'));
+            string diamondText = ((double)WholeControl.Instance.ppdata.CurrentDiamond).ToString("F");
+            showspar.text = diamondText.Substring(0,diamondText.IndexOf('.'));
         }
         Invoke("ChangeState", 2f);
     }
