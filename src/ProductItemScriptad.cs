@@ -14,7 +14,7 @@ public class ProductItemScriptad : MonoBehaviour {
 	/// <summary>
 	/// The button name is set to the product number so StoreUIScript.OnClick can parse it back.
 	/// </summary>
-	public void Init(int num, string spar, string rmb, string propname, string propcount)
+	public void Init(int id, string spar, string rmb, string propname, string propcount)
 	{
 		sparLabel.text = spar;
 		rmbLabel.text = rmb;
@@ -26,6 +26,6 @@ public class ProductItemScriptad : MonoBehaviour {
 		{
 			propCountLabel.text = propcount;
 		}
-		buyButton.gameObject.name = num.ToString();
+		buyButton.gameObject.name = id.ToString();
 	}
 }

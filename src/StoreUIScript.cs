@@ -329,11 +329,11 @@ public class ProductItemScript
     /// <summary>
     /// The button name is set to the product number so the click handler can parse it back.
     /// </summary>
-    public void Init(int num, string spar, string rmb)
+    public void Init(int id, string spar, string rmb)
     {
         sparLabel.text = spar;
         rmbLabel.text = rmb;
-        buyButton.gameObject.name = num.ToString();
+        buyButton.gameObject.name = id.ToString();
     }
 
 }
