@@ -6,9 +6,9 @@ public class AlvaraCountSDK : MonoBehaviour
 
     // Private Methods (4);
 
-    private void OnApplicationPause(bool arg)
+    private void OnApplicationPause(bool paused)
     {
-        if (!arg)
+        if (!paused)
         {
             AlvaraCountAndroid.Instance.onStartSession();
         }

@@ -45,10 +45,10 @@ public class LoadChannelID
         }
         // If several elements match, the last one's text is returned. If none match, the result is
         // empty.
-        XmlNodeList xl = doc.SelectNodes("/ChannelIDs/" + keyName);
-        foreach (XmlNode xn in xl)
+        XmlNodeList nodes = doc.SelectNodes("/ChannelIDs/" + keyName);
+        foreach (XmlNode node in nodes)
         {
-            key = xn.InnerText;
+            key = node.InnerText;
         }
         Debug.Log("Talkingdata channel id :" + key);
         return key;
