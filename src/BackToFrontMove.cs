@@ -23,7 +23,7 @@ public class BackToFrontMove : MonoBehaviour {
 	/// <summary>
 	/// Needs the Bullet's target already set, and the missile starts pointed straight at it.
 	/// </summary>
-	public void Init(int leftOrRigth,float attackArea) {
+	public void Init(int index,float attackArea) {
 	  Bullet b = GetComponent<Bullet>();
 	  target = b.target;
 	  targetPos = target.transform.position;

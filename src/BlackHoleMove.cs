@@ -33,8 +33,8 @@ public class BlackHoleMove : MonoBehaviour
         deltaTime = 0;
         state = 0;
         currTime = 0;
-        GameObject gob = Instantiate(Resources.Load("Prefabs/UI/targetSign"), Vector3.zero, Quaternion.identity) as GameObject;
-        tsc = gob.GetComponent<targetSignControl>();
+        GameObject sign = Instantiate(Resources.Load("Prefabs/UI/targetSign"), Vector3.zero, Quaternion.identity) as GameObject;
+        tsc = sign.GetComponent<targetSignControl>();
         tsc.gameObject.transform.parent = gameObject.transform.parent;
         tsc.transform.position = targetvec;
         ShipControl.HandleUpdate += FixedUpdated;
@@ -79,8 +79,8 @@ public class BlackHoleMove : MonoBehaviour
     {
         // Lerp fraction is speed/distance per tick, giving constant speed; it reaches the target
         // exactly when the fraction hits 1.
-        float ff = moveSpeed / Vector3.Distance(transform.position, targetVec) * Time.deltaTime;
-        transform.position = Vector3.Lerp(transform.position, targetVec, ff);
+        float t = moveSpeed / Vector3.Distance(transform.position, targetVec) * Time.deltaTime;
+        transform.position = Vector3.Lerp(transform.position, targetVec, t);
         // Exact equality is needed; Vector3 == allows a tiny tolerance, so arrival does occur.
         if (transform.position == targetVec)
         {
@@ -130,10 +130,10 @@ public class BlackHoleMove : MonoBehaviour
 
     private void CreateBlackHole()
     {
-        GameObject gob = Instantiate(Resources.Load("Prefabs/Property/heidong"), Vector3.zero, Quaternion.identity) as GameObject;
-        gob.transform.parent = transform;
-        gob.transform.localPosition = new Vector3(0, 0, 1);
-        ParticleSystem ps = gob.particleSystem;
+        GameObject blackHole = Instantiate(Resources.Load("Prefabs/Property/heidong"), Vector3.zero, Quaternion.identity) as GameObject;
+        blackHole.transform.parent = transform;
+        blackHole.transform.localPosition = new Vector3(0, 0, 1);
+        ParticleSystem ps = blackHole.particleSystem;
         m_Ps = ps;
         ps.startLifetime = (float)pti.continueTime;
 

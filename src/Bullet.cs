@@ -187,9 +187,9 @@ public class Bullet : MonoBehaviour {
 
 		// Field 1 of relateNum is the death sound, played only when above 0, so relateNum must
 		// hold two fields.
-		int tt = int.Parse(wi.relateNum.Split (',') [1]);
-		if(tt > 0){
-			WholeControl.Instance.soundControl.PlaySound (tt);
+		int deathSound = int.Parse(wi.relateNum.Split (',') [1]);
+		if(deathSound > 0){
+			WholeControl.Instance.soundControl.PlaySound (deathSound);
 		}
 		target = null;
 		// Bullets with an animated sprite return to the low-quality pool, and the rest go to the

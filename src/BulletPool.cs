@@ -52,12 +52,12 @@ public class BulletPool {
         }
         // Trails are skipped while the low-quality pool is in use.
         if (wi.trailName != string.Empty && !LowQulityPool.Instance.isUserPool) {
-            Transform gameObject = this.GetTrail(wi.trailName).transform;
-			gameObject.parent = nObj.transform;
-			gameObject.transform.localPosition = new Vector3(0f,0f,0.2f);
-			gameObject.transform.localRotation = Quaternion.identity;
+            Transform trail = this.GetTrail(wi.trailName).transform;
+			trail.parent = nObj.transform;
+			trail.transform.localPosition = new Vector3(0f,0f,0.2f);
+			trail.transform.localRotation = Quaternion.identity;
 			// The trail starts inactive, 0.2 units behind on z.
-			gameObject.gameObject.SetActive(false);
+			trail.gameObject.SetActive(false);
         }
         nObj.SetActive(true);
         return nObj;

@@ -38,8 +38,8 @@ public class DefenseMove : MonoBehaviour
         deltaTime = 0;
         state = 0;
         currTime = 0;
-        GameObject gob = Instantiate(Resources.Load("Prefabs/UI/targetSign"), Vector3.zero, Quaternion.identity) as GameObject;
-        tsc = gob.GetComponent<targetSignControl>();
+        GameObject sign = Instantiate(Resources.Load("Prefabs/UI/targetSign"), Vector3.zero, Quaternion.identity) as GameObject;
+        tsc = sign.GetComponent<targetSignControl>();
         tsc.gameObject.transform.parent = gameObject.transform.parent;
         tsc.transform.position = targetvec;
         ShipControl.HandleUpdate += FixedUpdated;
@@ -97,8 +97,8 @@ public class DefenseMove : MonoBehaviour
 
     private void Move()
     {
-        float ff = moveSpeed / Vector3.Distance(transform.position, targetVec) * Time.deltaTime;
-        transform.position = Vector3.Lerp(transform.position, targetVec, ff);
+        float t = moveSpeed / Vector3.Distance(transform.position, targetVec) * Time.deltaTime;
+        transform.position = Vector3.Lerp(transform.position, targetVec, t);
         if (transform.position == targetVec)
         {
             Destroy(tsc.gameObject);

@@ -17,13 +17,13 @@ public class DirectMove : MonoBehaviour {
 	}
 	
 	public void Init() {
-		Bullet parent = base.GetComponent<Bullet>();
-		target = parent.target;
+		Bullet bulletTemp = base.GetComponent<Bullet>();
+		target = bulletTemp.target;
 		// The aim point is fixed at Init, so a moving target can be missed. The hit still counts
 		// if the target is active when the bullet lands.
 		this.targetPos = target.transform.position;
-		this.moveSpeed = (float)parent.wi.weaponSpeed;
-		parent = base.GetComponent<Bullet>();
+		this.moveSpeed = (float)bulletTemp.wi.weaponSpeed;
+		bulletTemp = base.GetComponent<Bullet>();
 		base.transform.up = this.targetPos - base.transform.position;
 		ShipControl.HandleUpdate += new ShipControl.Handle(this.FixedUpdated);
 	}
@@ -58,8 +58,8 @@ public class DirectMove : MonoBehaviour {
                 // The Lerp factor is speed × dt / distance, so each step moves about speed×dt
                 // units. The factor exceeds 1 when close, and Lerp clamps it, which snaps the
                 // bullet onto the target.
-                var v = moveSpeed / Vector3.Distance(this.targetPos, base.transform.position) * Time.deltaTime;
-                base.transform.position= Vector3.Lerp(base.transform.position, targetPos , v);
+                var t = moveSpeed / Vector3.Distance(this.targetPos, base.transform.position) * Time.deltaTime;
+                base.transform.position= Vector3.Lerp(base.transform.position, targetPos , t);
                 base.transform.up = this.targetPos - base.transform.position;
             }
             catch (Exception e)

@@ -51,8 +51,8 @@ public class LasserMove : MonoBehaviour
         state = 0;
         // Damage is applied every 0.04 seconds while the laser lasts.
         delTime = 0.04f;
-        GameObject gob = Instantiate(Resources.Load("Prefabs/UI/targetSign"), Vector3.zero, Quaternion.identity) as GameObject;
-        tsc = gob.GetComponent<targetSignControl>();
+        GameObject sign = Instantiate(Resources.Load("Prefabs/UI/targetSign"), Vector3.zero, Quaternion.identity) as GameObject;
+        tsc = sign.GetComponent<targetSignControl>();
         tsc.gameObject.transform.parent = gameObject.transform.parent;
         tsc.transform.position = targetvec;
         ShipControl.HandleUpdate += FixedUpdated;
@@ -98,8 +98,8 @@ public class LasserMove : MonoBehaviour
     }
     private void Move()
     {
-        float ff = moveSpeed / Vector3.Distance(transform.position, targetVec) * Time.deltaTime;
-        transform.position = Vector3.Lerp(transform.position, targetVec, ff);
+        float t = moveSpeed / Vector3.Distance(transform.position, targetVec) * Time.deltaTime;
+        transform.position = Vector3.Lerp(transform.position, targetVec, t);
         if (transform.position == targetVec)
         {
             Destroy(tsc.gameObject);
@@ -115,22 +115,22 @@ public class LasserMove : MonoBehaviour
 
     private void MoveToSide()
     {
-        Vector3 v3 = new Vector3(-6.5f, m_LeftSprite.transform.position.y, -2);
-        float ff = m_LeftSpeed / Vector3.Distance(m_LeftSprite.transform.position, v3) * Time.deltaTime;
-        m_LeftSprite.transform.position = Vector3.Lerp(m_LeftSprite.transform.position, v3, ff);
-        ff = m_LeftRotate / Quaternion.Angle(m_LeftSprite.transform.rotation, Quaternion.Euler(new Vector3(0, 0, 270))) * Time.deltaTime;
-        m_LeftSprite.transform.rotation = Quaternion.Lerp(m_LeftSprite.transform.rotation, Quaternion.Euler(new Vector3(0, 0, 270)), ff);
+        Vector3 leftTarget = new Vector3(-6.5f, m_LeftSprite.transform.position.y, -2);
+        float t = m_LeftSpeed / Vector3.Distance(m_LeftSprite.transform.position, leftTarget) * Time.deltaTime;
+        m_LeftSprite.transform.position = Vector3.Lerp(m_LeftSprite.transform.position, leftTarget, t);
+        t = m_LeftRotate / Quaternion.Angle(m_LeftSprite.transform.rotation, Quaternion.Euler(new Vector3(0, 0, 270))) * Time.deltaTime;
+        m_LeftSprite.transform.rotation = Quaternion.Lerp(m_LeftSprite.transform.rotation, Quaternion.Euler(new Vector3(0, 0, 270)), t);
 
-        Vector3 v4 = new Vector3(6.5f, m_RightSprite.transform.position.y, -2);
-        ff = m_RightSpeed / Vector3.Distance(m_RightSprite.transform.position, v4) * Time.deltaTime;
-        m_RightSprite.transform.position = Vector3.Lerp(m_RightSprite.transform.position, v4, ff);
-        ff = m_RightRotate / Quaternion.Angle(m_RightSprite.transform.rotation, Quaternion.Euler(new Vector3(0, 0, 90))) * Time.deltaTime;
-        m_RightSprite.transform.rotation = Quaternion.Lerp(m_RightSprite.transform.rotation, Quaternion.Euler(new Vector3(0, 0, 90)), ff);
+        Vector3 rightTarget = new Vector3(6.5f, m_RightSprite.transform.position.y, -2);
+        t = m_RightSpeed / Vector3.Distance(m_RightSprite.transform.position, rightTarget) * Time.deltaTime;
+        m_RightSprite.transform.position = Vector3.Lerp(m_RightSprite.transform.position, rightTarget, t);
+        t = m_RightRotate / Quaternion.Angle(m_RightSprite.transform.rotation, Quaternion.Euler(new Vector3(0, 0, 90))) * Time.deltaTime;
+        m_RightSprite.transform.rotation = Quaternion.Lerp(m_RightSprite.transform.rotation, Quaternion.Euler(new Vector3(0, 0, 90)), t);
 
 
         // Only position is checked for arrival; the rotation finishes earlier because of its
         // shorter time.
-        if (m_LeftSprite.transform.position == v3 && m_RightSprite.transform.position == v4)
+        if (m_LeftSprite.transform.position == leftTarget && m_RightSprite.transform.position == rightTarget)
         {
             CreateLasser();
             InvokeRepeating("Playsound", 0f, WholeControl.Instance.soundControl.AudioTimeByID(21));
@@ -156,9 +156,9 @@ public class LasserMove : MonoBehaviour
 
     private void CreateLasser()
     {
-        GameObject gob = Instantiate(Resources.Load("Prefabs/Property/" + pti.pictureName), Vector3.zero, Quaternion.identity) as GameObject;
-        gob.transform.parent = transform;
-        gob.transform.position = new Vector3(0, transform.position.y, 0);
+        GameObject laser = Instantiate(Resources.Load("Prefabs/Property/" + pti.pictureName), Vector3.zero, Quaternion.identity) as GameObject;
+        laser.transform.parent = transform;
+        laser.transform.position = new Vector3(0, transform.position.y, 0);
     }
     private void OnDisable()
     {

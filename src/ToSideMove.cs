@@ -214,8 +214,8 @@ public class ToSideMove : MonoBehaviour {
 			{
 				if(target != WholeControl.Instance.eshipLists[i])
 				{
-					float tempArea = Vector3.Distance(transform.position , WholeControl.Instance.eshipLists[i].transform.position);
-					if(tempArea < area)
+					float distance = Vector3.Distance(transform.position , WholeControl.Instance.eshipLists[i].transform.position);
+					if(distance < area)
 						ListTarget.Add(WholeControl.Instance.eshipLists[i]);
 				}
 			}
@@ -226,8 +226,8 @@ public class ToSideMove : MonoBehaviour {
 			{
 				if(target != WholeControl.Instance.pshipLists[i])
 				{
-					float tempArea = Vector3.Distance(transform.position , WholeControl.Instance.pshipLists[i].transform.position);
-					if(tempArea < area)
+					float distance = Vector3.Distance(transform.position , WholeControl.Instance.pshipLists[i].transform.position);
+					if(distance < area)
 						ListTarget.Add(WholeControl.Instance.pshipLists[i]);
 				}
 			}
