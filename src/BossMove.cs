@@ -221,13 +221,13 @@ public class BossMove : MonoBehaviour
 	//  物理碰撞检测后 左右力系统  开始
 	public void CrrectxValue(GameObject obj)
 	{
-		Vector2 gravity;
+		Vector2 push;
 		// Push away from the colliding object at a fixed 0.5 units per second, whatever the
 		// distance.
 		Vector3 dir = (transform.position-obj.transform.position).normalized*0.5f;
-		gravity = new Vector2(dir.x,dir.y);
+		push = new Vector2(dir.x,dir.y);
 		colliderPlayer = obj;
-		xCrrect = gravity;
+		xCrrect = push;
 	}
 	
 	public void CrrectxValueExit(GameObject obj)

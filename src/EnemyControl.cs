@@ -105,8 +105,8 @@ public class EnemyControl : MonoBehaviour {
 		int npcCount = Random.Range(li.npcRefreshCount[0],li.npcRefreshCount[1]+1);
 		for(int i=0;i<npcCount;i++)
 		{
-			int enemy = Random.Range(0,li.enemyDataLists.Count);
-			EnemyL el = li.enemyDataLists[enemy];
+			int enemyIndex = Random.Range(0,li.enemyDataLists.Count);
+			EnemyL el = li.enemyDataLists[enemyIndex];
 			EnemyInfo ei = WholeControl.Instance.enemyData.allEnemyInfo[el.enemyId.ToString()][el.enemyLevel];
 			GameObject shipObj = WholeControl.Instance.shipPool.GetAShip();
 			shipObj.transform.position = new Vector3(Random.Range(-5f,5f),
@@ -121,15 +121,15 @@ public class EnemyControl : MonoBehaviour {
 	private void InitBoss()
 	{
 		WholeControl.Instance.soundControl.PlaySound("OtherAudio/boos_warning");
-		GameObject newPrefab = (GameObject)GameObject.Instantiate(Resources.Load("Prefabs/Boss"),Vector3.zero,Quaternion.identity);
-		newPrefab.transform.parent = GameObject.Find("ShipArray").transform;
+		GameObject bossObj = (GameObject)GameObject.Instantiate(Resources.Load("Prefabs/Boss"),Vector3.zero,Quaternion.identity);
+		bossObj.transform.parent = GameObject.Find("ShipArray").transform;
 		
-		newPrefab.transform.position = new Vector3(Random.Range(-3f,3f),
+		bossObj.transform.position = new Vector3(Random.Range(-3f,3f),
 												   WholeControl.Instance.EnemyHQ.transform.position.y+3+Random.Range(-1.5f,1.5f),
 												   -1);
 		
-		newPrefab.GetComponent<BossMove>().Init(bi);
-		boss = newPrefab;
+		bossObj.GetComponent<BossMove>().Init(bi);
+		boss = bossObj;
 	}
 	#endregion
 }

@@ -142,9 +142,9 @@ public class EnemyTower : MonoBehaviour
             targetVector = currEnemy.transform.position;
             // The barrel points along transform.up, aimed from the target toward the turret; the
             // angle test below uses the same direction.
-            Vector3 target = paoParent.transform.position - targetVector;
+            Vector3 dirVector = paoParent.transform.position - targetVector;
             // Turns at most 1 radian per second, so a fast target can outpace the barrel.
-            paoParent.transform.up = Vector3.RotateTowards(paoParent.transform.up, target.normalized, 1 * Time.deltaTime, 2 * Time.deltaTime);
+            paoParent.transform.up = Vector3.RotateTowards(paoParent.transform.up, dirVector.normalized, 1 * Time.deltaTime, 2 * Time.deltaTime);
             if (Vector3.Distance(transform.position, currEnemy.transform.position) <= towerArealength)
             {
                 if (currEnemy.GetComponent<BaseHQ>())
@@ -179,17 +179,17 @@ public class EnemyTower : MonoBehaviour
     {
         // Spirals toward targetVector: rotate 100 degrees per second and shrink the radius 1% per
         // tick.
-        Vector3 target = transform.position - targetVector;
-        target = Quaternion.Euler(0, 0, 100 * Time.deltaTime) * target;
+        Vector3 dirVector = transform.position - targetVector;
+        dirVector = Quaternion.Euler(0, 0, 100 * Time.deltaTime) * dirVector;
         // Scale eases toward 0.1 at a rate of 0.2 per second, so the ship visibly shrinks as it
         // falls in.
         lengthPar = Mathf.Lerp(lengthPar, 0.1f, Time.deltaTime * 0.2f);
-        target *= 0.99f;
-        transform.position = targetVector + target;
+        dirVector *= 0.99f;
+        transform.position = targetVector + dirVector;
         transform.localScale = new Vector3(lengthPar, lengthPar, 1);
         transform.Rotate(new Vector3(0, 0, 200 * Time.deltaTime));
         // Dies once within 0.5 units of the centre, which also pays the kill reward.
-        if (target.magnitude < 0.5f)
+        if (dirVector.magnitude < 0.5f)
         {
             Died();
         }
@@ -310,12 +310,12 @@ public class EnemyTower : MonoBehaviour
         }
         // Damage is reduced by defense and floored at 0; for example 30 power against 10 defense
         // removes 10.
-        float value = Invalue - (float)ti.defense;
-        if (value <= 0)
+        float damage = Invalue - (float)ti.defense;
+        if (damage <= 0)
         {
-            value = 0;
+            damage = 0;
         }
-        blood -= value;
+        blood -= damage;
         // Blood is clamped at 0, so the == 0 check below reliably marks the tower dead.
         blood = blood >= 0 ? blood : 0;
         bloodSprite.scale = new Vector3(blood / (float)ti.blood, bloodSprite.scale.y, bloodSprite.scale.z);

@@ -45,8 +45,8 @@ public class LowQulityPool : MonoBehaviour {
 		}
     }
     
-    private void AddPrefab(Transform testPrefab,int limit) {
-		PrefabPool prefabPool = new PrefabPool(testPrefab);
+    private void AddPrefab(Transform prefab,int limit) {
+		PrefabPool prefabPool = new PrefabPool(prefab);
 		// Preloads 5 instances and culls despawned ones above 10, one second after despawn.
 		prefabPool.preloadAmount = 5;
 		prefabPool.cullDespawned = true;

@@ -103,18 +103,18 @@ public class ShipControl : MonoBehaviour {
 	{
 		// Player candidates are ships within 10 units below the highest one. The reference never
 		// drops below 0: a front at y 30 keeps ships above 20.
-		float tempy = 0;
+		float frontY = 0;
 		for(int i =0;i<WholeControl.Instance.pshipLists.Count;i++)
 		{
-			if(WholeControl.Instance.pshipLists[i].transform.position.y >tempy)
+			if(WholeControl.Instance.pshipLists[i].transform.position.y >frontY)
 			{
-				tempy = WholeControl.Instance.pshipLists[i].transform.position.y;
+				frontY = WholeControl.Instance.pshipLists[i].transform.position.y;
 			}
 		}
 		playerLists.Clear();
 		for(int i =0;i<WholeControl.Instance.pshipLists.Count;i++)
 		{
-			if(WholeControl.Instance.pshipLists[i].transform.position.y > tempy-10
+			if(WholeControl.Instance.pshipLists[i].transform.position.y > frontY-10
 				||WholeControl.Instance.pshipLists[i].GetComponent<BaseHQ>())
 			{
 				playerLists.Add(WholeControl.Instance.pshipLists[i]);
@@ -125,18 +125,18 @@ public class ShipControl : MonoBehaviour {
 		
 		 // Enemy candidates are within 10 of the lowest enemy, with a reference of at most 90.
 		 // Headquarters are always kept on both sides.
-		 tempy = 90;
+		 frontY = 90;
 		for(int i =0;i<WholeControl.Instance.eshipLists.Count;i++)
 		{
-			if(WholeControl.Instance.eshipLists[i].transform.position.y < tempy)
+			if(WholeControl.Instance.eshipLists[i].transform.position.y < frontY)
 			{
-				tempy = WholeControl.Instance.eshipLists[i].transform.position.y;
+				frontY = WholeControl.Instance.eshipLists[i].transform.position.y;
 			}
 		}
 		enemyLists.Clear();
 		for(int i =0;i<WholeControl.Instance.eshipLists.Count;i++)
 		{
-			if(WholeControl.Instance.eshipLists[i].transform.position.y < tempy+10
+			if(WholeControl.Instance.eshipLists[i].transform.position.y < frontY+10
 				||WholeControl.Instance.eshipLists[i].GetComponent<BaseHQ>())
 			{
 				enemyLists.Add(WholeControl.Instance.eshipLists[i]);
@@ -156,18 +156,18 @@ public class ShipControl : MonoBehaviour {
 				// Players search within 80 and enemies within 800. If nothing is nearer, index 0
 				// is still sent.
 				float minlength = 80;
-				int minint = 0;
+				int nearestIndex = 0;
 			for(int j = 0;j<enemyLists.Count;j++)
 			{
 				float templength = Vector3.Distance(WholeControl.Instance.pshipLists[i].transform.position,enemyLists[j].transform.position);
 				if(templength < minlength)
 				{
 					minlength = templength;
-					minint = j;
+					nearestIndex = j;
 				}
 			}
 				// Entries without a TriggleEnemy receiver ignore this message silently.
-				WholeControl.Instance.pshipLists[i].SendMessage("TriggleEnemy",enemyLists[minint],SendMessageOptions.DontRequireReceiver);
+				WholeControl.Instance.pshipLists[i].SendMessage("TriggleEnemy",enemyLists[nearestIndex],SendMessageOptions.DontRequireReceiver);
 			}
 
 			
@@ -180,17 +180,17 @@ public class ShipControl : MonoBehaviour {
 			
 			
 				float minlength = 800;
-				int minint = 0;
+				int nearestIndex = 0;
 			for(int j = 0;j<playerLists.Count;j++)
 			{
 				float templength = Vector3.Distance(WholeControl.Instance.eshipLists[i].transform.position,playerLists[j].transform.position);
 				if(templength < minlength)
 				{
 					minlength = templength;
-					minint = j;
+					nearestIndex = j;
 				}
 			}
-				WholeControl.Instance.eshipLists[i].SendMessage("TriggleEnemy",playerLists[minint],SendMessageOptions.DontRequireReceiver);
+				WholeControl.Instance.eshipLists[i].SendMessage("TriggleEnemy",playerLists[nearestIndex],SendMessageOptions.DontRequireReceiver);
 			}
 
 			

@@ -261,11 +261,11 @@ public class ShipMove : MonoBehaviour
 	/// </summary>
 	void RotateToPointMove()
 	{
-		Vector3 temp=transform.position-rotationCenter;
-		temp=Quaternion.Euler(0,0,100*Time.deltaTime)*temp;
+		Vector3 dirVector=transform.position-rotationCenter;
+		dirVector=Quaternion.Euler(0,0,100*Time.deltaTime)*dirVector;
 		lengthPar=Mathf.Lerp(lengthPar,0.1f,Time.deltaTime*0.2f);
-		temp*=0.985f;
-		transform.position=rotationCenter+temp;
+		dirVector*=0.985f;
+		transform.position=rotationCenter+dirVector;
 		transform.localScale=new Vector3(lengthPar,lengthPar,1);
 		transform.Rotate(new Vector3(0,0,400*Time.deltaTime));
 		if(ShipControl.TotalTime-rotateTime>1.5f)
@@ -311,11 +311,11 @@ public class ShipMove : MonoBehaviour
 	/// </summary>
 	public void CrrectxValue(GameObject obj)
 	{
-		Vector2 vec;
-		Vector3 temp=(transform.position-obj.transform.position).normalized*0.6f;
-		vec=new Vector2(temp.x,temp.y);
+		Vector2 push;
+		Vector3 dir=(transform.position-obj.transform.position).normalized*0.6f;
+		push=new Vector2(dir.x,dir.y);
 		colliderPlayer=obj;
-		xCrrect=vec;
+		xCrrect=push;
 	}
 	public void CrrectxValueExit(GameObject obj)
 	{
@@ -344,13 +344,13 @@ public class ShipMove : MonoBehaviour
 		}
 		if(gameObject.tag=="Enemy")
 		{
-			WeaponModeInfo wone=WholeControl.Instance.weaponmodeData.allWeaponModeInfo[ei.weapon];
-			WholeControl.Instance.bc.InitBullet(gameObject,wone,currEnemy,CustemType.RoleType.Enemy,(float)ei.power,ei.wCount,(float)ei.attackArea);
+			WeaponModeInfo wmInfo=WholeControl.Instance.weaponmodeData.allWeaponModeInfo[ei.weapon];
+			WholeControl.Instance.bc.InitBullet(gameObject,wmInfo,currEnemy,CustemType.RoleType.Enemy,(float)ei.power,ei.wCount,(float)ei.attackArea);
 			
 		}else if(gameObject.tag=="Player")
 		{
-			WeaponModeInfo wone=WholeControl.Instance.weaponmodeData.allWeaponModeInfo[pi.weapon];
-			WholeControl.Instance.bc.InitBullet(gameObject,wone,currEnemy,CustemType.RoleType.Player,(float)pi.power,pi.wCount,(float)pi.attackArea);
+			WeaponModeInfo wmInfo=WholeControl.Instance.weaponmodeData.allWeaponModeInfo[pi.weapon];
+			WholeControl.Instance.bc.InitBullet(gameObject,wmInfo,currEnemy,CustemType.RoleType.Player,(float)pi.power,pi.wCount,(float)pi.attackArea);
 			
 			
 		}
@@ -454,20 +454,20 @@ public class ShipMove : MonoBehaviour
 		if(!isInvincible&&isAlive)
 		{
 			isHit=true;
-			Vector3 temp=transform.up.normalized;
-			float fineValue=0;
+			Vector3 dirVector=transform.up.normalized;
+			float damage=0;
 			if(tag=="Player")
 			{
-				fineValue=Invalue-(float)pi.defence;
-				xCrrect=new Vector2(temp.x*0.25f,temp.y*0.25f)*-1;
+				damage=Invalue-(float)pi.defence;
+				xCrrect=new Vector2(dirVector.x*0.25f,dirVector.y*0.25f)*-1;
 			}else if(tag=="Enemy")
 			{
-				fineValue=Invalue-(float)ei.defense;
-				xCrrect=new Vector2(temp.x*0.25f,temp.y*0.25f)*1;
+				damage=Invalue-(float)ei.defense;
+				xCrrect=new Vector2(dirVector.x*0.25f,dirVector.y*0.25f)*1;
 			}
-			if(fineValue<=0)
-				fineValue=0;
-			blood-=fineValue;
+			if(damage<=0)
+				damage=0;
+			blood-=damage;
 			blood=blood>=0?blood:0;
 			if(tag=="Player")
 				bloodSprite.scale=new Vector3(blood/(float)pi.blood,bloodSprite.scale.y,bloodSprite.scale.z);

@@ -60,12 +60,12 @@ public class ShipPool{
 				shipListPool.Add(InstantiateShip());
 			}
 		}
-		int temp=WholeControl.Instance.allShipCount+10;
-		if(shipListPool.Count>temp)
+		int maxCount=WholeControl.Instance.allShipCount+10;
+		if(shipListPool.Count>maxCount)
 		{
 			lock(shipListPool)
 			{
-				for(int i=shipListPool.Count-1;i>=temp;i--)
+				for(int i=shipListPool.Count-1;i>=maxCount;i--)
 				{
 					DestroyArrays.Add(shipListPool[i]);
 					shipListPool.RemoveAt(i);

@@ -51,13 +51,13 @@ public class TowerControl : MonoBehaviour
         TowerInfo ti = WholeControl.Instance.towerData.allTowerInfo[tower.towerid];
         // Prefab path comes from the tower name, so each TowerInfo name needs a matching prefab
         // under Prefabs/Tower.
-        GameObject gob = Instantiate(Resources.Load("Prefabs/Tower/" + ti.name, typeof(GameObject)) as GameObject, new Vector3(100, 100, 0), Quaternion.identity) as GameObject;
-        gob.transform.parent = transform;
-        gob.transform.position = new Vector3((float)tower.position.x, (float)tower.position.y, (float)tower.position.z);
+        GameObject towerObj = Instantiate(Resources.Load("Prefabs/Tower/" + ti.name, typeof(GameObject)) as GameObject, new Vector3(100, 100, 0), Quaternion.identity) as GameObject;
+        towerObj.transform.parent = transform;
+        towerObj.transform.position = new Vector3((float)tower.position.x, (float)tower.position.y, (float)tower.position.z);
         // Reset rotation before Init, which derives the barrel and ship orientation from it.
-        gob.transform.eulerAngles = new Vector3(0, 0, 0);
-        gob.GetComponent<EnemyTower>().Init(ti);
-        allEnemyTower.Add(gob);
+        towerObj.transform.eulerAngles = new Vector3(0, 0, 0);
+        towerObj.GetComponent<EnemyTower>().Init(ti);
+        allEnemyTower.Add(towerObj);
     }
 
     public void Clear()
