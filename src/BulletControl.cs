@@ -46,7 +46,7 @@ public class BulletControl
             case 6:
                 // Mode 6 passes isfirst true, so on arrival the bullet chains to up to count
                 // nearby targets.
-                this.Excute6(parent, parent.transform.position, wi, target, type, power, true, count, attackArea);
+                Excute6(parent, parent.transform.position, wi, target, type, power, true, count, attackArea);
                 break;
             case 7:
                 Excute7(parent, wi, target, type, power, count, attackArea);
@@ -60,7 +60,7 @@ public class BulletControl
             case 10:
                 // Mode 10 is the same chain bullet with isfirst false, so it never spawns
                 // follow-up bullets.
-                this.Excute6(parent, parent.transform.position, wi, target, type, power, false, count, attackArea);
+                Excute6(parent, parent.transform.position, wi, target, type, power, false, count, attackArea);
                 break;
             default:
                 break;
@@ -188,7 +188,7 @@ public class BulletControl
             GameObject bullet = WholeControl.Instance.bulletPool.GetABullet(wi);
             bullet.transform.position = new Vector3(100f, 100f, 0f);
             bullet.AddComponent<BackToFrontMove>();
-            Quaternion q = UnityEngine.Quaternion.identity;
+            Quaternion q = Quaternion.identity;
             if (type == CustemType.RoleType.Player)
             {
                 // For the player, even i gives 170, 150, 130 degrees and odd i gives -170, -150,

@@ -22,7 +22,7 @@ public class RockMove : MonoBehaviour {
 		moveSpeed = (float)pti.moveSpeed;
 		targetVec = targetvec;
 		
-		tsc = ((GameObject)Instantiate(Resources.Load("Prefabs/UI/targetSign"),Vector3.zero,Quaternion.identity)).GetComponent<targetSignControl>() as targetSignControl;
+		tsc = ((GameObject)Instantiate(Resources.Load("Prefabs/UI/targetSign"),Vector3.zero,Quaternion.identity)).GetComponent<targetSignControl>();
 		// The marker shares the rocket's parent rather than being its child, so destroying the
 		// rocket alone would leave it behind.
 		tsc.gameObject.transform.parent= base.gameObject.transform.parent;

@@ -51,7 +51,7 @@ public class TowerControl : MonoBehaviour
         TowerInfo ti = WholeControl.Instance.towerData.allTowerInfo[tower.towerid];
         // Prefab path comes from the tower name, so each TowerInfo name needs a matching prefab
         // under Prefabs/Tower.
-        GameObject towerObj = Instantiate(Resources.Load("Prefabs/Tower/" + ti.name, typeof(GameObject)) as GameObject, new Vector3(100, 100, 0), Quaternion.identity) as GameObject;
+        GameObject towerObj = Instantiate(Resources.Load("Prefabs/Tower/" + ti.name, typeof(GameObject)), new Vector3(100, 100, 0), Quaternion.identity) as GameObject;
         towerObj.transform.parent = transform;
         towerObj.transform.position = new Vector3((float)tower.position.x, (float)tower.position.y, (float)tower.position.z);
         // Reset rotation before Init, which derives the barrel and ship orientation from it.
