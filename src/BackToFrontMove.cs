@@ -34,7 +34,6 @@ public class BackToFrontMove : MonoBehaviour {
 	  // 10 it starts at 2 and peaks after 2 seconds.
 	  moveSpeed = (float)b.wi.weaponSpeed * 0.2f ;
 	  maxSpeed = (float)b.wi.weaponSpeed ;
-      b = GetComponent<Bullet>();
 	  state = 0;
 
 	  //算出在这次战斗中获取的真实距离

@@ -23,7 +23,6 @@ public class DirectMove : MonoBehaviour {
 		// if the target is active when the bullet lands.
 		this.targetPos = target.transform.position;
 		this.moveSpeed = (float)bulletTemp.wi.weaponSpeed;
-		bulletTemp = base.GetComponent<Bullet>();
 		base.transform.up = this.targetPos - base.transform.position;
 		ShipControl.HandleUpdate += new ShipControl.Handle(this.FixedUpdated);
 	}

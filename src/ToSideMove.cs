@@ -32,7 +32,6 @@ public class ToSideMove : MonoBehaviour {
 		targetPos = target.transform.position;
 		moveSpeed = (float)bulletTemp.wi.weaponSpeed*0.2f;
 		maxSpeed = (float)bulletTemp.wi.weaponSpeed;
-		bulletTemp = GetComponent<Bullet>();
 
 		if(leftOrRigth)
 			secondPos = (bulletTemp.parent.transform.right.normalized*0.7f + bulletTemp.parent.transform.position);
