@@ -39,12 +39,12 @@ public class BossMove : MonoBehaviour
 	}
 	
 	
-	public void Init(BossInfo tempei)
+	public void Init(BossInfo tempbi)
 	{
 		tag = "Enemy";
 		for(int i=0;i<transform.childCount;i++)
 			transform.GetChild(i).tag = "Enemy";
-		bi = tempei;
+		bi = tempbi;
 		blood = (float)bi.blood;
 		shipSprite.SetSprite(bi.name);
 		shipSprite.Build();

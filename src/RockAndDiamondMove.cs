@@ -53,9 +53,9 @@ public class RockAndDiamondMove :MonoBehaviour{
         }
         // Lerp fraction is speed over remaining distance, so each frame covers about speed ×
         // deltaTime units; speed grows by 50 per second.
-        float curr = speed / Vector3.Distance(targetVec, transform.position) * Time.deltaTime;
+        float t = speed / Vector3.Distance(targetVec, transform.position) * Time.deltaTime;
         speed += Time.deltaTime *50;
-        transform.position = Vector3.Lerp(transform.position, targetVec, curr );
+        transform.position = Vector3.Lerp(transform.position, targetVec, t );
         // Exact equality is reached once the fraction reaches 1, since Lerp clamps and returns the
         // target.
         if (transform.position == targetVec)
