@@ -23,7 +23,7 @@ public class BackToFrontMove : MonoBehaviour {
 	/// <summary>
 	/// Needs the Bullet's target already set, and the missile starts pointed straight at it.
 	/// </summary>
-	public void Init(int leftOrRigth,float attackArea) {
+	public void Init(int index,float attackArea) {
 	  Bullet b = GetComponent<Bullet>();
 	  target = b.target;
 	  targetPos = target.transform.position;
@@ -34,7 +34,6 @@ public class BackToFrontMove : MonoBehaviour {
 	  // 10 it starts at 2 and peaks after 2 seconds.
 	  moveSpeed = (float)b.wi.weaponSpeed * 0.2f ;
 	  maxSpeed = (float)b.wi.weaponSpeed ;
-      b = GetComponent<Bullet>();
 	  state = 0;
 
 	  //算出在这次战斗中获取的真实距离

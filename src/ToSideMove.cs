@@ -32,7 +32,6 @@ public class ToSideMove : MonoBehaviour {
 		targetPos = target.transform.position;
 		moveSpeed = (float)bulletTemp.wi.weaponSpeed*0.2f;
 		maxSpeed = (float)bulletTemp.wi.weaponSpeed;
-		bulletTemp = GetComponent<Bullet>();
 
 		if(leftOrRigth)
 			secondPos = (bulletTemp.parent.transform.right.normalized*0.7f + bulletTemp.parent.transform.position);
@@ -214,8 +213,8 @@ public class ToSideMove : MonoBehaviour {
 			{
 				if(target != WholeControl.Instance.eshipLists[i])
 				{
-					float tempArea = Vector3.Distance(transform.position , WholeControl.Instance.eshipLists[i].transform.position);
-					if(tempArea < area)
+					float distance = Vector3.Distance(transform.position , WholeControl.Instance.eshipLists[i].transform.position);
+					if(distance < area)
 						ListTarget.Add(WholeControl.Instance.eshipLists[i]);
 				}
 			}
@@ -226,8 +225,8 @@ public class ToSideMove : MonoBehaviour {
 			{
 				if(target != WholeControl.Instance.pshipLists[i])
 				{
-					float tempArea = Vector3.Distance(transform.position , WholeControl.Instance.pshipLists[i].transform.position);
-					if(tempArea < area)
+					float distance = Vector3.Distance(transform.position , WholeControl.Instance.pshipLists[i].transform.position);
+					if(distance < area)
 						ListTarget.Add(WholeControl.Instance.pshipLists[i]);
 				}
 			}
