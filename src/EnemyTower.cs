@@ -309,7 +309,7 @@ public class EnemyTower : MonoBehaviour
             return;
         }
         // Damage is reduced by defense and floored at 0; for example 30 power against 10 defense
-        // removes 10.
+        // removes 20.
         float damage = Invalue - (float)ti.defense;
         if (damage <= 0)
         {
