@@ -88,7 +88,7 @@ public class GameDataControlBehaviour : MonoBehaviour
     int selectID = -1;
     #region 游戏关卡数据
     bool levelEdit;
-    string[] levelName = new string[11];
+    string[] levelStrs = new string[11];
     string[] LenemyStrs = new string[2];
     int lenemyeditnum = -1;
 
@@ -141,7 +141,7 @@ public class GameDataControlBehaviour : MonoBehaviour
                     selectID = gameData.levelData.allLevelInfo[i].id - 1;
                     // The name buffer is filled right away, and every row edit is closed, so
                     // buffers from the previous level are not shown against the new one.
-                    levelName[0] = gameData.levelData.allLevelInfo[selectID].name;
+                    levelStrs[0] = gameData.levelData.allLevelInfo[selectID].name;
                     lenemyeditnum = -1;
                     ltowereditnum = -1;
                     levelEdit = false;
@@ -180,7 +180,7 @@ public class GameDataControlBehaviour : MonoBehaviour
             rect.Set(10, 20, 500, 250);
             string str;
             // In view mode the fields are shown as one multi-line label. Edit copies each value
-            // into levelName, and those strings are what the text fields change until Save.
+            // into levelStrs, and those strings are what the text fields change until Save.
             if (!levelEdit)
             {
                 str = "ID : " + gameData.levelData.allLevelInfo[selectID].id;
@@ -201,19 +201,19 @@ public class GameDataControlBehaviour : MonoBehaviour
                 if (GUI.Button(rect, "Edit"))
                 {
                     levelEdit = true;
-                    levelName[0] = gameData.levelData.allLevelInfo[selectID].name;
+                    levelStrs[0] = gameData.levelData.allLevelInfo[selectID].name;
                     // An empty baseBlood is shown as "0" in the editor. baseBlood is still stored
                     // as text, so Save writes back whatever string was typed, without parsing it.
-                    levelName[1] = gameData.levelData.allLevelInfo[selectID].baseBlood == string.Empty ? "0" : gameData.levelData.allLevelInfo[selectID].baseBlood;
-                    levelName[2] = gameData.levelData.allLevelInfo[selectID].npcMaxCount.ToString();
-                    levelName[3] = gameData.levelData.allLevelInfo[selectID].bossId.ToString();
-                    levelName[4] = gameData.levelData.allLevelInfo[selectID].npcRefreshCount[0].ToString();
-                    levelName[5] = gameData.levelData.allLevelInfo[selectID].npcRefreshCount[1].ToString();
-                    levelName[6] = gameData.levelData.allLevelInfo[selectID].npcRefreshTime[0].ToString();
-                    levelName[7] = gameData.levelData.allLevelInfo[selectID].npcRefreshTime[1].ToString();
-                    levelName[8] = gameData.levelData.allLevelInfo[selectID].firstWinReward.ToString();
-                    levelName[9] = gameData.levelData.allLevelInfo[selectID].secondWinReward.ToString();
-                    levelName[10] = gameData.levelData.allLevelInfo[selectID].failReward.ToString();
+                    levelStrs[1] = gameData.levelData.allLevelInfo[selectID].baseBlood == string.Empty ? "0" : gameData.levelData.allLevelInfo[selectID].baseBlood;
+                    levelStrs[2] = gameData.levelData.allLevelInfo[selectID].npcMaxCount.ToString();
+                    levelStrs[3] = gameData.levelData.allLevelInfo[selectID].bossId.ToString();
+                    levelStrs[4] = gameData.levelData.allLevelInfo[selectID].npcRefreshCount[0].ToString();
+                    levelStrs[5] = gameData.levelData.allLevelInfo[selectID].npcRefreshCount[1].ToString();
+                    levelStrs[6] = gameData.levelData.allLevelInfo[selectID].npcRefreshTime[0].ToString();
+                    levelStrs[7] = gameData.levelData.allLevelInfo[selectID].npcRefreshTime[1].ToString();
+                    levelStrs[8] = gameData.levelData.allLevelInfo[selectID].firstWinReward.ToString();
+                    levelStrs[9] = gameData.levelData.allLevelInfo[selectID].secondWinReward.ToString();
+                    levelStrs[10] = gameData.levelData.allLevelInfo[selectID].failReward.ToString();
                 }
             }
             else
@@ -223,81 +223,81 @@ public class GameDataControlBehaviour : MonoBehaviour
                 rect.Set(110, 20, 100, 25);
                 GUI.Label(rect, "Name");
                 rect.Set(210, 20, 100, 25);
-                levelName[0] = GUI.TextField(rect, levelName[0]);
+                levelStrs[0] = GUI.TextField(rect, levelStrs[0]);
                 rect.Set(310, 20, 100, 25);
                 GUI.Label(rect, "Blood");
                 rect.Set(410, 20, 100, 25);
-                levelName[1] = GUI.TextField(rect, levelName[1]);
+                levelStrs[1] = GUI.TextField(rect, levelStrs[1]);
 
                 rect.Set(10, 45, 100, 25);
                 GUI.Label(rect, "NPCMaxCount");
                 rect.Set(110, 45, 100, 25);
-                levelName[2] = GUI.TextField(rect, levelName[2]);
+                levelStrs[2] = GUI.TextField(rect, levelStrs[2]);
                 rect.Set(210, 45, 100, 25);
                 GUI.Label(rect, "BossID");
                 rect.Set(310, 45, 100, 25);
-                levelName[3] = GUI.TextField(rect, levelName[3]);
+                levelStrs[3] = GUI.TextField(rect, levelStrs[3]);
 
                 rect.Set(10, 70, 100, 25);
                 GUI.Label(rect, "NPCRefreshCount");
                 rect.Set(110, 70, 100, 25);
-                levelName[4] = GUI.TextField(rect, levelName[4]);
+                levelStrs[4] = GUI.TextField(rect, levelStrs[4]);
                 rect.Set(210, 70, 15, 25);
                 GUI.Label(rect, "-");
                 rect.Set(225, 70, 100, 25);
-                levelName[5] = GUI.TextField(rect, levelName[5]);
+                levelStrs[5] = GUI.TextField(rect, levelStrs[5]);
 
                 rect.Set(10, 95, 100, 25);
                 GUI.Label(rect, "NPCRefreshTime");
                 rect.Set(110, 95, 100, 25);
-                levelName[6] = GUI.TextField(rect, levelName[6]);
+                levelStrs[6] = GUI.TextField(rect, levelStrs[6]);
                 rect.Set(210, 95, 15, 25);
                 GUI.Label(rect, "-");
                 rect.Set(225, 95, 100, 25);
-                levelName[7] = GUI.TextField(rect, levelName[7]);
+                levelStrs[7] = GUI.TextField(rect, levelStrs[7]);
 
                 rect.Set(10, 120, 100, 25);
                 GUI.Label(rect, "FWinReward");
                 rect.Set(110, 120, 100, 25);
-                levelName[8] = GUI.TextField(rect, levelName[8]);
+                levelStrs[8] = GUI.TextField(rect, levelStrs[8]);
                 rect.Set(210, 120, 100, 25);
                 GUI.Label(rect, "SWinReward");
                 rect.Set(310, 120, 100, 25);
-                levelName[9] = GUI.TextField(rect, levelName[9]);
+                levelStrs[9] = GUI.TextField(rect, levelStrs[9]);
 
                 rect.Set(10, 145, 100, 25);
                 GUI.Label(rect, "FailReward");
                 rect.Set(110, 145, 100, 25);
-                levelName[10] = GUI.TextField(rect, levelName[10]);
+                levelStrs[10] = GUI.TextField(rect, levelStrs[10]);
 
 
 
                 rect.Set(510, 30, 80, 25);
                 if (GUI.Button(rect, "Save"))
                 {
-                    gameData.levelData.allLevelInfo[selectID].name = levelName[0];
-                    gameData.levelData.allLevelInfo[selectID].baseBlood = levelName[1];
+                    gameData.levelData.allLevelInfo[selectID].name = levelStrs[0];
+                    gameData.levelData.allLevelInfo[selectID].baseBlood = levelStrs[1];
                     // Each field is parsed in order, and int.Parse or double.Parse throws on text
                     // that is not a number. Fields assigned before the failing one keep their new
                     // values, and levelEdit stays true, so the form remains open.
-                    gameData.levelData.allLevelInfo[selectID].npcMaxCount = int.Parse(levelName[2]);
+                    gameData.levelData.allLevelInfo[selectID].npcMaxCount = int.Parse(levelStrs[2]);
                     // An empty boss field is saved as -1, so a level can be left without a boss
                     // id. Unlike the other numeric fields, it is never parsed from an empty
                     // string.
-                    if (levelName[3] == string.Empty)
+                    if (levelStrs[3] == string.Empty)
                     {
-                        levelName[3] = "-1";
+                        levelStrs[3] = "-1";
                     }
-                    gameData.levelData.allLevelInfo[selectID].bossId = int.Parse(levelName[3]);
-                    gameData.levelData.allLevelInfo[selectID].npcRefreshCount[0] = int.Parse(levelName[4]);
-                    gameData.levelData.allLevelInfo[selectID].npcRefreshCount[1] = int.Parse(levelName[5]);
-                    gameData.levelData.allLevelInfo[selectID].npcRefreshTime[0] = int.Parse(levelName[6]);
-                    gameData.levelData.allLevelInfo[selectID].npcRefreshTime[1] = int.Parse(levelName[7]);
+                    gameData.levelData.allLevelInfo[selectID].bossId = int.Parse(levelStrs[3]);
+                    gameData.levelData.allLevelInfo[selectID].npcRefreshCount[0] = int.Parse(levelStrs[4]);
+                    gameData.levelData.allLevelInfo[selectID].npcRefreshCount[1] = int.Parse(levelStrs[5]);
+                    gameData.levelData.allLevelInfo[selectID].npcRefreshTime[0] = int.Parse(levelStrs[6]);
+                    gameData.levelData.allLevelInfo[selectID].npcRefreshTime[1] = int.Parse(levelStrs[7]);
                     // The reward values are parsed as double, while the counts and times above are
                     // parsed as int, so "1.5" is accepted here but rejected for NpcRefreshCount.
-                    gameData.levelData.allLevelInfo[selectID].firstWinReward = double.Parse(levelName[8]);
-                    gameData.levelData.allLevelInfo[selectID].secondWinReward = double.Parse(levelName[9]);
-                    gameData.levelData.allLevelInfo[selectID].failReward = double.Parse(levelName[10]);
+                    gameData.levelData.allLevelInfo[selectID].firstWinReward = double.Parse(levelStrs[8]);
+                    gameData.levelData.allLevelInfo[selectID].secondWinReward = double.Parse(levelStrs[9]);
+                    gameData.levelData.allLevelInfo[selectID].failReward = double.Parse(levelStrs[10]);
                     levelEdit = false;
                 }
                 rect.Set(510, 60, 80, 25);
