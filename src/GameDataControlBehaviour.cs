@@ -458,7 +458,7 @@ public class GameDataControlBehaviour : MonoBehaviour
                 gameData.levelData.AddEmptyTowerData(selectID);
             }
             // The scroll view is closed before its enclosing group, which matches the order in
-            // which they were opened at 314–316.
+            // which they were opened above.
             GUI.EndScrollView();
             GUI.EndGroup();
         }
@@ -1535,7 +1535,7 @@ public class GameDataControlBehaviour : MonoBehaviour
                 if (selecteditnum != i)
                 {
                     // The row is copied into a local variable, changed there, and stored back by
-                    // index at Save. The assignment at 1416 is needed whenever RockUpSpeedInfo is
+                    // index at Save. That write-back is needed whenever RockUpSpeedInfo is
                     // a struct.
                     RockUpSpeedInfo rockup = gameData.gamebaseData.allRockUpInfo[i];
                     string str = "ID:" + i + "  Level:" + rockup.speedLevel + "  Speed:" + rockup.speed + "  Consume:" + rockup.consume;
@@ -1659,8 +1659,8 @@ public class GameDataControlBehaviour : MonoBehaviour
                         // baseBlood is parsed as double, while the other four volume fields are
                         // parsed as int.
                         rockVolume.baseBlood = double.Parse(baseDataStrs[4]);
-                        // Like 1416, the local copy has to be stored back by index for the edit to
-                        // take effect.
+                        // As in the rock speed table, the local copy has to be stored back by index
+                        // for the edit to take effect.
                         gameData.gamebaseData.allRockVolumeInfo[i] = rockVolume;
                         selecteditnum = -1;
                     }
@@ -1838,8 +1838,8 @@ public class GameDataControlBehaviour : MonoBehaviour
                     {
                         gameData.proptyData.allProptyInfo[selectID.ToString()][i].name = proptyStrs[0];
                         gameData.proptyData.allProptyInfo[selectID.ToString()][i].level = int.Parse(proptyStrs[1]);
-                        // The prop stats are parsed as float, not double, so they match float
-                        // fields. Level, type and holdCount are parsed as int.
+                        // The prop stats are parsed as float, not double. Level, type and
+                        // holdCount are parsed as int.
                         gameData.proptyData.allProptyInfo[selectID.ToString()][i].moveSpeed = float.Parse(proptyStrs[2]);
                         gameData.proptyData.allProptyInfo[selectID.ToString()][i].area = float.Parse(proptyStrs[3]);
                         gameData.proptyData.allProptyInfo[selectID.ToString()][i].power = float.Parse(proptyStrs[4]);
