@@ -164,21 +164,21 @@ public class BossInfo:BaseInfo
 	/// </summary>
 	public static BossInfo Create( int id, string name, double power, double defense, double blood,double speed, double area, double shootspeed,int count,int weapon,int waveNum,int reward,int rewardDia)
 	{
-		BossInfo ei = new BossInfo();
-		ei.id = id;
-		ei.name = name;
-		ei._power = power;
-		ei._defense = defense;
-		ei._blood = blood;
-		ei._moveSpeed = speed;
-		ei._area = area;
-		ei._shootSpeed = shootspeed;
-		ei._count = count;
-		ei._weapon = weapon;
-		ei._waveNum = waveNum;
-		ei._reward = reward;
-		ei._rewardDiamond = rewardDia;
-		return ei;
+		BossInfo bi = new BossInfo();
+		bi.id = id;
+		bi.name = name;
+		bi._power = power;
+		bi._defense = defense;
+		bi._blood = blood;
+		bi._moveSpeed = speed;
+		bi._area = area;
+		bi._shootSpeed = shootspeed;
+		bi._count = count;
+		bi._weapon = weapon;
+		bi._waveNum = waveNum;
+		bi._reward = reward;
+		bi._rewardDiamond = rewardDia;
+		return bi;
 	}
 }
 //敌人数据

@@ -47,8 +47,8 @@ public class LevelData
 		// levels the new one is 3, named "3 Level".
 		int id = allLevelInfo.Count+1;
 		string name = id + " Level";
-		List<Tower> towerId = new List<Tower> ();
-		List<EnemyL> enemyId = new List<EnemyL> ();
+		List<Tower> allTowerData = new List<Tower> ();
+		List<EnemyL> enemyDataLists = new List<EnemyL> ();
 		int bossId = 1;
 		int npcMaxCount = 6;
 		// Two-element arrays, matching the size LevelInfo allocates by default.
@@ -57,7 +57,7 @@ public class LevelData
 		double firstReward = 100;
 		double secondReward = 200;
 		double failReward = 50;
-		LevelInfo li = LevelInfo.Create (id, name, towerId, enemyId, "1000",bossId,npcMaxCount,refCounti,refTime,firstReward,secondReward,failReward);
+		LevelInfo li = LevelInfo.Create (id, name, allTowerData, enemyDataLists, "1000",bossId,npcMaxCount,refCounti,refTime,firstReward,secondReward,failReward);
 		Add (li);
 	}
 	public void AddEmptyTowerData(int selectid)
@@ -171,8 +171,8 @@ public class EnemyData
 	}
 	public void AddNewEnemyInfo(int id)
 	{
-		EnemyInfo pi = EnemyInfo.Create(id,"one ship","enemy",1,1,5,100,500,1,"eship1-1",3,10,1,20,10);
-		allEnemyInfo [id.ToString ()].Add (pi);
+		EnemyInfo ei = EnemyInfo.Create(id,"one ship","enemy",1,1,5,100,500,1,"eship1-1",3,10,1,20,10);
+		allEnemyInfo [id.ToString ()].Add (ei);
 	}
 	public void RemoveEnemyInfo(int id)
 	{
