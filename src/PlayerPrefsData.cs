@@ -198,46 +198,46 @@ public class PlayerPrefsData{
 		}	
 			
 		string data = PlayerPrefs.GetString("playerdata");
-		string[] tempdata = data.Split(',');
-		_rockspeedlevel = int.Parse(tempdata[0]);
-		_rockvolumelevel = int.Parse(tempdata[1]);
-		_gamelevel = int.Parse(tempdata[2]);
+		string[] playerValues = data.Split(',');
+		_rockspeedlevel = int.Parse(playerValues[0]);
+		_rockvolumelevel = int.Parse(playerValues[1]);
+		_gamelevel = int.Parse(playerValues[2]);
 		CurrentShips.Clear();
 		// Every field after the third is a ship slot, so the slot count follows what was saved.
-		for(int i=3;i<tempdata.Length;i++)
+		for(int i=3;i<playerValues.Length;i++)
 		{
-			CurrentShips.Add(int.Parse(tempdata[i]));
+			CurrentShips.Add(int.Parse(playerValues[i]));
 		} 
 
 
 		string propertydatastr = PlayerPrefs.GetString("propertydata");
-		string[] tempdatas = propertydatastr.Split(',');
+		string[] propertyValues = propertydatastr.Split(',');
 		CurrentPropertys.Clear();
-		for(int j=0;j<tempdatas.Length;j++)
+		for(int j=0;j<propertyValues.Length;j++)
 		{
-			CurrentPropertys.Add(int.Parse(tempdatas[j]));
+			CurrentPropertys.Add(int.Parse(propertyValues[j]));
 		} 
 
 		propertydatastr = PlayerPrefs.GetString ("propcountdata");
-		string[] tempdata2 = propertydatastr.Split(',');
+		string[] propCountValues = propertydatastr.Split(',');
 		PropertyCounts.Clear ();
-		for (int k=0; k<tempdata2.Length; k++) {
-			PropertyCounts.Add(int.Parse(tempdata2[k]));
+		for (int k=0; k<propCountValues.Length; k++) {
+			PropertyCounts.Add(int.Parse(propCountValues[k]));
 		}
 
 		propertydatastr = PlayerPrefs.GetString ("gameLevelplayCountdata");
-		string[] tempdata3 = propertydatastr.Split(',');
+		string[] playCountValues = propertydatastr.Split(',');
 		GameLevelPlayCount.Clear ();
-		for (int k=0; k<tempdata3.Length; k++) {
-			GameLevelPlayCount.Add(int.Parse(tempdata3[k]));
+		for (int k=0; k<playCountValues.Length; k++) {
+			GameLevelPlayCount.Add(int.Parse(playCountValues[k]));
 		}
 
 		//成就数据
 		propertydatastr = PlayerPrefs.GetString ("achievedata");
-		string[] tempdata4 = propertydatastr.Split(',');
+		string[] achieveValues = propertydatastr.Split(',');
 		achieve.Clear ();
-		for (int k=0; k<tempdata4.Length; k++) {
-			achieve.Add(int.Parse(tempdata4[k]));
+		for (int k=0; k<achieveValues.Length; k++) {
+			achieve.Add(int.Parse(achieveValues[k]));
 		}
 
 
