@@ -314,12 +314,12 @@ public class WholeControl : MonoBehaviour {
         originStr = originStr.Replace(" ",string.Empty);
         originStr = Regex.Replace(originStr, @"[\n\r]", string.Empty);
         originStr = originStr.TrimEnd("\r\n".ToCharArray());
-        string[] separator = originStr.Split (new Char[]{ ';' });
-        for (int j = 0; j < separator.Length; j++) {
+        string[] entries = originStr.Split (new Char[]{ ';' });
+        for (int j = 0; j < entries.Length; j++) {
             
-            string[] outData = separator [j].Split (new Char[]{ '-' });
+            string[] pair = entries [j].Split (new Char[]{ '-' });
 			
-			allbgCollections.Add (outData [0], outData [1]);
+			allbgCollections.Add (pair [0], pair [1]);
 		}
 	}
 
