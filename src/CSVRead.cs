@@ -32,13 +32,13 @@ public class CSVRead
     {
         List<List<string>> arrayscsv = new List<List<string>>();
 
-        string[] temp1 = txts.text.Split('\r');
+        string[] rows = txts.text.Split('\r');
 
-        for (int i = 0; i < temp1.Length; i++)
+        for (int i = 0; i < rows.Length; i++)
         {
-            string[] temp2 = temp1[i].Split(',');
+            string[] cells = rows[i].Split(',');
             arrayscsv.Add(new List<string>());
-            foreach (string va in temp2)
+            foreach (string va in cells)
             {
                 string val = va.Trim();
                 arrayscsv[i].Add(val);
