@@ -172,17 +172,17 @@ public class XMLControl {
 	void CreateXML()
 	{
 		StreamWriter writer;
-		FileInfo t = new FileInfo(_FileLocation+ "/" + _FileName + ".txt");
-		if(!t.Exists)
+		FileInfo file = new FileInfo(_FileLocation+ "/" + _FileName + ".txt");
+		if(!file.Exists)
 		{
-			writer = t.CreateText();
+			writer = file.CreateText();
 		}
 		else
 		{
 			// Deleting first and then creating gives a fresh empty file, so no old content is left
 			// past the new length.
-			t.Delete();
-			writer = t.CreateText();
+			file.Delete();
+			writer = file.CreateText();
 		}
 		Debug.Log("dsfd: ");
 		writer.Write(_data);
@@ -192,15 +192,15 @@ public class XMLControl {
 	void CreateXML(string fileName)
 	{
 		StreamWriter writer;
-		FileInfo t = new FileInfo(_FileLocation+ "/" + fileName + ".txt");
-		if(!t.Exists)
+		FileInfo file = new FileInfo(_FileLocation+ "/" + fileName + ".txt");
+		if(!file.Exists)
 		{
-			writer = t.CreateText();
+			writer = file.CreateText();
 		}
 		else
 		{
-			t.Delete();
-			writer = t.CreateText();
+			file.Delete();
+			writer = file.CreateText();
 		}
 		Debug.Log("CreateXML: ");
 		writer.Write(_data);
@@ -209,36 +209,36 @@ public class XMLControl {
 	
 	void LoadXML()
 	{
-		StreamReader r = File.OpenText(_FileLocation+ "/"+_FileName);
-		string _info = r.ReadToEnd();
-		r.Close();
+		StreamReader reader = File.OpenText(_FileLocation+ "/"+_FileName);
+		string _info = reader.ReadToEnd();
+		reader.Close();
 		_data = _info;
 	}
 	void LoadXMLFromResources()
 	{
 		// Resources.Load takes a path relative to a Resources folder with no extension.
-		TextAsset x = (TextAsset)Resources.Load(string.Empty + _FileName, typeof(TextAsset));
-		if(x != null)
+		TextAsset asset = (TextAsset)Resources.Load(string.Empty + _FileName, typeof(TextAsset));
+		if(asset != null)
 		{
-			_data = x.text;
+			_data = asset.text;
 		}
 		Resources.UnloadUnusedAssets();
 	}
 	void LoadXMLFromResources(string fileName)
 	{
-		TextAsset x = (TextAsset)Resources.Load(string.Empty + fileName, typeof(TextAsset));
-		if(x != null)
+		TextAsset asset = (TextAsset)Resources.Load(string.Empty + fileName, typeof(TextAsset));
+		if(asset != null)
 		{
-			_data = x.text;
+			_data = asset.text;
 		}
 	}
 	
 	public string LoadXMLFromResourcesByStr(string fileName)
 	{
-		TextAsset x = (TextAsset)Resources.Load(string.Empty + fileName, typeof(TextAsset));
-		if(x != null)
+		TextAsset asset = (TextAsset)Resources.Load(string.Empty + fileName, typeof(TextAsset));
+		if(asset != null)
 		{
-        	return x.text;
+        	return asset.text;
 		}
 		// Empty string, not null, when the resource is not found.
 		return string.Empty;
