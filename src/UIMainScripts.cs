@@ -143,10 +143,10 @@ public class UIMainScripts : MonoBehaviour
 		this.maxRockLabel.text = this.maxRock.ToString();
 		// "F" with the invariant culture always yields a '.' separator, so IndexOf cannot return
 		// -1 here.
-		string value = this.diamond.ToString("F", System.Globalization.CultureInfo.InvariantCulture);
+		string diamondText = this.diamond.ToString("F", System.Globalization.CultureInfo.InvariantCulture);
 		// Drops the fraction rather than rounding. Example: 123.78 is formatted as "123.78" and
 		// shown as "123".
-		this.diamondLabel.text = value.Substring(0, value.IndexOf('.'));
+		this.diamondLabel.text = diamondText.Substring(0, diamondText.IndexOf('.'));
 		this.deltaTime = ShipControl.TotalTime;
 		for (int i = 0; i < WholeControl.Instance.ppdata.CurrentShips.Count; i++)
 		{
@@ -160,8 +160,8 @@ public class UIMainScripts : MonoBehaviour
 			ProptyInfo proptyInfo = WholeControl.Instance.proptyData.allProptyInfo[i.ToString()][WholeControl.Instance.ppdata.CurrentPropertys[i]];
 			// The label shows the stock clamped to holdCount. Example: 7 owned with a hold of 5
 			// shows 5.
-			int num = WholeControl.Instance.ppdata.PropertyCounts[i] >= proptyInfo.holdCount ? proptyInfo.holdCount : WholeControl.Instance.ppdata.PropertyCounts[i];
-			this.propCounts[i].text = num.ToString();
+			int shownCount = WholeControl.Instance.ppdata.PropertyCounts[i] >= proptyInfo.holdCount ? proptyInfo.holdCount : WholeControl.Instance.ppdata.PropertyCounts[i];
+			this.propCounts[i].text = shownCount.ToString();
 		}
 		WholeControl.Instance.dragCamera.m_isMove = true;
 		// Clear and OnDisable both unsubscribe, so calling Init twice without Clear would make
@@ -289,8 +289,8 @@ public class UIMainScripts : MonoBehaviour
 	/// </summary>
 	private void UpdateShip(int id)
 	{
-		int num = WholeControl.Instance.ppdata.CurrentShips[id];
-		PlayerInfo playerInfo = WholeControl.Instance.playerData.allPlayerInfo[id.ToString()][num];
+		int shipLevel = WholeControl.Instance.ppdata.CurrentShips[id];
+		PlayerInfo playerInfo = WholeControl.Instance.playerData.allPlayerInfo[id.ToString()][shipLevel];
 		this.shipData[id].tkLockSprite.gameObject.SetActive(false);
 		this.shipData[id].tkSpriteShip.gameObject.SetActive(true);
 		this.shipData[id].tkSpriteShip.SetSprite(playerInfo.pictureName);
@@ -350,7 +350,7 @@ public class UIMainScripts : MonoBehaviour
 		{
 			return;
 		}
-		UIEventListener uIEventListener = null;
+		UIEventListener listener = null;
 		switch (this.stepNum)
 		{
 		case 0:
@@ -361,13 +361,13 @@ public class UIMainScripts : MonoBehaviour
 			this.waitTime += Time.deltaTime;
 			// The handler is reassigned every frame while the step is shown and cleared when the
 			// step ends. This keeps a stray tap from carrying into the next step.
-			uIEventListener = UIEventListener.Get(this.stepCollider.gameObject);
-			uIEventListener.onClick = new UIEventListener.VoidDelegate(this.OnClickArea);
+			listener = UIEventListener.Get(this.stepCollider.gameObject);
+			listener.onClick = new UIEventListener.VoidDelegate(this.OnClickArea);
 			if (this.waitTime > 5f || this.isClick)
 			{
 				this.showSteps[8].SetActive(false);
 				this.ResetStep();
-				uIEventListener.onClick = null;
+				listener.onClick = null;
 			}
 			break;
 		case 1:
@@ -376,8 +376,8 @@ public class UIMainScripts : MonoBehaviour
 				// The Lerp fraction grows as the camera closes in. Example: 20 units away at 0.02
 				// s gives 0.04. Once the fraction reaches 1, Lerp lands exactly on the target, so
 				// the != check above can end.
-				float num = 40f / Vector3.Distance(WholeControl.Instance.dragCamera.transform.position, new Vector3(0f, 32.5f, 0f)) * Time.deltaTime;
-				WholeControl.Instance.dragCamera.transform.position = Vector3.Lerp(WholeControl.Instance.dragCamera.transform.position, new Vector3(0f, 32.5f, 0f), num);
+				float lerpFraction = 40f / Vector3.Distance(WholeControl.Instance.dragCamera.transform.position, new Vector3(0f, 32.5f, 0f)) * Time.deltaTime;
+				WholeControl.Instance.dragCamera.transform.position = Vector3.Lerp(WholeControl.Instance.dragCamera.transform.position, new Vector3(0f, 32.5f, 0f), lerpFraction);
 				// PosMove is called after every manual camera move.
 				WholeControl.Instance.dragCamera.PosMove();
 			}
@@ -387,21 +387,21 @@ public class UIMainScripts : MonoBehaviour
 				WholeControl.Instance.dragCamera.m_isMove = false;
 				this.showSteps[9].SetActive(true);
 				this.waitTime += Time.deltaTime;
-				uIEventListener = UIEventListener.Get(this.stepCollider.gameObject);
-				uIEventListener.onClick = new UIEventListener.VoidDelegate(this.OnClickArea);
+				listener = UIEventListener.Get(this.stepCollider.gameObject);
+				listener.onClick = new UIEventListener.VoidDelegate(this.OnClickArea);
 				if (this.waitTime > 5f || this.isClick)
 				{
 					this.showSteps[9].SetActive(false);
 					this.ResetStep();
-					uIEventListener.onClick = null;
+					listener.onClick = null;
 				}
 			}
 			break;
 		case 2:
 			if (WholeControl.Instance.dragCamera.transform.position != new Vector3(0f, 10f, 0f))
 			{
-				float num = 40f / Vector3.Distance(WholeControl.Instance.dragCamera.transform.position, new Vector3(0f, 10f, 0f)) * Time.deltaTime;
-				WholeControl.Instance.dragCamera.transform.position = Vector3.Lerp(WholeControl.Instance.dragCamera.transform.position, new Vector3(0f, 10f, 0f), num);
+				float lerpFraction = 40f / Vector3.Distance(WholeControl.Instance.dragCamera.transform.position, new Vector3(0f, 10f, 0f)) * Time.deltaTime;
+				WholeControl.Instance.dragCamera.transform.position = Vector3.Lerp(WholeControl.Instance.dragCamera.transform.position, new Vector3(0f, 10f, 0f), lerpFraction);
 				WholeControl.Instance.dragCamera.PosMove();
 			}
 			else
@@ -409,43 +409,43 @@ public class UIMainScripts : MonoBehaviour
 				this.stepCollider.SetActive(true);
 				WholeControl.Instance.dragCamera.m_isMove = false;
 				this.showSteps[0].SetActive(true);
-				uIEventListener = UIEventListener.Get(this.stepCollider.gameObject);
-				uIEventListener.onClick = new UIEventListener.VoidDelegate(this.OnClickArea);
+				listener = UIEventListener.Get(this.stepCollider.gameObject);
+				listener.onClick = new UIEventListener.VoidDelegate(this.OnClickArea);
 				this.waitTime += Time.deltaTime;
 				if (this.waitTime > 5f || this.isClick)
 				{
 					this.showSteps[0].SetActive(false);
 					this.ResetStep();
-					uIEventListener.onClick = null;
+					listener.onClick = null;
 				}
 			}
 			break;
 		case 3:
 			if (WholeControl.Instance.dragCamera.transform.position != new Vector3(0f, 70f, 0f))
 			{
-				float num = 40f / Vector3.Distance(WholeControl.Instance.dragCamera.transform.position, new Vector3(0f, 70f, 0f)) * Time.deltaTime;
-				WholeControl.Instance.dragCamera.transform.position = Vector3.Lerp(WholeControl.Instance.dragCamera.transform.position, new Vector3(0f, 70f, 0f), num);
+				float lerpFraction = 40f / Vector3.Distance(WholeControl.Instance.dragCamera.transform.position, new Vector3(0f, 70f, 0f)) * Time.deltaTime;
+				WholeControl.Instance.dragCamera.transform.position = Vector3.Lerp(WholeControl.Instance.dragCamera.transform.position, new Vector3(0f, 70f, 0f), lerpFraction);
 				WholeControl.Instance.dragCamera.PosMove();
 			}
 			else
 			{
-				uIEventListener = UIEventListener.Get(this.stepCollider.gameObject);
-				uIEventListener.onClick = new UIEventListener.VoidDelegate(this.OnClickArea);
+				listener = UIEventListener.Get(this.stepCollider.gameObject);
+				listener.onClick = new UIEventListener.VoidDelegate(this.OnClickArea);
 				this.showSteps[1].SetActive(true);
 				this.waitTime += Time.deltaTime;
 				if (this.waitTime > 5f || this.isClick)
 				{
 					this.showSteps[1].SetActive(false);
 					this.ResetStep();
-					uIEventListener.onClick = null;
+					listener.onClick = null;
 				}
 			}
 			break;
 		case 4:
 			if (WholeControl.Instance.dragCamera.transform.position != new Vector3(0f, 10f, 0f))
 			{
-				float num = 40f / Vector3.Distance(WholeControl.Instance.dragCamera.transform.position, new Vector3(0f, 10f, 0f)) * Time.deltaTime;
-				WholeControl.Instance.dragCamera.transform.position = Vector3.Lerp(WholeControl.Instance.dragCamera.transform.position, new Vector3(0f, 10f, 0f), num);
+				float lerpFraction = 40f / Vector3.Distance(WholeControl.Instance.dragCamera.transform.position, new Vector3(0f, 10f, 0f)) * Time.deltaTime;
+				WholeControl.Instance.dragCamera.transform.position = Vector3.Lerp(WholeControl.Instance.dragCamera.transform.position, new Vector3(0f, 10f, 0f), lerpFraction);
 				WholeControl.Instance.dragCamera.PosMove();
 			}
 			else
@@ -525,14 +525,14 @@ public class UIMainScripts : MonoBehaviour
 				// waitTime is also advanced above in this case, so it counts twice per frame once
 				// past 2 s.
 				this.waitTime += Time.deltaTime;
-				uIEventListener = UIEventListener.Get(this.stepCollider.gameObject);
-				uIEventListener.onClick = new UIEventListener.VoidDelegate(this.OnClickArea);
+				listener = UIEventListener.Get(this.stepCollider.gameObject);
+				listener.onClick = new UIEventListener.VoidDelegate(this.OnClickArea);
 				if (this.waitTime > 7f)
 				{
 					this.showSteps[6].SetActive(false);
 					this.ResetStep();
 					this.stepCollider.SetActive(false);
-					uIEventListener.onClick = null;
+					listener.onClick = null;
 				}
 			}
 			break;
@@ -552,8 +552,8 @@ public class UIMainScripts : MonoBehaviour
 			if (WholeControl.Instance.dragCamera.transform.position != new Vector3(0f, 32f, 0f))
 			{
 				// This camera pan uses half the speed factor of the other steps.
-				float num = 20f / Vector3.Distance(WholeControl.Instance.dragCamera.transform.position, new Vector3(0f, 32f, 0f)) * Time.deltaTime;
-				WholeControl.Instance.dragCamera.transform.position = Vector3.Lerp(WholeControl.Instance.dragCamera.transform.position, new Vector3(0f, 32f, 0f), num);
+				float lerpFraction = 20f / Vector3.Distance(WholeControl.Instance.dragCamera.transform.position, new Vector3(0f, 32f, 0f)) * Time.deltaTime;
+				WholeControl.Instance.dragCamera.transform.position = Vector3.Lerp(WholeControl.Instance.dragCamera.transform.position, new Vector3(0f, 32f, 0f), lerpFraction);
 				WholeControl.Instance.dragCamera.PosMove();
 			}
 			else
@@ -561,15 +561,15 @@ public class UIMainScripts : MonoBehaviour
 				this.stepCollider.SetActive(true);
 				this.showSteps[10].SetActive(true);
 				this.waitTime += Time.deltaTime;
-				uIEventListener = UIEventListener.Get(this.stepCollider.gameObject);
-				uIEventListener.onClick = new UIEventListener.VoidDelegate(this.OnClickArea);
+				listener = UIEventListener.Get(this.stepCollider.gameObject);
+				listener.onClick = new UIEventListener.VoidDelegate(this.OnClickArea);
 				if (this.waitTime > 5f || this.isClick)
 				{
 					// Item buttons first become usable here, just before the item tutorial steps.
 					this.m_PropButtonArea.gameObject.SetActive(true);
 					this.showSteps[10].SetActive(false);
 					this.ResetStep();
-					uIEventListener.onClick = null;
+					listener.onClick = null;
 				}
 			}
 			break;
@@ -577,14 +577,14 @@ public class UIMainScripts : MonoBehaviour
 			this.waitTime += Time.deltaTime;
 			if (this.waitTime > 1f)
 			{
-				uIEventListener = UIEventListener.Get(this.stepCollider.gameObject);
-				uIEventListener.onClick = new UIEventListener.VoidDelegate(this.OnClickArea);
+				listener = UIEventListener.Get(this.stepCollider.gameObject);
+				listener.onClick = new UIEventListener.VoidDelegate(this.OnClickArea);
 				this.showSteps[11].SetActive(true);
 				if (this.waitTime > 6f || this.isClick)
 				{
 					this.showSteps[11].SetActive(false);
 					this.ResetStep();
-					uIEventListener.onClick = null;
+					listener.onClick = null;
 				}
 			}
 			break;
@@ -628,14 +628,14 @@ public class UIMainScripts : MonoBehaviour
 			if (this.waitTime > 5.5f)
 			{
 				WholeControl.Instance.Pause();
-				uIEventListener = UIEventListener.Get(this.stepCollider.gameObject);
-				uIEventListener.onClick = new UIEventListener.VoidDelegate(this.OnClickArea);
+				listener = UIEventListener.Get(this.stepCollider.gameObject);
+				listener.onClick = new UIEventListener.VoidDelegate(this.OnClickArea);
 				this.showSteps[14].SetActive(true);
 				if (this.waitTime > 10f || this.isClick)
 				{
 					this.showSteps[14].SetActive(false);
 					this.ResetStep();
-					uIEventListener.onClick = null;
+					listener.onClick = null;
 				}
 			}
 			break;
@@ -678,15 +678,15 @@ public class UIMainScripts : MonoBehaviour
 			this.waitTime += Time.deltaTime;
 			if (this.waitTime > 5.5f)
 			{
-				uIEventListener = UIEventListener.Get(this.stepCollider.gameObject);
-				uIEventListener.onClick = new UIEventListener.VoidDelegate(this.OnClickArea);
+				listener = UIEventListener.Get(this.stepCollider.gameObject);
+				listener.onClick = new UIEventListener.VoidDelegate(this.OnClickArea);
 				WholeControl.Instance.Pause();
 				this.showSteps[17].SetActive(true);
 				if (this.waitTime > 10f || this.isClick)
 				{
 					this.showSteps[17].SetActive(false);
 					this.ResetStep();
-					uIEventListener.onClick = null;
+					listener.onClick = null;
 				}
 			}
 			break;
@@ -735,8 +735,8 @@ public class UIMainScripts : MonoBehaviour
 		case 21:
 			if (WholeControl.Instance.dragCamera.transform.position != new Vector3(0f, 70f, 0f))
 			{
-				float num = 40f / Vector3.Distance(WholeControl.Instance.dragCamera.transform.position, new Vector3(0f, 70f, 0f)) * Time.deltaTime;
-				WholeControl.Instance.dragCamera.transform.position = Vector3.Lerp(WholeControl.Instance.dragCamera.transform.position, new Vector3(0f, 70f, 0f), num);
+				float lerpFraction = 40f / Vector3.Distance(WholeControl.Instance.dragCamera.transform.position, new Vector3(0f, 70f, 0f)) * Time.deltaTime;
+				WholeControl.Instance.dragCamera.transform.position = Vector3.Lerp(WholeControl.Instance.dragCamera.transform.position, new Vector3(0f, 70f, 0f), lerpFraction);
 				WholeControl.Instance.dragCamera.PosMove();
 			}
 			else
@@ -746,14 +746,14 @@ public class UIMainScripts : MonoBehaviour
 				if (this.waitTime > 0.2f)
 				{
 					WholeControl.Instance.Pause();
-					uIEventListener = UIEventListener.Get(this.stepCollider.gameObject);
-					uIEventListener.onClick = new UIEventListener.VoidDelegate(this.OnClickArea);
+					listener = UIEventListener.Get(this.stepCollider.gameObject);
+					listener.onClick = new UIEventListener.VoidDelegate(this.OnClickArea);
 					this.showSteps[20].SetActive(true);
 					if (this.waitTime > 5f || this.isClick)
 					{
 						this.showSteps[20].SetActive(false);
 						this.ResetStep();
-						uIEventListener.onClick = null;
+						listener.onClick = null;
 					}
 				}
 			}
@@ -801,8 +801,8 @@ public class UIMainScripts : MonoBehaviour
 				WholeControl.Instance.dragCamera.m_isMove = false;
 				if (WholeControl.Instance.dragCamera.transform.position != new Vector3(0f, 70f, 0f))
 				{
-					float num = 40f / Vector3.Distance(WholeControl.Instance.dragCamera.transform.position, new Vector3(0f, 70f, 0f)) * Time.deltaTime;
-					WholeControl.Instance.dragCamera.transform.position = Vector3.Lerp(WholeControl.Instance.dragCamera.transform.position, new Vector3(0f, 70f, 0f), num);
+					float lerpFraction = 40f / Vector3.Distance(WholeControl.Instance.dragCamera.transform.position, new Vector3(0f, 70f, 0f)) * Time.deltaTime;
+					WholeControl.Instance.dragCamera.transform.position = Vector3.Lerp(WholeControl.Instance.dragCamera.transform.position, new Vector3(0f, 70f, 0f), lerpFraction);
 					WholeControl.Instance.dragCamera.PosMove();
 				}
 				else
@@ -941,50 +941,49 @@ public class UIMainScripts : MonoBehaviour
 
 	private void AddRockAndDiamond(Vector3 pos, int value, int diamond)
 	{
-		Vector3 a = pos;
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/UI/Rock"), Vector3.zero, Quaternion.identity);
-		gameObject.transform.parent = this.rockAndDiamond.transform;
+		GameObject rockPickup = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/UI/Rock"), Vector3.zero, Quaternion.identity);
+		rockPickup.transform.parent = this.rockAndDiamond.transform;
 		// The rock pickup is offset 0.3 to the left and the diamond 0.3 to the right. Z is then
 		// pushed to -40 to sit in front.
-		gameObject.transform.position = a - new Vector3(0.3f, 0f, 0f);
-		gameObject.transform.position = new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, -40f);
-		gameObject.transform.localScale = new Vector3(30f, 30f, 1f);
+		rockPickup.transform.position = pos - new Vector3(0.3f, 0f, 0f);
+		rockPickup.transform.position = new Vector3(rockPickup.transform.position.x, rockPickup.transform.position.y, -40f);
+		rockPickup.transform.localScale = new Vector3(30f, 30f, 1f);
 		// The first argument picks the pickup type: 1 for rock, 0 for diamond.
-		gameObject.GetComponent<RockAndDiamondMove>().Init(1, value);
-		GameObject gameObject2 = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/UI/Diamond"), Vector3.zero, Quaternion.identity);
-		gameObject2.transform.parent = this.rockAndDiamond.transform;
-		gameObject2.transform.position = a + new Vector3(0.3f, 0f, 0f);
-		gameObject2.transform.localScale = new Vector3(30f, 30f, 1f);
-		gameObject2.transform.position = new Vector3(gameObject2.transform.position.x, gameObject2.transform.position.y, -40f);
-		gameObject2.GetComponent<RockAndDiamondMove>().Init(0, diamond);
+		rockPickup.GetComponent<RockAndDiamondMove>().Init(1, value);
+		GameObject diamondPickup = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/UI/Diamond"), Vector3.zero, Quaternion.identity);
+		diamondPickup.transform.parent = this.rockAndDiamond.transform;
+		diamondPickup.transform.position = pos + new Vector3(0.3f, 0f, 0f);
+		diamondPickup.transform.localScale = new Vector3(30f, 30f, 1f);
+		diamondPickup.transform.position = new Vector3(diamondPickup.transform.position.x, diamondPickup.transform.position.y, -40f);
+		diamondPickup.GetComponent<RockAndDiamondMove>().Init(0, diamond);
 	}
 
 	/// <summary>
 	/// The button's GameObject name must be its slot index. A parse failure or a bad index is
 	/// caught and only logged.
 	/// </summary>
-	private void InstantiateByName(GameObject obj)
+	private void InstantiateByName(GameObject shipButton)
 	{
 		this.isClick = true;
 		try
 		{
-			int num = int.Parse(obj.name);
+			int slot = int.Parse(shipButton.name);
 			// An active cooldown sprite means the slot is still cooling down, so a press is
 			// ignored.
-			if (!this.shipData[num].showCDSprite.gameObject.activeSelf)
+			if (!this.shipData[slot].showCDSprite.gameObject.activeSelf)
 			{
-				int num2 = WholeControl.Instance.ppdata.CurrentShips[num];
-				PlayerInfo playerInfo = WholeControl.Instance.playerData.allPlayerInfo[num.ToString()][num2];
+				int shipLevel = WholeControl.Instance.ppdata.CurrentShips[slot];
+				PlayerInfo playerInfo = WholeControl.Instance.playerData.allPlayerInfo[slot.ToString()][shipLevel];
 				// Rock is spent only if the player can afford the whole cost, so it never goes
 				// below zero.
 				if (this.currRock >= playerInfo.rockValue)
 				{
-					this.shipData[num].showCDSprite.gameObject.SetActive(true);
+					this.shipData[slot].showCDSprite.gameObject.SetActive(true);
 					this.currRock -= playerInfo.rockValue;
 					this.currRockLabel.text = this.currRock.ToString();
 					this.createControl.Add(playerInfo);
-					this.shipData[num].ChangeTime();
-					TalkingDataSDK.Instance.UploadShip(num);
+					this.shipData[slot].ChangeTime();
+					TalkingDataSDK.Instance.UploadShip(slot);
 				}
 			}
 		}
@@ -1016,15 +1015,15 @@ public class UIMainScripts : MonoBehaviour
 
 	private void OnActivate(object[] objs)
 	{
-		GameObject gameObject = (GameObject)objs[0];
-		int propertyID = this.GetPropertyID(gameObject.name);
+		GameObject checkbox = (GameObject)objs[0];
+		int propertyID = this.GetPropertyID(checkbox.name);
 		// An item can only be selected while the player owns at least one.
 		if (WholeControl.Instance.ppdata.PropertyCounts[propertyID] > 0)
 		{
-			bool flag = (bool)objs[1];
-			if (flag)
+			bool isChecked = (bool)objs[1];
+			if (isChecked)
 			{
-				this.selectProperty = gameObject;
+				this.selectProperty = checkbox;
 				this.isSelectProperty = true;
 				this.isClick = true;
 			}
@@ -1041,29 +1040,29 @@ public class UIMainScripts : MonoBehaviour
 		this.isClick = true;
 		int propertyID = this.GetPropertyID(name);
 		// Uses the displayed count, which is clamped to holdCount, as the limit for this battle.
-		int num = int.Parse(this.propCounts[propertyID].text);
-		if (num > 0)
+		int shownCount = int.Parse(this.propCounts[propertyID].text);
+		if (shownCount > 0)
 		{
 			if (propertyID > -1)
 			{
-				GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/Property/" + name), Vector3.zero, Quaternion.identity);
-				gameObject.transform.parent = WholeControl.Instance.Other.transform;
+				GameObject property = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/Property/" + name), Vector3.zero, Quaternion.identity);
+				property.transform.parent = WholeControl.Instance.Other.transform;
 				// Spawns at y 0. Each item's Init gets the real target point.
-				gameObject.transform.position = new Vector3(pos.x, 0f, -3f);
+				property.transform.position = new Vector3(pos.x, 0f, -3f);
 				switch (propertyID)
 				{
 				case 0:
-					gameObject.GetComponent<RockMove>().Init(WholeControl.Instance.proptyData.allProptyInfo[propertyID.ToString()][WholeControl.Instance.ppdata.CurrentPropertys[propertyID]], new Vector3(pos.x, pos.y, -3f));
+					property.GetComponent<RockMove>().Init(WholeControl.Instance.proptyData.allProptyInfo[propertyID.ToString()][WholeControl.Instance.ppdata.CurrentPropertys[propertyID]], new Vector3(pos.x, pos.y, -3f));
 					break;
 				case 1:
-					gameObject.GetComponent<LasserMove>().Init(WholeControl.Instance.proptyData.allProptyInfo[propertyID.ToString()][WholeControl.Instance.ppdata.CurrentPropertys[propertyID]], new Vector3(pos.x, pos.y, -3f));
+					property.GetComponent<LasserMove>().Init(WholeControl.Instance.proptyData.allProptyInfo[propertyID.ToString()][WholeControl.Instance.ppdata.CurrentPropertys[propertyID]], new Vector3(pos.x, pos.y, -3f));
 					break;
 				case 2:
 					// The black hole targets z -1, the ship layer; the other items use -3.
-					gameObject.GetComponent<BlackHoleMove>().Init(WholeControl.Instance.proptyData.allProptyInfo[propertyID.ToString()][WholeControl.Instance.ppdata.CurrentPropertys[propertyID]], new Vector3(pos.x, pos.y, -1f));
+					property.GetComponent<BlackHoleMove>().Init(WholeControl.Instance.proptyData.allProptyInfo[propertyID.ToString()][WholeControl.Instance.ppdata.CurrentPropertys[propertyID]], new Vector3(pos.x, pos.y, -1f));
 					break;
 				case 3:
-					gameObject.GetComponent<DefenseMove>().Init(WholeControl.Instance.proptyData.allProptyInfo[propertyID.ToString()][WholeControl.Instance.ppdata.CurrentPropertys[propertyID]], new Vector3(pos.x, pos.y, -3f));
+					property.GetComponent<DefenseMove>().Init(WholeControl.Instance.proptyData.allProptyInfo[propertyID.ToString()][WholeControl.Instance.ppdata.CurrentPropertys[propertyID]], new Vector3(pos.x, pos.y, -3f));
 					break;
 				}
 				TalkingDataSDK.Instance.UploadProperty(propertyID);
@@ -1075,7 +1074,7 @@ public class UIMainScripts : MonoBehaviour
 				// immediately.
 				WholeControl.Instance.ppdata.PropertyCounts[propertyID]--;
 				WholeControl.Instance.ppdata.PropertyCountSave();
-				this.propCounts[propertyID].text = (num - 1).ToString();
+				this.propCounts[propertyID].text = (shownCount - 1).ToString();
 				WholeControl.Instance.grc.propCount++;
 				WholeControl.Instance.soundControl.PlaySound("OtherAudio/createBomb");
 			}
