@@ -60,8 +60,8 @@ public class CenterDownScript : MonoBehaviour
             {
                 currSpriteShip.transform.position = new Vector3(Pos.x, Pos.y, -60f);
             }
-            string tempValue = WholeControl.Instance.ppdata.CurrentDiamond.ToString("F", CultureInfo.InvariantCulture);
-            DiamondValue.text = tempValue.Substring(0, tempValue.IndexOf('.'));
+            string diamondText = WholeControl.Instance.ppdata.CurrentDiamond.ToString("F", CultureInfo.InvariantCulture);
+            DiamondValue.text = diamondText.Substring(0, diamondText.IndexOf('.'));
             // A consume value of -1 marks the top level: the button is disabled and the max-level
             // art shown instead of a cost.
             if(info.consume == -1)
@@ -190,11 +190,11 @@ public class CenterDownScript : MonoBehaviour
 
     public void CheckAchieve()
     {
-        int temp = aus.CheckNoneCount();
-        if (temp > 0)
+        int claimableCount = aus.CheckNoneCount();
+        if (claimableCount > 0)
         {
             achieveSign.SetActive(true);
-            achieveSingNum.text = temp.ToString();
+            achieveSingNum.text = claimableCount.ToString();
         }
         else
         {
@@ -529,18 +529,18 @@ public class CenterDownScript : MonoBehaviour
     private void LevelUp()
     {
         isClick = true;
-        int tempCurrent = WholeControl.Instance.ppdata.CurrentShips[currShipId];
-        tempCurrent ++;
-        if (tempCurrent < WholeControl.Instance.playerData.allPlayerInfo[currShipId.ToString()].Count)
+        int nextLevel = WholeControl.Instance.ppdata.CurrentShips[currShipId];
+        nextLevel ++;
+        if (nextLevel < WholeControl.Instance.playerData.allPlayerInfo[currShipId.ToString()].Count)
         {
-            float tempValue = float.Parse(ciData.shipUpConsume.text);
-            if (WholeControl.Instance.ppdata.CurrentDiamond >= tempValue)
+            float cost = float.Parse(ciData.shipUpConsume.text);
+            if (WholeControl.Instance.ppdata.CurrentDiamond >= cost)
             {
                 // Diamonds are taken before the new level is saved, and a negative value skips the
                 // popup in AddDiamond.
-                WholeControl.Instance.bub.AddDiamond(-1f * tempValue);
+                WholeControl.Instance.bub.AddDiamond(-1f * cost);
                
-                WholeControl.Instance.ppdata.CurrentShips[currShipId] = tempCurrent;
+                WholeControl.Instance.ppdata.CurrentShips[currShipId] = nextLevel;
                 WholeControl.Instance.ppdata.ShipSave();
 
                 // Init and UpdateShip run after the level is stored so they show the new level's
@@ -550,10 +550,10 @@ public class CenterDownScript : MonoBehaviour
 
                 Object.Instantiate(Resources.Load("Prefabs/upgr"), particlePos.position ,Quaternion.identity);
 
-                TalkingDataSDK.Instance.UploadShipLevel(currShipId, tempCurrent);
+                TalkingDataSDK.Instance.UploadShipLevel(currShipId, nextLevel);
                 // Level 0 is read only to get the ship id for the purchase event name.
                 PlayerInfo pi = WholeControl.Instance.playerData.allPlayerInfo[currShipId.ToString()][0];
-                TDGAItem.OnPurchase("Upgrade " +pi.id +" Ship", 1, tempValue);
+                TDGAItem.OnPurchase("Upgrade " +pi.id +" Ship", 1, cost);
             }
             else
             {

@@ -15,7 +15,7 @@ public class CenterScript : MonoBehaviour {
 
 	public void Init()
 	{
-		string tempValue = WholeControl.Instance.ppdata.CurrentDiamond.ToString("F", CultureInfo.InvariantCulture);
-		diamond.text = tempValue.Substring(0, tempValue.IndexOf('.'));
+		string diamondText = WholeControl.Instance.ppdata.CurrentDiamond.ToString("F", CultureInfo.InvariantCulture);
+		diamond.text = diamondText.Substring(0, diamondText.IndexOf('.'));
 	}
 }

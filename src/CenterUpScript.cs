@@ -53,21 +53,21 @@ public class CenterUpScript : MonoBehaviour {
 	private void RockSpeedUp()
 	{
 		WholeControl.Instance.cds.isClick = true;
-		int tempCurrent = WholeControl.Instance.ppdata.CurrentRockSpeedLevel;
-		tempCurrent ++;
-		if (tempCurrent < WholeControl.Instance.gamebaseData.allRockUpInfo.Count)
+		int nextLevel = WholeControl.Instance.ppdata.CurrentRockSpeedLevel;
+		nextLevel ++;
+		if (nextLevel < WholeControl.Instance.gamebaseData.allRockUpInfo.Count)
 		{
-			float tempValue = WholeControl.Instance.gamebaseData.allRockUpInfo[tempCurrent - 1].consume;
-			if (WholeControl.Instance.ppdata.CurrentDiamond >= tempValue)
+			float cost = WholeControl.Instance.gamebaseData.allRockUpInfo[nextLevel - 1].consume;
+			if (WholeControl.Instance.ppdata.CurrentDiamond >= cost)
 			{
-				WholeControl.Instance.bub.AddDiamond(-1f * tempValue);
+				WholeControl.Instance.bub.AddDiamond(-1f * cost);
 
-				WholeControl.Instance.ppdata.CurrentRockSpeedLevel = tempCurrent;
+				WholeControl.Instance.ppdata.CurrentRockSpeedLevel = nextLevel;
 
 				Init();
 
-				TalkingDataSDK.Instance.UploadRockSpeed(tempCurrent);
-				TDGAItem.OnPurchase("Upgrade Rock Speed", 1, tempValue);
+				TalkingDataSDK.Instance.UploadRockSpeed(nextLevel);
+				TDGAItem.OnPurchase("Upgrade Rock Speed", 1, cost);
 			}
 			else
 			{
@@ -84,21 +84,21 @@ public class CenterUpScript : MonoBehaviour {
 	private void RockVolumeUp()
 	{
 		WholeControl.Instance.cds.isClick = true;
-		int tempCurrent = WholeControl.Instance.ppdata.CurrentRockVolumeLevel;
-		tempCurrent ++;
-		if (tempCurrent < WholeControl.Instance.gamebaseData.allRockVolumeInfo.Count)
+		int nextLevel = WholeControl.Instance.ppdata.CurrentRockVolumeLevel;
+		nextLevel ++;
+		if (nextLevel < WholeControl.Instance.gamebaseData.allRockVolumeInfo.Count)
 		{
-			float tempValue = WholeControl.Instance.gamebaseData.allRockVolumeInfo[tempCurrent - 1].consume;
-			if (WholeControl.Instance.ppdata.CurrentDiamond >= tempValue)
+			float cost = WholeControl.Instance.gamebaseData.allRockVolumeInfo[nextLevel - 1].consume;
+			if (WholeControl.Instance.ppdata.CurrentDiamond >= cost)
 			{
-				WholeControl.Instance.bub.AddDiamond(-1f * tempValue);
+				WholeControl.Instance.bub.AddDiamond(-1f * cost);
 
-				WholeControl.Instance.ppdata.CurrentRockVolumeLevel = tempCurrent;
+				WholeControl.Instance.ppdata.CurrentRockVolumeLevel = nextLevel;
 
 				Init();
 
-				TalkingDataSDK.Instance.UploadRockVolume(tempCurrent);
-				TDGAItem.OnPurchase("Upgrade Rock Volume", 1, tempValue);
+				TalkingDataSDK.Instance.UploadRockVolume(nextLevel);
+				TDGAItem.OnPurchase("Upgrade Rock Volume", 1, cost);
 			}
 			else
 			{

@@ -47,23 +47,23 @@ public class PropUpUIScripts : MonoBehaviour {
 	private void LevelUp()
 	{
 		WholeControl.Instance.cds.isClick = true;
-		int tempCurrent = WholeControl.Instance.ppdata.CurrentPropertys[currPropId];
-		tempCurrent ++;
-		if (tempCurrent < WholeControl.Instance.proptyData.allProptyInfo[currPropId.ToString()].Count)
+		int nextLevel = WholeControl.Instance.ppdata.CurrentPropertys[currPropId];
+		nextLevel ++;
+		if (nextLevel < WholeControl.Instance.proptyData.allProptyInfo[currPropId.ToString()].Count)
 		{
-			float tempValue = (float)pc.pti.consume;
-			if (WholeControl.Instance.ppdata.CurrentDiamond >= tempValue)
+			float cost = (float)pc.pti.consume;
+			if (WholeControl.Instance.ppdata.CurrentDiamond >= cost)
 			{
-				WholeControl.Instance.bub.AddDiamond(-1f * tempValue);
+				WholeControl.Instance.bub.AddDiamond(-1f * cost);
 
-				WholeControl.Instance.ppdata.CurrentPropertys[currPropId] = tempCurrent;
+				WholeControl.Instance.ppdata.CurrentPropertys[currPropId] = nextLevel;
 				WholeControl.Instance.ppdata.PropertysSave();
 
 				pc.Init(currPropId, Vector3.zero, false);
 
-				TalkingDataSDK.Instance.UploadPropertyLevel(currPropId, tempCurrent);
+				TalkingDataSDK.Instance.UploadPropertyLevel(currPropId, nextLevel);
 				ProptyInfo pti = WholeControl.Instance.proptyData.allProptyInfo[currPropId.ToString()][0];
-				TDGAItem.OnPurchase("Upgrade " + pti.name, 1, tempValue);
+				TDGAItem.OnPurchase("Upgrade " + pti.name, 1, cost);
 			}
 			else
 			{
