@@ -17,10 +17,10 @@ public class AchieveItemScript : MonoBehaviour {
 	{
 		this.ai=ai;
 		achieveSprite.spriteName=ai.achievesprite;
-		string[] strArray=ai.showInfo.Split(';');
-		string[] temp=strArray[WholeControl.Instance.language].Split('\\');
-		showHeadInfoLabel.text=temp[0];
-		showInfoLabel.text=temp[1];
+		string[] languageTexts=ai.showInfo.Split(';');
+		string[] headAndBody=languageTexts[WholeControl.Instance.language].Split('\\');
+		showHeadInfoLabel.text=headAndBody[0];
+		showInfoLabel.text=headAndBody[1];
 		if(WholeControl.Instance.ppdata.achieve[num]==0)
 		{
 			graySprite.gameObject.SetActive(true);

@@ -81,7 +81,7 @@ public class AchieveUIScript : MonoBehaviour {
 	/// </summary>
 	public int CheckNoneCount()
 	{
-		int temp=0;
+		int claimableCount=0;
 		for(int i=0;i<WholeControl.Instance.achieveData.allAchieveInfo.Count;i++)
 		{
 			if(WholeControl.Instance.ppdata.achieve[i]==0)
@@ -90,14 +90,14 @@ public class AchieveUIScript : MonoBehaviour {
 				{
 					WholeControl.Instance.ppdata.achieve[i]=1;
 					WholeControl.Instance.ppdata.AchieveSave();
-					temp++;
+					claimableCount++;
 				}
 			}else if(WholeControl.Instance.ppdata.achieve[i]==1)
 			{
-				temp++;
+				claimableCount++;
 			}
 		}
-		return temp;
+		return claimableCount;
 	}
 	
 	bool CheckByType(string type,float count)

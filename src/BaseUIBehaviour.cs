@@ -144,26 +144,26 @@ public class BaseUIBehaviour : MonoBehaviour
     /// get that prefix swapped, and labels named "Show_..." get their text reloaded using their
     /// name as the key.
     /// </summary>
-    private void CheckAllSprite(GameObject gobj, string headValue, string chageValue)
+    private void CheckAllSprite(GameObject gobj, string headValue, string changeValue)
     {
         //UISprite
-        UISprite testUi = gobj.GetComponent<UISprite>();
-        if (testUi != null)
+        UISprite sprite = gobj.GetComponent<UISprite>();
+        if (sprite != null)
         {
             // The length check keeps Substring from throwing on sprite names shorter than three
             // characters.
-            if (testUi.spriteName.Length >= 3 && testUi.spriteName.Substring(0, 3) == headValue)
+            if (sprite.spriteName.Length >= 3 && sprite.spriteName.Substring(0, 3) == headValue)
             {     
-                CheckSpriteAndName(testUi, chageValue + testUi.spriteName.Substring(3));
+                CheckSpriteAndName(sprite, changeValue + sprite.spriteName.Substring(3));
             }
         }
         //UILabel
-        UILabel tempLabel = gobj.GetComponent<UILabel>();
-        if(tempLabel != null)
+        UILabel label = gobj.GetComponent<UILabel>();
+        if(label != null)
         {
-            if (tempLabel.name.StartsWith("Show_"))
+            if (label.name.StartsWith("Show_"))
             {
-                tempLabel.text = Localization.instance.Get(tempLabel.name);
+                label.text = Localization.instance.Get(label.name);
             }
         }
         //Set Sons
@@ -171,7 +171,7 @@ public class BaseUIBehaviour : MonoBehaviour
         {
             for( int j=0; j<gobj.transform.childCount; j++)
             {
-                CheckAllSprite(gobj.transform.GetChild(j).gameObject, headValue, chageValue);
+                CheckAllSprite(gobj.transform.GetChild(j).gameObject, headValue, changeValue);
             }
         }
     }

@@ -67,12 +67,12 @@ public class PropertyClass
             upgrademaxlv.gameObject.SetActive(false);
             diamondSprite.gameObject.SetActive(true);
         }
-        string sName = GetNameByID(selectID);
+        string spriteName = GetNameByID(selectID);
 
         // An unknown id returns an empty name, which leaves the previous sprite in place.
-        if (sName != string.Empty)
+        if (spriteName != string.Empty)
         {
-            showSprite.spriteName = sName;
+            showSprite.spriteName = spriteName;
         }
         if (isMove)
         {

@@ -16,9 +16,9 @@ public class ReBuyPropertyScript : MonoBehaviour {
     {
         for (int i = 0; i < 4; i++)
         {
-            int id = WholeControl.Instance.ppdata.CurrentPropertys[i];
+            int level = WholeControl.Instance.ppdata.CurrentPropertys[i];
 
-            ProptyInfo pti = WholeControl.Instance.proptyData.allProptyInfo[i.ToString()][id];
+            ProptyInfo pti = WholeControl.Instance.proptyData.allProptyInfo[i.ToString()][level];
             int count = WholeControl.Instance.ppdata.PropertyCounts[i];
 
             items[i].text = count + "/999";
@@ -31,8 +31,8 @@ public class ReBuyPropertyScript : MonoBehaviour {
     {
         // The clicked button's GameObject name must be the item index, or int.Parse throws.
         int id = int.Parse(prop.name);
-        int currInd = WholeControl.Instance.ppdata.CurrentPropertys[id];
-        float price = (float)WholeControl.Instance.proptyData.allProptyInfo[id.ToString()][currInd].price;
+        int level = WholeControl.Instance.ppdata.CurrentPropertys[id];
+        float price = (float)WholeControl.Instance.proptyData.allProptyInfo[id.ToString()][level].price;
         if (WholeControl.Instance.ppdata.CurrentDiamond >= price)
         {
             // Stock is capped at 999, matching the "/999" shown in the labels.

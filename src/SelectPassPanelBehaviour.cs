@@ -59,16 +59,16 @@ public class SelectPassPanelBehaviour : MonoBehaviour {
         {
             if (i < 30)
             {
-                LevelStarItemScript temp = InstantiateLevelItem();
-                temp.gameObject.name = i + string.Empty;
+                LevelStarItemScript item = InstantiateLevelItem();
+                item.gameObject.name = i + string.Empty;
                 // Buttons are named and tagged with the zero-based index, while the star item gets
                 // the one-based level number.
-                temp.Init(i + 1, "star_" + (i + 1), "cn_" + (i + 1));
-                UIEventListener pres = UIEventListener.Get(temp.gameObject);
-                pres.onClick += OnItemPress;
-                pres.parameter = i + string.Empty;
-                allLevelButton.Add(temp.gameObject);
-                temp.Select(false);
+                item.Init(i + 1, "star_" + (i + 1), "cn_" + (i + 1));
+                UIEventListener listener = UIEventListener.Get(item.gameObject);
+                listener.onClick += OnItemPress;
+                listener.parameter = i + string.Empty;
+                allLevelButton.Add(item.gameObject);
+                item.Select(false);
             }
         }
 
@@ -113,11 +113,11 @@ public class SelectPassPanelBehaviour : MonoBehaviour {
     }
     private LevelStarItemScript InstantiateLevelItem()//实列化一个星星关卡
     {
-        GameObject temp = (GameObject)Instantiate(Resources.Load("Prefabs/UI/StarItem"), Vector3.zero, Quaternion.identity);
-        temp.transform.parent = m_UIGrid.transform;
-        temp.transform.localScale = Vector3.one;
-        temp.transform.localPosition = Vector3.zero;
-        return temp.GetComponent<LevelStarItemScript>();
+        GameObject item = (GameObject)Instantiate(Resources.Load("Prefabs/UI/StarItem"), Vector3.zero, Quaternion.identity);
+        item.transform.parent = m_UIGrid.transform;
+        item.transform.localScale = Vector3.one;
+        item.transform.localPosition = Vector3.zero;
+        return item.GetComponent<LevelStarItemScript>();
     }
 
     #region 延时修改滚动条的值

@@ -56,11 +56,11 @@ public class SettingUIScript : MonoBehaviour {
     /// <summary>
     /// Expects the sender GameObject at index 0 and the checked flag as a bool at index 1.
     /// </summary>
-    private void ChangeLanguage(object[] gobjects)
+    private void ChangeLanguage(object[] args)
     {
 
-        bool isCheck = (bool)gobjects[1];
-        Debug.Log(((GameObject)gobjects[0]).name);
+        bool isCheck = (bool)args[1];
+        Debug.Log(((GameObject)args[0]).name);
         Debug.Log(isCheck);
         if (isCheck)
         {

@@ -185,27 +185,27 @@ public class WinClass{
 	private void RandomProperty(){
 		// Gives 0–4 with 4 meaning no item, so one win in five grants nothing. Values 0–3 match
 		// the sprites in GetNameByID.
-		int _RandomProptyIndex = UnityEngine.Random.Range(0,5);
-		if(_RandomProptyIndex == 4){
+		int propertyIndex = UnityEngine.Random.Range(0,5);
+		if(propertyIndex == 4){
 			propreward.gameObject.SetActive(false);
 			propsprite.gameObject.SetActive(false);
 		}else{
 			propreward.gameObject.SetActive(true);
 			propsprite.gameObject.SetActive(true);
-            ProptyInfo tempInfo = WholeControl.Instance.proptyData.allProptyInfo[_RandomProptyIndex.ToString()][WholeControl.Instance.ppdata.CurrentPropertys[_RandomProptyIndex]];
+            ProptyInfo info = WholeControl.Instance.proptyData.allProptyInfo[propertyIndex.ToString()][WholeControl.Instance.ppdata.CurrentPropertys[propertyIndex]];
 
             // A null entry only logs an error; the item is still granted.
-            if(tempInfo == null){
+            if(info == null){
                 Debug.LogError("P Name is Error~!");
             }
-			propsprite.spriteName = GetNameByID(_RandomProptyIndex);
+			propsprite.spriteName = GetNameByID(propertyIndex);
 			// The integer Range excludes its top value, so this gives 1 or 2.
 			int count = UnityEngine.Random.Range(1,3);
 			propreward.text = "X" + count;
 			// Item counts are capped at 999, e.g. 998 + 2 stores 999. At 999 nothing is changed or
 			// saved.
-			if(WholeControl.Instance.ppdata.PropertyCounts[_RandomProptyIndex]<999){
-                WholeControl.Instance.ppdata.PropertyCounts[_RandomProptyIndex] = (WholeControl.Instance.ppdata.PropertyCounts[_RandomProptyIndex] + count) <= 999? (WholeControl.Instance.ppdata.PropertyCounts[_RandomProptyIndex] + count) : 999;
+			if(WholeControl.Instance.ppdata.PropertyCounts[propertyIndex]<999){
+                WholeControl.Instance.ppdata.PropertyCounts[propertyIndex] = (WholeControl.Instance.ppdata.PropertyCounts[propertyIndex] + count) <= 999? (WholeControl.Instance.ppdata.PropertyCounts[propertyIndex] + count) : 999;
 				WholeControl.Instance.ppdata.PropertyCountSave();
 			}
 		}
