@@ -265,7 +265,7 @@ public class UIAnimationControl : MonoBehaviour
 	public void GameWinGo()
 	{
 		GameWinPanelAni.gameObject.GetComponent<WinUIScripts>().Init();
-		PlayAnimation(forward: true, GameWinPanelAni, "Setting Ani", AnimationOrTween.Direction.Reverse, AnimationOrTween.EnableCondition.EnableThenPlay, AnimationOrTween.DisableCondition.DoNotDisable, base.gameObject, "DisapearInter");
+		PlayAnimation(forward: true, GameWinPanelAni, "Setting Ani", AnimationOrTween.Direction.Reverse, AnimationOrTween.EnableCondition.EnableThenPlay, AnimationOrTween.DisableCondition.DoNotDisable, gameObject, "DisapearInter");
 		PlayAnimation(forward: true, GameSprite150, "Alpha to 150", AnimationOrTween.Direction.Forward, AnimationOrTween.EnableCondition.EnableThenPlay, AnimationOrTween.DisableCondition.DoNotDisable);
 	}
 
@@ -292,7 +292,7 @@ public class UIAnimationControl : MonoBehaviour
 	public void GameFailGo()
 	{
 		GameFailPanelAni.gameObject.GetComponent<FailUIScripts>().Init();
-		PlayAnimation(forward: true, GameFailPanelAni, "Setting Ani", AnimationOrTween.Direction.Reverse, AnimationOrTween.EnableCondition.EnableThenPlay, AnimationOrTween.DisableCondition.DoNotDisable, base.gameObject, "DisapearInter");
+		PlayAnimation(forward: true, GameFailPanelAni, "Setting Ani", AnimationOrTween.Direction.Reverse, AnimationOrTween.EnableCondition.EnableThenPlay, AnimationOrTween.DisableCondition.DoNotDisable, gameObject, "DisapearInter");
 		PlayAnimation(forward: true, GameSprite150, "Alpha to 150", AnimationOrTween.Direction.Forward, AnimationOrTween.EnableCondition.EnableThenPlay, AnimationOrTween.DisableCondition.DoNotDisable);
 	}
 
@@ -328,10 +328,10 @@ public class UIAnimationControl : MonoBehaviour
 
 	private void PlayAnimation(bool forward, Animation target, string clipName, AnimationOrTween.Direction playDirection, AnimationOrTween.EnableCondition ifDisabledOnPlay, AnimationOrTween.DisableCondition disableWhenFinished)
 	{
-		int direction = -(int)playDirection;
-		AnimationOrTween.Direction playDirection2 = ((!forward) ? ((AnimationOrTween.Direction)direction) : playDirection);
-		ActiveAnimation activeAnimation = ActiveAnimation.Play(target, clipName, playDirection2, ifDisabledOnPlay, disableWhenFinished);
-		if (!(activeAnimation == null))
+		int reversed = -(int)playDirection;
+		AnimationOrTween.Direction direction = ((!forward) ? ((AnimationOrTween.Direction)reversed) : playDirection);
+		ActiveAnimation activeAnimation = ActiveAnimation.Play(target, clipName, direction, ifDisabledOnPlay, disableWhenFinished);
+		if (activeAnimation != null)
 		{
 			activeAnimation.onFinished = onFinished;
 		}
@@ -339,10 +339,10 @@ public class UIAnimationControl : MonoBehaviour
 
 	private void PlayAnimation(bool forward, Animation target, string clipName, AnimationOrTween.Direction playDirection, AnimationOrTween.EnableCondition ifDisabledOnPlay, AnimationOrTween.DisableCondition disableWhenFinished, GameObject eventReceiver, string callWhenFinished)
 	{
-		int direction = -(int)playDirection;
-		AnimationOrTween.Direction playDirection2 = ((!forward) ? ((AnimationOrTween.Direction)direction) : playDirection);
-		ActiveAnimation activeAnimation = ActiveAnimation.Play(target, clipName, playDirection2, ifDisabledOnPlay, disableWhenFinished);
-		if (!(activeAnimation == null))
+		int reversed = -(int)playDirection;
+		AnimationOrTween.Direction direction = ((!forward) ? ((AnimationOrTween.Direction)reversed) : playDirection);
+		ActiveAnimation activeAnimation = ActiveAnimation.Play(target, clipName, direction, ifDisabledOnPlay, disableWhenFinished);
+		if (activeAnimation != null)
 		{
 			activeAnimation.onFinished = onFinished;
 			if (eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished))
