@@ -12,7 +12,6 @@ public class AchieveUIScript : MonoBehaviour {
 	public GameObject m_dragContext;
 	public GameObject m_Spritebg;
 	
-	static Dictionary<string ,int> bl;
 	void Awake()
 	{
 	}

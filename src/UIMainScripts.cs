@@ -79,18 +79,12 @@ public class UIMainScripts : MonoBehaviour
 
 	public Animation rockAni;
 
-	private static Dictionary<string, int> bo;
-
 	public List<AudioClip> allGameAudios = new List<AudioClip>();
 
 	/// <summary>
 	/// Set in OnEnable and cleared in OnDisable, so it is null whenever no battle screen is active.
 	/// </summary>
 	public static UIMainScripts Instance;
-
-	public UIMainScripts()
-	{
-	}
 
 	private void OnEnable()
 	{
