@@ -314,7 +314,7 @@ public class UIMainScripts : MonoBehaviour
 	/// </summary>
 	private void NewerLead2()
 	{
-		if (((WholeControl.Instance.ppdata.newerLead == 3 && this.stepNum == 0) && WholeControl.Instance.currGameLevelId == 1))
+		if (WholeControl.Instance.ppdata.newerLead == 3 && this.stepNum == 0 && WholeControl.Instance.currGameLevelId == 1)
 		{
 			this.showSteps[7].SetActive(true);
 			WholeControl.Instance.dragCamera.m_isMove = false;
@@ -356,7 +356,7 @@ public class UIMainScripts : MonoBehaviour
 			// The handler is reassigned every frame while the step is shown and cleared when the
 			// step ends. This keeps a stray tap from carrying into the next step.
 			listener = UIEventListener.Get(this.stepCollider.gameObject);
-			listener.onClick = new UIEventListener.VoidDelegate(this.OnClickArea);
+			listener.onClick = this.OnClickArea;
 			if (this.waitTime > 5f || this.isClick)
 			{
 				this.showSteps[8].SetActive(false);
@@ -382,7 +382,7 @@ public class UIMainScripts : MonoBehaviour
 				this.showSteps[9].SetActive(true);
 				this.waitTime += Time.deltaTime;
 				listener = UIEventListener.Get(this.stepCollider.gameObject);
-				listener.onClick = new UIEventListener.VoidDelegate(this.OnClickArea);
+				listener.onClick = this.OnClickArea;
 				if (this.waitTime > 5f || this.isClick)
 				{
 					this.showSteps[9].SetActive(false);
@@ -404,7 +404,7 @@ public class UIMainScripts : MonoBehaviour
 				WholeControl.Instance.dragCamera.m_isMove = false;
 				this.showSteps[0].SetActive(true);
 				listener = UIEventListener.Get(this.stepCollider.gameObject);
-				listener.onClick = new UIEventListener.VoidDelegate(this.OnClickArea);
+				listener.onClick = this.OnClickArea;
 				this.waitTime += Time.deltaTime;
 				if (this.waitTime > 5f || this.isClick)
 				{
@@ -424,7 +424,7 @@ public class UIMainScripts : MonoBehaviour
 			else
 			{
 				listener = UIEventListener.Get(this.stepCollider.gameObject);
-				listener.onClick = new UIEventListener.VoidDelegate(this.OnClickArea);
+				listener.onClick = this.OnClickArea;
 				this.showSteps[1].SetActive(true);
 				this.waitTime += Time.deltaTime;
 				if (this.waitTime > 5f || this.isClick)
@@ -520,7 +520,7 @@ public class UIMainScripts : MonoBehaviour
 				// past 2 s.
 				this.waitTime += Time.deltaTime;
 				listener = UIEventListener.Get(this.stepCollider.gameObject);
-				listener.onClick = new UIEventListener.VoidDelegate(this.OnClickArea);
+				listener.onClick = this.OnClickArea;
 				if (this.waitTime > 7f)
 				{
 					this.showSteps[6].SetActive(false);
@@ -556,7 +556,7 @@ public class UIMainScripts : MonoBehaviour
 				this.showSteps[10].SetActive(true);
 				this.waitTime += Time.deltaTime;
 				listener = UIEventListener.Get(this.stepCollider.gameObject);
-				listener.onClick = new UIEventListener.VoidDelegate(this.OnClickArea);
+				listener.onClick = this.OnClickArea;
 				if (this.waitTime > 5f || this.isClick)
 				{
 					// Item buttons first become usable here, just before the item tutorial steps.
@@ -572,7 +572,7 @@ public class UIMainScripts : MonoBehaviour
 			if (this.waitTime > 1f)
 			{
 				listener = UIEventListener.Get(this.stepCollider.gameObject);
-				listener.onClick = new UIEventListener.VoidDelegate(this.OnClickArea);
+				listener.onClick = this.OnClickArea;
 				this.showSteps[11].SetActive(true);
 				if (this.waitTime > 6f || this.isClick)
 				{
@@ -623,7 +623,7 @@ public class UIMainScripts : MonoBehaviour
 			{
 				WholeControl.Instance.Pause();
 				listener = UIEventListener.Get(this.stepCollider.gameObject);
-				listener.onClick = new UIEventListener.VoidDelegate(this.OnClickArea);
+				listener.onClick = this.OnClickArea;
 				this.showSteps[14].SetActive(true);
 				if (this.waitTime > 10f || this.isClick)
 				{
@@ -673,7 +673,7 @@ public class UIMainScripts : MonoBehaviour
 			if (this.waitTime > 5.5f)
 			{
 				listener = UIEventListener.Get(this.stepCollider.gameObject);
-				listener.onClick = new UIEventListener.VoidDelegate(this.OnClickArea);
+				listener.onClick = this.OnClickArea;
 				WholeControl.Instance.Pause();
 				this.showSteps[17].SetActive(true);
 				if (this.waitTime > 10f || this.isClick)
@@ -741,7 +741,7 @@ public class UIMainScripts : MonoBehaviour
 				{
 					WholeControl.Instance.Pause();
 					listener = UIEventListener.Get(this.stepCollider.gameObject);
-					listener.onClick = new UIEventListener.VoidDelegate(this.OnClickArea);
+					listener.onClick = this.OnClickArea;
 					this.showSteps[20].SetActive(true);
 					if (this.waitTime > 5f || this.isClick)
 					{
