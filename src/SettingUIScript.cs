@@ -14,7 +14,7 @@ public class SettingUIScript : MonoBehaviour {
           m_Music.sliderValue =WholeControl.Instance.musicValue;
           m_Sound.sliderValue = WholeControl.Instance.soundValue;
           // Checked means language 0; unchecked means language 1.
-          m_Language.isChecked = WholeControl.Instance.language == 0 ? true : false;
+          m_Language.isChecked = WholeControl.Instance.language == 0;
           Debug.Log("df  +" + m_Language.isChecked);
           // Tutorial stage 0 swaps the back button for the restart button; both are skipped if
           // backBase is not assigned.
