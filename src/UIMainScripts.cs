@@ -37,7 +37,7 @@ public class UIMainScripts : MonoBehaviour
 
 	public List<ButtomShipInfoData> shipData = new List<ButtomShipInfoData>();
 
-	private float deltaTime;
+	private float lastIncomeTime;
 
 	public int stepNum = -1;
 
@@ -141,7 +141,7 @@ public class UIMainScripts : MonoBehaviour
 		// Drops the fraction rather than rounding. Example: 123.78 is formatted as "123.78" and
 		// shown as "123".
 		this.diamondLabel.text = diamondText.Substring(0, diamondText.IndexOf('.'));
-		this.deltaTime = ShipControl.TotalTime;
+		this.lastIncomeTime = ShipControl.TotalTime;
 		for (int i = 0; i < WholeControl.Instance.ppdata.CurrentShips.Count; i++)
 		{
 			if (WholeControl.Instance.ppdata.CurrentShips[i] > -1)
@@ -198,7 +198,7 @@ public class UIMainScripts : MonoBehaviour
 	{
 		ShipControl.HandleUpdate -= this.FixdUpdate;
 		this.createControl.Clear();
-		this.deltaTime = 0f;
+		this.lastIncomeTime = 0f;
 		for (int i = 0; i < this.shipData.Count; i++)
 		{
 			this.shipData[i].Clear();
@@ -867,7 +867,7 @@ public class UIMainScripts : MonoBehaviour
 	private void RockValueUpdate()
 	{
 		// Income is added once per full second of ShipControl.TotalTime, not per tick.
-		if (ShipControl.TotalTime - this.deltaTime >= 1f)
+		if (ShipControl.TotalTime - this.lastIncomeTime >= 1f)
 		{
 			if (this.currRock < this.maxRock)
 			{
@@ -876,7 +876,7 @@ public class UIMainScripts : MonoBehaviour
 				this.currRockLabel.text = this.currRock.ToString();
 			}
 			// The baseline moves even when rock is full, so income never builds up a backlog.
-			this.deltaTime = ShipControl.TotalTime;
+			this.lastIncomeTime = ShipControl.TotalTime;
 		}
 		for (int i = 0; i < this.shipData.Count; i++)
 		{
