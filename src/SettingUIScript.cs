@@ -14,7 +14,7 @@ public class SettingUIScript : MonoBehaviour {
           m_Music.sliderValue =WholeControl.Instance.musicValue;
           m_Sound.sliderValue = WholeControl.Instance.soundValue;
           // Checked means language 0; unchecked means language 1.
-          m_Language.isChecked = WholeControl.Instance.language == 0 ? true : false;
+          m_Language.isChecked = WholeControl.Instance.language == 0;
           Debug.Log("df  +" + m_Language.isChecked);
           // Tutorial stage 0 swaps the back button for the restart button; both are skipped if
           // backBase is not assigned.
@@ -56,11 +56,11 @@ public class SettingUIScript : MonoBehaviour {
     /// <summary>
     /// Expects the sender GameObject at index 0 and the checked flag as a bool at index 1.
     /// </summary>
-    private void ChangeLanguage(object[] gobjects)
+    private void ChangeLanguage(object[] args)
     {
 
-        bool isCheck = (bool)gobjects[1];
-        Debug.Log(((GameObject)gobjects[0]).name);
+        bool isCheck = (bool)args[1];
+        Debug.Log(((GameObject)args[0]).name);
         Debug.Log(isCheck);
         if (isCheck)
         {
