@@ -204,33 +204,33 @@ public class StoreUIScript : MonoBehaviour {
     private void ExecuteSuccess(int type, float score)//执行成功
     {
         m_productParent.gameObject.SetActive(false);
-        float temp = 0;
+        float diamond = 0;
         switch (type)
         {
             case 1:
                 {
                     TDGAVirtualCurrency.OnReward(score, "LiMei");
-                    temp = score;
+                    diamond = score;
                     sparLabel.text = "0";
                     break;
                 }
             case 2:
                 {
                     TDGAVirtualCurrency.OnReward(score, "DuoMeng");
-                    temp = score;
+                    diamond = score;
                     sparLabel.text = "0";
                     break;
                 }
             case 3:
                 {
                     TDGAVirtualCurrency.OnReward(score, "App Store");
-                    temp = score;
+                    diamond = score;
                     break;
                 }
         }
 
-        WholeControl.Instance.bub.AddDiamond(temp);
-        ShowAddSpar(temp);
+        WholeControl.Instance.bub.AddDiamond(diamond);
+        ShowAddSpar(diamond);
     }
     private void OnSuccess(int type,string spar,string propname,string count)//成功时的委托
     {
